@@ -1,0 +1,13 @@
+namespace Nordafen.RadioLib.Mototrbo.Xcmp.DeviceDiscovery
+{
+
+    /// <summary>
+    /// Only 0x00 and 0x04 are defined. A received value of 0x01 is not a member.
+    /// </summary>
+    public enum XcmpRStatusResult
+    {
+        Success = 0x00,
+        InvalidParameter = 0x04
+    }
+
+}

@@ -1,0 +1,13 @@
+namespace Nordafen.RadioLib.Mototrbo.Xnl
+{
+    /// <summary>
+    /// The values are sparse, and 0x08 and 0x09 are not members.
+    /// </summary>
+    public enum XnlDeviceType
+    {
+        OptionBoard = 0x07,
+        IpPeripheral = 0x0A,
+        NonIpPeripheral = 0x0B
+    }
+
+}

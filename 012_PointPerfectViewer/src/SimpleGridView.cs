@@ -1,0 +1,2 @@
+using System.Drawing; using System.Windows.Forms;
+namespace PointPerfectViewer { public class SimpleGridView : DataGridView { public SimpleGridView() { AllowUserToAddRows = false; AllowUserToDeleteRows = false; BackgroundColor = Color.White; BorderStyle = System.Windows.Forms.BorderStyle.None; CellBorderStyle = DataGridViewCellBorderStyle.None; ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize; Location = new Point(6, 39); ReadOnly = true; RowHeadersVisible = false; ShowEditingIcon = false; } } }
