@@ -306,6 +306,7 @@ namespace Nordafen.EvlaLio.Protocol
         /// <summary>
         /// Flags may be combined, e.g. 0x03 = apply-and-save plus include disabled messages.
         /// </summary>
+        None = 0x00,
         ApplyAndSave = 0x01,
         IncludeDisabledMessages = 0x02,
     }

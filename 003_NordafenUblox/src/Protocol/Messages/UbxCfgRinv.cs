@@ -20,6 +20,8 @@ namespace Nordafen.Ublox.Protocol.Messages
         /// Everything after the flag byte up to the end of the buffer is taken as text, so a
         /// trailing checksum or padding in the buffer ends up in Data.
         /// </summary>
+        protected override void FormatPayload(byte[] buffer, ref int ix) => throw new System.NotSupportedException();
+
         protected override void ParsePayload(byte[] buffer, ref int ix)
         {
             Flag = PayloadReader.ReadU8(buffer, ref ix);

@@ -184,13 +184,13 @@ namespace Nordafen.Ublox.Protocol.Messages
         {
             // Payload is four bytes in this order: a 16-bit mask, an 8-bit mode, then one reserved
             // byte; FormatPayload must write the same layout or round trips break.
-            Mask = (ResetMask)Prs.U16(buffer, ref ix);
+            Mask = (ResetMask)PayloadReader.ReadU16(buffer, ref ix);
             // The cast accepts any byte, so a mode outside the named ResetMode values still parses
             // and is kept as its raw number.
-            Mode = (ResetMode)Prs.U8(buffer, ref ix);
+            Mode = (ResetMode)PayloadReader.ReadU8(buffer, ref ix);
             // The trailing reserved byte is consumed so that ix ends at the end of the payload, as
             // the caller expects.
-            Prs.Reserved(buffer, ref ix, 1);
+            PayloadReader.Reserved(buffer, ref ix, 1);
         }
 
         /// <summary>
@@ -204,11 +204,11 @@ namespace Nordafen.Ublox.Protocol.Messages
         {
             // Field order and widths must match ParsePayload exactly, so that a formatted message
             // parses back to the same Mask and Mode.
-            Fmt.U16(buffer, ref ix, (ushort)Mask);
-            Fmt.U8(buffer, ref ix, (byte)Mode);
+            PayloadWriter.WriteU16(buffer, ref ix, (ushort)Mask);
+            PayloadWriter.WriteU8(buffer, ref ix, (byte)Mode);
             // One reserved byte pads the payload to four bytes; leaving it out would shorten the
             // message.
-            Fmt.Reserved(buffer, ref ix, 1);
+            PayloadWriter.Reserved(buffer, ref ix, 1);
         }
 
         /// <summary>

@@ -11,6 +11,8 @@ namespace Nordafen.Ublox.Protocol.Messages
 
         public byte TimePulseID { get; set; }
 
+        protected override void ParsePayload(byte[] buffer, ref int ix) => throw new System.NotSupportedException();
+
         protected override void FormatPayload(byte[] buffer, ref int ix)
         {
             PayloadWriter.WriteU8(buffer, ref ix, TimePulseID);

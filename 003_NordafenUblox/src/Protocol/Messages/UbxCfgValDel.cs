@@ -23,6 +23,8 @@ namespace Nordafen.Ublox.Protocol.Messages
         public UbxCfgLayerFlags Layers { get; set; } // At least one bit shall be set.
         public List<UbxCfgKey> Keys { get; set; } = new();
 
+        protected override void ParsePayload(byte[] buffer, ref int ix) => throw new System.NotSupportedException();
+
         protected override void FormatPayload(byte[] buffer, ref int ix)
         {
             PayloadWriter.WriteU8(buffer, ref ix, MessageVersion);

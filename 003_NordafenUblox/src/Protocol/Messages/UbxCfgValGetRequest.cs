@@ -43,6 +43,8 @@ namespace Nordafen.Ublox.Protocol.Messages
             return Add(UbxCfgKey.FromU32(key));
         }
 
+        protected override void ParsePayload(byte[] buffer, ref int ix) => throw new System.NotSupportedException();
+
         protected override void FormatPayload(byte[] buffer, ref int ix)
         {
             PayloadWriter.WriteU8(buffer, ref ix, MessageVersion);

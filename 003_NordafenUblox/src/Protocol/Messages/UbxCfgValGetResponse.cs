@@ -31,6 +31,8 @@ namespace Nordafen.Ublox.Protocol.Messages
         public ushort Position { get; set; } // If the response has been splitted into multiple messages, the position of this message in the total response
         public List<Tuple<UBcfgKey, ulong>> Values { get; set; } = new(); // key-value pairs; get all values from message depending on payload length.
 
+        protected override void FormatPayload(byte[] buffer, ref int ix) => throw new System.NotSupportedException();
+
         protected override void ParsePayload(byte[] buffer, ref int ix)
         {
             MessageVersion = PayloadReader.ReadU8(buffer, ref ix);

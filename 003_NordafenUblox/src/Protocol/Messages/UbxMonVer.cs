@@ -58,9 +58,7 @@ namespace Nordafen.Ublox.Protocol.Messages
             SwVersion = PayloadReader.Str(buffer, ref ix, 30);
             HwVersion = PayloadReader.Str(buffer, ref ix, 10);
 
-            // Stops before the last 30-byte block whenever ix + 30 equals the buffer length, so
-            // the comparison decides whether a trailing block counts.
-            while (ix + 30 < buffer.Length)
+            while (ix + 30 <= buffer.Length)
             {
                 // 30-byte extentions follow until the end of the buffer is reached.
                 Extentions.Add(PayloadReader.Str(buffer, ref ix, 30));

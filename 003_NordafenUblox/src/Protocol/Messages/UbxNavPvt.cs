@@ -282,7 +282,7 @@ namespace Nordafen.Ublox.Protocol.Messages
             // Builds text such as a fix type followed by "/DGNSS" and a carrier-phase suffix,
             // omitting the suffix when the status is None.
             return UbloxUtility.GetDescription(GnssFix) + (GnssValidFix ? "/DGNSS" : "") +
-                (CarrierPhaseSolution != CarrierPhaseSolutionStatus.None ? "/" + UbloxUtility.GetDescription(CarrierPhaseSolution) : "");
+                (CarrierPhaseSolution != CarrierPhaseSolutionStatus.NoCarrierPhaseRange ? "/" + UbloxUtility.GetDescription(CarrierPhaseSolution) : "");
         }
     }
 }
