@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using Nordafen.Common.Utility;
 
 namespace Nordafen.Common.Communications {
 

@@ -48,12 +48,6 @@ namespace Nordafen.Common.Controls
             set
             {
                 Control controlToUse = _control;
-
-                // For a TimespanControl the tooltip is attached to its UpDown part, so hovering
-                // the input shows the help.
-                if (_control is TimespanControl)
-                    controlToUse = (_control as TimespanControl).UpDown;
-
                 // The control and the name label show the same help text.
                 _toolTip.SetToolTip(controlToUse, value);
                 _toolTip.SetToolTip(_nameLabel, value);

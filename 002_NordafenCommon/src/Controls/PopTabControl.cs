@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using System.Drawing;
 using Nordafen.Common.Utility;
 
 namespace Nordafen.Common.Controls

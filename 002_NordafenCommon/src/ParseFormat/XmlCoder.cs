@@ -35,17 +35,17 @@ namespace Nordafen.Common.ParseFormat
 
         public static IDataStatus<byte[]> DecodeHexBinary(string data)
         {
-            // A null result from HexToBytes is the only failure signal; it becomes an error
+            // A null result from ToBytesFromHex is the only failure signal; it becomes an error
             // carrying the raw input text.
-            byte[] b = HexFormat.HexToBytes(data);
+            byte[] b = Conversions.ToBytesFromHex(data);
             return b != null ? new BasicDataStatus<byte[]>(b)
                 : new BasicDataStatus<byte[]>(new BasicError(0, 0, "Failed to parse hex binary", "XmlCodec.DecodeHexBinary", null, data));
         }
 
         public static IDataStatus<string> EncodeHexBinary(byte[] data)
         {
-            // Hex output is always upper case whatever case BytesToHex produces.
-            return new BasicDataStatus<string>(HexFormat.BytesToHex(data).ToUpperInvariant());
+            // Hex output is always upper case whatever case ToHexString produces.
+            return new BasicDataStatus<string>(Conversions.ToHexString(data).ToUpperInvariant());
         }
 
         public static IDataStatus<byte> DecodeUByte(string data)

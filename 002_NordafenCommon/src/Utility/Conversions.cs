@@ -19,7 +19,7 @@ namespace Nordafen.Common.Utility
         /// <summary>
         /// Treats the timestamp as seconds since the epoch and returns local time.
         /// </summary>
-        public static DateTime ToDateTime(uint timestamp)
+        public static DateTime ToDateTime(this uint timestamp)
         {
             DateTime t = _dateOrigin;
             t = t.AddSeconds(timestamp);
@@ -30,7 +30,7 @@ namespace Nordafen.Common.Utility
         /// Dates before the epoch clamp to 0. A non-UTC kind is converted to UTC first, and the
         /// result is floored to whole seconds.
         /// </summary>
-        public static uint ToTimestamp(DateTime dt)
+        public static uint ToTimestamp(this DateTime dt)
         {
             if (dt < _dateOrigin)
                 dt = _dateOrigin;
@@ -51,14 +51,23 @@ namespace Nordafen.Common.Utility
         /// <summary>
         /// Returns an empty string when the range runs past the end of the array.
         /// </summary>
-        public static string ToHexString(byte[] data, int offset, int count, bool addSpacing)
+        public static string ToHexString(this byte[] data, int offset, int count, bool addSpacing)
         {
             if (data == null || data.Length < offset + count)
                 return "";
             return ToHexString(ToString(data, offset, count), addSpacing);
         }
 
-        public static string ToHexString(byte[] data, int offset, bool addSpacing)
+        /// <summary>
+        /// Upper-case hex digits without spacing, so the text reads back through ToBytesFromHex;
+        /// includePrefix puts "0x" in front.
+        /// </summary>
+        public static string ToHexString(this byte[] data, bool includePrefix = false)
+        {
+            return (includePrefix ? "0x" : "") + ToHexString(data, 0, false);
+        }
+
+        public static string ToHexString(this byte[] data, int offset, bool addSpacing)
         {
             if (data == null || offset >= data.Length)
                 return "";
@@ -82,7 +91,7 @@ namespace Nordafen.Common.Utility
         /// <summary>
         /// Odd trailing characters are ignored, and any non-hex pair makes the whole result null.
         /// </summary>
-        public static byte[] ToBytesFromHex(string hexString)
+        public static byte[] ToBytesFromHex(this string hexString)
         {
             int len = hexString.Length;
             byte[] data = new byte[len / 2];
@@ -101,7 +110,7 @@ namespace Nordafen.Common.Utility
         /// Each byte maps straight to the char with the same code, with no encoding applied; this
         /// matches ToBytes.
         /// </summary>
-        public static string ToString(byte[] data, int offset, int count)
+        public static string ToString(this byte[] data, int offset, int count)
         {
             if (data == null)
                 return "";
@@ -116,7 +125,12 @@ namespace Nordafen.Common.Utility
             return sb.ToString();
         }
 
-        public static string ToString(byte[] data, int offset)
+        public static string ToString(byte[] data)
+        {
+            return ToString(data, 0);
+        }
+
+        public static string ToString(this byte[] data, int offset)
         {
             return ToString(data, offset, data.Length - offset);
         }
@@ -143,7 +157,7 @@ namespace Nordafen.Common.Utility
             return _cb[b & 0xF] + _cb[b >> 4];
         }
 
-        public static byte[] ToBytes(string data)
+        public static byte[] ToBytes(this string data)
         {
             return ToBytes(data,0, data.Length);
         }
@@ -184,7 +198,7 @@ namespace Nordafen.Common.Utility
         /// Packs an IPv4 endpoint into 6 bytes: 4 address bytes followed by a 2-byte port produced
         /// by NetworkBitConverter.
         /// </summary>
-        public static byte[] ToBytes(IPEndPoint ipEndPoint)
+        public static byte[] ToBytes(this IPEndPoint ipEndPoint)
         {
             if (ipEndPoint.AddressFamily != AddressFamily.InterNetwork)
                 throw new Exception("IPEndPoint must be IPv4");
@@ -197,7 +211,7 @@ namespace Nordafen.Common.Utility
             return data;
         }
 
-        public static IPEndPoint ToIPEndPoint(byte[] data, int offset)
+        public static IPEndPoint ToIPEndPoint(this byte[] data, int offset)
         {
             if (data.Length < offset + REMOTE_IPENDPOINT_LENGTH)
                 throw new Exception("Byte array not long enough");

@@ -11,6 +11,14 @@ namespace Nordafen.Common.Utility
     public static class MyExtensions
     {
         /// <summary>
+        /// string.Format with this string as the format.
+        /// </summary>
+        public static string F(this string format, params object[] args)
+        {
+            return string.Format(format, args);
+        }
+
+        /// <summary>
         /// Removes every matching item in one pass and returns them in their original order.
         /// </summary>
         public static List<T> RemoveAndReturn<T>(this List<T> list, Predicate<T> match)

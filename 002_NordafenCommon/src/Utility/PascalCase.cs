@@ -15,7 +15,7 @@ namespace Nordafen.Common.Utility
         /// </summary>
         /// <param name="s">The input string to convert.</param>
         /// <returns>The converted string.</returns>
-        public static string AddSpaces(string s)
+        public static string AddSpaces(this string s)
         {
             // Null or empty input gives an empty string, never null.
             if (String.IsNullOrEmpty(s)) return "";
@@ -35,6 +35,6 @@ namespace Nordafen.Common.Utility
         /// <summary>
         /// Null input gives an empty string by way of the string overload.
         /// </summary>
-        public static string AddSpaces(object s) { return AddSpaces(s != null ? s.ToString() : null); }
+        public static string AddSpaces(this object s) { return AddSpaces(s != null ? s.ToString() : null); }
     }
 }

@@ -137,13 +137,13 @@ namespace Nordafen.Common.Settings.ScriptConfig {
                     exitRun = RunLine(state, parts.ToArray());
                 }
                 catch (Exception ex) {
-                    exitRun = OnError(state, new BasicError(BasicErrorId.RunLineException, 0, 
+                    exitRun = OnError(state, new BasicError((long)ScriptConfigError.RunLineException, 0, 
                         "RunLine threw an unhandled exception", nameof(ScriptConfigParser) + "." + nameof(ParseLine),
                         new BasicError(ex), ex));
                 }
             }
             else
-                exitRun = OnError(state, new BasicError(BasicErrorId.QuotesSpanningCharError, 0, 
+                exitRun = OnError(state, new BasicError((long)ScriptConfigError.ParseLineSyntaxError, 0, 
                     "Missing end quote on argument", nameof(ScriptConfigParser) + "." + nameof(ParseLine),
                     null, null));
             
@@ -174,7 +174,7 @@ namespace Nordafen.Common.Settings.ScriptConfig {
                                         break;
                                 }
                                 catch (Exception ex) {
-                                    if (!(result &= OnError(state, new BasicError(BasicErrorId.ParsingException, 0, 
+                                    if (!(result &= OnError(state, new BasicError((long)ScriptConfigError.ParseLineFailed, 0, 
                                             "Failed to parse line", nameof(ScriptConfigParser) + "." + nameof(RunScript),
                                             new BasicError(ex), ex))))
                                         break;
@@ -183,14 +183,14 @@ namespace Nordafen.Common.Settings.ScriptConfig {
                         }
                         catch (Exception ex) {
                             // A read failure ends the loop, and using still disposes the reader.
-                            result &= OnError(state, new BasicError(BasicErrorId.CouldNotReadLineException, 0, 
+                            result &= OnError(state, new BasicError((long)ScriptConfigError.ReadStreamFailed, 0, 
                                 "Failed to read line", nameof(ScriptConfigParser) + "." + nameof(RunScript),
                                 new BasicError(ex), ex));
                         }
                     }
                 }
                 catch (Exception ex) {
-                    result &= OnError(state, new BasicError(BasicErrorId.CouldNotOpenStreamException, 0,
+                    result &= OnError(state, new BasicError((long)ScriptConfigError.OpenStreamFailed, 0,
                         "Failed to open stream", nameof(ScriptConfigParser) + "." + nameof(RunScript),
                         new BasicError(ex), ex));
                 }
@@ -201,7 +201,7 @@ namespace Nordafen.Common.Settings.ScriptConfig {
             catch (Exception ex) {
                 // Also catches exceptions thrown by OnError in the inner handlers and reports them
                 // with the open-stream error id.
-                result &= OnError(state, new BasicError(BasicErrorId.CouldNotOpenStreamException, 0,
+                result &= OnError(state, new BasicError((long)ScriptConfigError.OpenStreamFailed, 0,
                     "Failed to open stream", nameof(ScriptConfigParser) + "." + nameof(RunScript),
                     new BasicError(ex), ex));
             }
@@ -220,7 +220,7 @@ namespace Nordafen.Common.Settings.ScriptConfig {
                 return RunScript(state, streamSource, name);
             }
             catch (Exception ex) {
-                return OnError(state, new BasicError(BasicErrorId.ScriptRunFailedException, 0,
+                return OnError(state, new BasicError((long)ScriptConfigError.RunScriptFailed, 0,
                     "Failed to run script", nameof(ScriptConfigParser) + "." + nameof(RunSubScript),
                     new BasicError(ex), ex));
             }

@@ -1,10 +1,8 @@
 using System;
 
-using Nordafen.Extensions;
-using Nordafen.Serialization;
-using Nordafen.Utility.Checksums;
+using Nordafen.Common.Utility;
 
-namespace Nordafen.Communications.Packets
+namespace Nordafen.Common.Communications.Packets
 {
     /// <summary>
     /// Same framing as Packetizing, run as a stack layer that passes completed payloads upward.

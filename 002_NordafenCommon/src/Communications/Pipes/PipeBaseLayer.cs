@@ -3,9 +3,9 @@ using System.IO.Pipes;
 using System.Linq;
 using System.Text;
 
-using Nordafen.Extensions;
+using Nordafen.Common.Utility;
 
-namespace Nordafen.Communications.Pipes
+namespace Nordafen.Common.Communications.Pipes
 {
     /// <summary>
     /// Class PipeBaseLayer wraps a Windows pipe.

@@ -1,6 +1,6 @@
 using System.IO.Ports;
 
-namespace Nordafen.Communications.Serial
+namespace Nordafen.Common.Communications.Serial
 {
 	public class SerialConfiguration
 	{

@@ -4,7 +4,7 @@ using System;
 using System.IO.Pipes;
 using System.Linq;
 
-namespace Nordafen.Communications.Pipes
+namespace Nordafen.Common.Communications.Pipes
 {
     /// <summary>
     /// Class PipeServerLayer wraps a 'server' Windows pipe.

@@ -1,7 +1,7 @@
 using System;
 using System.IO.Pipes;
 
-namespace Nordafen.Communications.Pipes
+namespace Nordafen.Common.Communications.Pipes
 {
     public class PipeClientLayer : PipeBaseLayer
     {

@@ -1,9 +1,9 @@
 using System;
 using System.Linq;
 using System.IO.Ports;
-using Nordafen.Extensions;
+using Nordafen.Common.Utility;
 
-namespace Nordafen.Communications.Serial
+namespace Nordafen.Common.Communications.Serial
 {
 	/// <summary>
 	/// This communication layer handles managing the serial port.
@@ -175,7 +175,7 @@ namespace Nordafen.Communications.Serial
 				byte[] localBuffer = new byte[bytesRead];
 				Array.Copy(_readBuffer, localBuffer, bytesRead);
 
-				DebugMessage("<- " + (Configuration.IsAscii ? localBuffer.ToStringDirect() : localBuffer.ToHexString()));
+				DebugMessage("<- " + (Configuration.IsAscii ? Conversions.ToString(localBuffer) : localBuffer.ToHexString()));
 
 				SendRawDataUp(localBuffer);
 			}
@@ -191,7 +191,7 @@ namespace Nordafen.Communications.Serial
 			try
 			{
 				_port.Write(buffer, 0, buffer.Length);
-				DebugMessage("-> " + (Configuration.IsAscii ? buffer.ToStringDirect() : buffer.ToHexString()));
+				DebugMessage("-> " + (Configuration.IsAscii ? Conversions.ToString(buffer) : buffer.ToHexString()));
 				return TransmitResult.Success;
 			}
 			catch (TimeoutException)
