@@ -11,7 +11,7 @@ namespace Nordafen.Common.GUI
       get { return _descriptionLabel; }
     }
 
-    public enum Image { None, Warning, Info, Error };
+    public enum Image { None, Warning, Info, Error, Exclamation = Warning, ExclamationTriangle = Warning, Information = Info };
 
     private bool _result = false;
 
