@@ -24,7 +24,7 @@ namespace Nordafen.Common.ParseFormat
 
         public uint StartIx { get { return _startIx;} set{_startIx= value;} }
 
-        public ByteBreakdown(uint startIx)
+        public ByteBreakdown(uint startIx = 0)
         {
             _fields = new List<FieldBrokenDown>();
             _startIx = startIx;
