@@ -22,6 +22,9 @@ namespace PointPerfectLib
         Bad,
         Warning,
         Unknown,
+        Info,
+        Stopped,
+        Unused,
     }
 
     /// <summary>
@@ -62,6 +65,18 @@ namespace PointPerfectLib
         Rinex = 0x06,
         EvlaLio = 0x07,
         NTRIP = 0x08,
+        Viewer = 0x09,
+        Core = 0x0a,
+        Addons = 0x0b,
+        Other = 0x0c,
+        PassThru = 0x0d,
+        Debug = 0x0e,
+        Error = 0x0f,
+        Warning = 0x10,
+        Verbose = 0x11,
+        Trace = 0x12,
+        Info = 0x13,
+        Status = 0x14,
         Ably = 0x7f,
         Control = 0xff
     }

@@ -115,7 +115,7 @@ namespace PointPerfectViewer
             // treated as Disabled, whatever the hidden combo still holds.
             var mode = model.SupportsRtk() ? _smartRtkMode.GetSelection() : RtkMode.Disabled;
             var pp = _smartCorrectionSource.GetSelection() is PointPerfectLib.CorrectionSource.PointPerfect;
-            var ntrip = _smartCorrectionSource.GetSelection() is PointPerfectLib.CorrectionSource.Ntrip;
+            var ntrip = _smartCorrectionSource.GetSelection() is PointPerfectLib.CorrectionSource.NTRIP;
 
             _rtkMode.Visible = model.SupportsRtk();
             _ntripGroup.Visible = ntrip;
@@ -125,7 +125,7 @@ namespace PointPerfectViewer
             _rtkGroup.Visible = mode != RtkMode.Disabled;
             _rtkSpacer.Visible = mode != RtkMode.Disabled;
 
-            var surveyInVisible = mode == RtkMode.RtkBase;
+            var surveyInVisible = mode == RtkMode.Base;
             _surveyInAccLimit.Visible = surveyInVisible;
             _surveyTimeOut.Visible = surveyInVisible;
             // Minimum survey-in duration is shown only for a base that is not fed by the
@@ -357,10 +357,10 @@ namespace PointPerfectViewer
             }
             if (model.SupportsNtrip())
             {
-                shouldContain.Add(PointPerfectLib.CorrectionSource.Ntrip);
+                shouldContain.Add(PointPerfectLib.CorrectionSource.NTRIP);
             }
 
-            var checkOrder = new PointPerfectLib.CorrectionSource[] { PointPerfectLib.CorrectionSource.Ntrip, PointPerfectLib.CorrectionSource.PointPerfect };
+            var checkOrder = new PointPerfectLib.CorrectionSource[] { PointPerfectLib.CorrectionSource.NTRIP, PointPerfectLib.CorrectionSource.PointPerfect };
 
             foreach (var o in checkOrder)
             {

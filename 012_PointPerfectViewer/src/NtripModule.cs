@@ -21,6 +21,6 @@ private void HandleRtcmMessage(byte[] message) { CorrectionMessageReceived?.Invo
 /// Null means no NTRIP status is shown. When disconnected, the client's last error is the
 /// description.
 /// </summary>
-public StatusItemData GetStatusItem() { if (_client == null) return null; var item = new StatusItemData(StatusItemType.Ntrip, "NTRIP Connection"); if (IsConnected) { item.Description = "NTRIP connection active."; item.State = StatusItemState.Success; } else { item.Description = _client.LastError; item.State = StatusItemState.Error; } return item; }
+public StatusItemData GetStatusItem() { if (_client == null) return null; var item = new StatusItemData(StatusItemData.NtripID, "NTRIP Connection"); if (IsConnected) { item.Description = "NTRIP connection active."; item.State = StatusItemState.Good; } else { item.Description = _client.LastError; item.State = StatusItemState.Bad; } return item; }
 public void SupplyLocation(double latitude, double longitude) { _client?.SupplyLocation(latitude, longitude); }
-private void Log(string message) { Logging.Write(PPLog.Ntrip, message); } } }
+private void Log(string message) { Logging.Write(PPLog.NTRIP, message); } } }

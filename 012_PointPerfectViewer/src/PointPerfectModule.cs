@@ -27,7 +27,7 @@ public async Task ForceReconnect() { if (IsConnected) { await _client.Stop(); aw
 /// Returns no item in RtkCorrections mode even while a client exists. Offline keys turn a failure
 /// into a warning.
 /// </summary>
-public StatusItemData GetStatusItem() { if (!IsEnabled) return null; if (_configuration?.Rtk.Mode == RtkMode.RtkCorrections && IsEnabled) return null; var item = new StatusItemData(StatusItemType.PointPerfect, "PointPerfect Connection"); if (IsConnected) { item.Description = "PointPerfect connection active."; item.State = StatusItemState.Success; } else if (ShouldUseOfflineKeys()) { item.Description = "Failed to connect. Using keys from last successful connection."; item.State = StatusItemState.Warning; } else { item.Description = _lastError; item.State = StatusItemState.Error; } return item; }
+public StatusItemData GetStatusItem() { if (!IsEnabled) return null; if (_configuration?.Rtk.Mode == RtkMode.Rover && IsEnabled) return null; var item = new StatusItemData(StatusItemData.PointPerfectID, "PointPerfect Connection"); if (IsConnected) { item.Description = "PointPerfect connection active."; item.State = StatusItemState.Good; } else if (ShouldUseOfflineKeys()) { item.Description = "Failed to connect. Using keys from last successful connection."; item.State = StatusItemState.Warning; } else { item.Description = _lastError; item.State = StatusItemState.Bad; } return item; }
 /// <summary>
 /// Offline keys apply only to the "lband" source, while enabled but disconnected, and only if a
 /// saved key file exists.

@@ -74,16 +74,16 @@ namespace PointPerfectViewer
             switch (log)
             {
                 case LogType.Setup:
-                    Logging.Write(PPLog.Channel, $"Setup:-> {message}");
+                    Logging.Write(PPLog.Ably, $"Setup:-> {message}");
                     break;
                 case LogType.Publish:
-                    Logging.Write(PPLog.Channel, $"Publish:-> {message}");
+                    Logging.Write(PPLog.Ably, $"Publish:-> {message}");
                     break;
                 case LogType.Subscribe:
-                    Logging.Write(PPLog.Channel, $"Subscribe:-> {message}");
+                    Logging.Write(PPLog.Ably, $"Subscribe:-> {message}");
                     break;
                 case LogType.Default:
-                    Logging.Write(PPLog.Channel, message);
+                    Logging.Write(PPLog.Ably, message);
                     break;
                 default:
                     break;

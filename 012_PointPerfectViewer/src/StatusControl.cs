@@ -78,7 +78,7 @@ namespace PointPerfectViewer
             var started = CPU.M<DeviceManager>().IsStarted;
             var exists = File.Exists(CPU.ConfigFileName);
             // Unused counts as OK, so idle items do not make the combined state look faulty.
-            var allOk = _items.All(s => s.State == StatusItemState.Ok || s.State == StatusItemState.Unused);                        
+            var allOk = _items.All(s => s.State == StatusItemState.Good || s.State == StatusItemState.Unused);                        
             var combinedState = $"{exists}_{started}_{allOk}";
 
             // Runs on every Process tick, but acts only when the file, started or all-OK

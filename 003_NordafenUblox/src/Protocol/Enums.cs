@@ -110,6 +110,7 @@ namespace Nordafen.Ublox.Protocol
         RXM_SPARTN = ((int)UBClass.RXM << 8) + 0x33,
         RXM_RTCM = ((int)UBClass.RXM << 8) + 0x32, // 0x32
         RXM_SPARTNKEY = ((int)UBClass.RXM << 8) + 0x36,
+        RXM_RAWX = ((int)UBClass.RXM << 8) + 0x15,
         NAV_HPPOSECEF = ((int)UBClass.NAV << 8) + 0x13, // 0x13
         NAV_HPPOSLLH = ((int)UBClass.NAV << 8) + 0x14, // 0x14
         NAV_SAT = ((int)UBClass.NAV << 8) + 0x35,  // 0x35

@@ -185,9 +185,9 @@ namespace PointPerfectViewer.Device
             {
                 int phase = int.Parse(nmeaParts[1]);
                 if (phase == 0)
-                    return Tuple.Create(StatusItemState.Fail, "Calibration not started.");
+                    return Tuple.Create(StatusItemState.Bad, "Calibration not started.");
                 if (phase == 255)
-                    return Tuple.Create(StatusItemState.Pass, "Calibration successful.");
+                    return Tuple.Create(StatusItemState.Good, "Calibration successful.");
                 // Appending "00" scales the gyro field, e.g. "0.5" becomes "0.500"? No: "5"
                 // becomes "500" and "0.5" becomes "0.500", so the result depends on whether the
                 // field has a decimal point.
@@ -252,17 +252,17 @@ namespace PointPerfectViewer.Device
             if (!IsConnected)
             {
                 statusItem.Description = $"Could not connect to {_serial.PortName}.";
-                statusItem.State = StatusItemState.Fail;
+                statusItem.State = StatusItemState.Bad;
             }
             else if ((DateTime.Now - _status.LastNmeaReceived).TotalSeconds > 10)
             {
                 statusItem.Description = $"Connected to {_serial.PortName}, but not receiving NMEA.";
-                statusItem.State = StatusItemState.Fail;
+                statusItem.State = StatusItemState.Bad;
             }
             else
             {
                 statusItem.Description = $"Communicating with antenna on {_serial.PortName}.";
-                statusItem.State = StatusItemState.Pass;
+                statusItem.State = StatusItemState.Good;
             }
             return statusItem;
         }
@@ -274,12 +274,12 @@ namespace PointPerfectViewer.Device
             if (_status.FixTime == null || DateTime.Now - _status.FixTime.Value > GPSSignalStatus.FixTimeout)
             {
                 statusItem.Description = "Waiting for valid GNSS fix...";
-                statusItem.State = StatusItemState.Fail;
+                statusItem.State = StatusItemState.Bad;
             }
             else
             {
                 statusItem.Description = "Valid GNSS fix.";
-                statusItem.State = StatusItemState.Pass;
+                statusItem.State = StatusItemState.Good;
             }
             return statusItem;
         }

@@ -42,7 +42,7 @@ namespace PointPerfectViewer.Device
             if (CPU.C.AntennaModel.HasD9S() && CPU.C.Parameters.ConfigureD9S)
             {
                 // This pre-configuration allows for temporary(ram, session) settings that will be reset upon power-up(or reset).
-                var configSet = new UbxCfgValSet(UbxCfgLayerFlags.Ram)
+                var configSet = new UbxCfgValSet(UbxCfgLayerFlags.RAM)
                    .Add(1085341713u, (ulong)CPU.C.GetTargetCenterFreq())
                    .Add(816906258u, 2200)
                    .Add(280035350u, 1)

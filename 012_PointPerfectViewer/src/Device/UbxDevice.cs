@@ -49,8 +49,8 @@ namespace PointPerfectViewer.Device
         public bool IsConnected => _serial.IsConnected;
 
         private bool UsePointPerfect => _localConfig.UsePointPerfect();
-        private bool UseNtrip => _localConfig.CorrectionSource == CorrectionSource.Ntrip;
-        private bool UseRtkHeadingMode => _localConfig.Rtk.Mode == RtkMode.TimeToMovingBase || _localConfig.Rtk.Mode == RtkMode.TimeAsMovingBase;
+        private bool UseNtrip => _localConfig.CorrectionSource == PointPerfectLib.CorrectionSource.NTRIP;
+        private bool UseRtkHeadingMode => _localConfig.Rtk.Mode == RtkMode.HeadingBase || _localConfig.Rtk.Mode == RtkMode.HeadingRover;
 
         #endregion
 
@@ -82,20 +82,20 @@ namespace PointPerfectViewer.Device
                     };
             }
 
-            _pollMessageIds.Add(UBClassID.NavPvt);
-            _pollMessageIds.Add(UBClassID.MonSys);
-            _pollMessageIds.Add(UBClassID.NavHpposllh);
-            _pollMessageIds.Add(UBClassID.NavHpposecef);
+            _pollMessageIds.Add(UBClassID.NAV_PVT);
+            _pollMessageIds.Add(UBClassID.MON_SYS);
+            _pollMessageIds.Add(UBClassID.NAV_HPPOSLLH);
+            _pollMessageIds.Add(UBClassID.NAV_HPPOSECEF);
             // A PointPerfect base is surveyed from NAV-HPPOSECEF, so NAV-SVIN is polled only for
             // the receiver's own survey-in.
             if (Config.IsRtkBase && !UsePointPerfect)
             {
-                _pollMessageIds.Add(UBClassID.NavSvin);
+                _pollMessageIds.Add(UBClassID.NAV_SVIN);
             }
 
             if (Config.IsRtkRover)
             {
-                _pollMessageIds.Add(UBClassID.NavRelposned);
+                _pollMessageIds.Add(UBClassID.NAV_RELPOSNED);
             }
 
             var rtkChannel = CPU.M<RtkChannel>();
@@ -159,7 +159,7 @@ namespace PointPerfectViewer.Device
                     }
                     if (_bootTimer.HasFired(true))
                     {
-                        _serial.Send(new UbxPoll(UBClassID.MonSys));
+                        _serial.Send(new UbxPoll(UBClassID.MON_SYS));
                     }
 
                     if (_pointPerfectReconnectTimer.HasFired(true))
@@ -438,7 +438,7 @@ namespace PointPerfectViewer.Device
             yield return GetSerialStatusItem();
             yield return GetGnssStatusItem();
 
-            if (_localConfig.Rtk.Mode != RtkMode.NoRtk)
+            if (_localConfig.Rtk.Mode != RtkMode.Disabled)
             {
                 yield return GetRtkStatusItem();
             }
@@ -474,12 +474,12 @@ namespace PointPerfectViewer.Device
             if (!IsConnected)
             {
                 item.Description = "Could not connect to " + _serial.PortName + ".";
-                item.State = StatusItemState.Error;
+                item.State = StatusItemState.Bad;
             }
             else if ((DateTime.Now - _status.LastNmeaMessage).TotalSeconds > 10)
             {
                 item.Description = "Connected to " + _serial.PortName + ", but not receiving NMEA.";
-                item.State = StatusItemState.Error;
+                item.State = StatusItemState.Bad;
             }
             else if (!IsSetupComplete())
             {
@@ -497,26 +497,26 @@ namespace PointPerfectViewer.Device
             else
             {
                 item.Description = "Communicating with antenna on " + _serial.PortName + ".";
-                item.State = StatusItemState.Ok;
+                item.State = StatusItemState.Good;
             }
             return item;
         }
 
         private StatusItemData GetGnssStatusItem()
         {
-            var item = new StatusItemData(order: 20, title: Config.Prefix + "GNSS Fix");
+            var item = new StatusItemData(id: 20, title: Config.Prefix + "GNSS Fix");
 
             // Staleness is judged by the receiver's fix time, not by when the NMEA sentence
             // arrived.
             if (_status.FixTime == null || ((DateTime.Now - _status.FixTime.Value) > GPSSignalStatus.FixTimeout))
             {
                 item.Description = "Waiting for valid GNSS fix...";
-                item.State = StatusItemState.Error;
+                item.State = StatusItemState.Bad;
             }
             else if (Config.IsRtkBase || !UsePointPerfect)
             {
                 item.Description = "Valid GNSS fix.";
-                item.State = StatusItemState.Ok;
+                item.State = StatusItemState.Good;
             }
             else if (_status.AugmentationsLastUsedTime == null || ((DateTime.Now - _status.AugmentationsLastUsedTime.Value) > GPSSignalStatus.CorrectionsTimeout))
             {
@@ -526,7 +526,7 @@ namespace PointPerfectViewer.Device
             else
             {
                 item.Description = "Valid GNSS fix, augmentations used.";
-                item.State = StatusItemState.Ok;
+                item.State = StatusItemState.Good;
             }
 
             return item;
@@ -545,32 +545,32 @@ namespace PointPerfectViewer.Device
                 if (baseStatus == null)
                 {
                     item.Description = "Base not connected.";
-                    item.State = StatusItemState.Error;
+                    item.State = StatusItemState.Bad;
                 }
                 else
                 {
                     if (baseStatus.TimeoutFlag && !this.UseRtkHeadingMode)
                     {
                         item.Description = $"Survey-In timed out. Please review configuration.";
-                        item.State = StatusItemState.Error;
+                        item.State = StatusItemState.Bad;
                     }
                     else if (this.UseRtkHeadingMode)
                     {
                         item.Description = $"Sending corrections";
-                        item.State = StatusItemState.Ok;
+                        item.State = StatusItemState.Good;
                     }
                     else if (this.UsePointPerfect)
                     {
                         // In PointPerfect mode the survey runs inside setup. It is shown as in
                         // progress when setup has started but has never succeeded.
                         item.Description = $"{((_lastSetupStart != DateTime.MinValue && _lastSetupSuccess == DateTime.MinValue) ? "Survey-In in progress." : "Survey-In completed.")} 3D accuracy: {baseStatus.ThreeDimensionAccuracy}m";
-                        item.State = ((_lastSetupStart != DateTime.MinValue && _lastSetupSuccess == DateTime.MinValue) ? StatusItemState.Warning : StatusItemState.Ok);
+                        item.State = ((_lastSetupStart != DateTime.MinValue && _lastSetupSuccess == DateTime.MinValue) ? StatusItemState.Warning : StatusItemState.Good);
                     }
                     else // Configured to use the receiver's time until the fixed base coordinates are determined.
                     {
                         item.Description = $"{(baseStatus.Active == true ? "Survey-In in progress." : "Survey-In completed." + (baseStatus.Valid == true ? " Position valid." : " Position not valid."))}" +
                             $" 3D Mean Std Dev: {baseStatus.ThreeDimensionMeanStandardDeviation}m";
-                        item.State = (baseStatus.Active == true ? StatusItemState.Warning : (baseStatus.Valid == true ? StatusItemState.Ok : StatusItemState.Error));
+                        item.State = (baseStatus.Active == true ? StatusItemState.Warning : (baseStatus.Valid == true ? StatusItemState.Good : StatusItemState.Bad));
                     }
                 }
             }
@@ -583,12 +583,12 @@ namespace PointPerfectViewer.Device
                 if (baseStatus == null)
                 {
                     item.Description = "Rover not connected.";
-                    item.State = StatusItemState.Error;
+                    item.State = StatusItemState.Bad;
                 }
                 else if (baseStatus.ReceivingCorrections == null || baseStatus.ReceivingCorrections == false)
                 {
                     item.Description = "Not receiving corrections.";
-                    item.State = StatusItemState.Error;
+                    item.State = StatusItemState.Bad;
                 }
                 else
                 {
@@ -596,7 +596,7 @@ namespace PointPerfectViewer.Device
                         "Receiving corrections. " + (baseStatus.IsRtkFixed == true ? "RTK fixed." : "RTK not fixed.") + " " +
                         (baseStatus.RelativeLength != null ? $"Length from base: {baseStatus.RelativeLength.Value}m." : "Relative length not calculated yet.");
                     item.State =
-                        baseStatus.IsRtkFixed == true && baseStatus.RelativeLength != null ? StatusItemState.Ok : StatusItemState.Warning;
+                        baseStatus.IsRtkFixed == true && baseStatus.RelativeLength != null ? StatusItemState.Good : StatusItemState.Warning;
                 }
             }
 
@@ -611,13 +611,13 @@ namespace PointPerfectViewer.Device
             {
                 var rtkChannel = CPU.M<RtkChannel>();
                 item.Description = (rtkChannel.RoversConnectedCount == 0 ? "No rovers are communicating with base." : $"Rovers : {rtkChannel.RoversConnectedCount}");
-                item.State = (rtkChannel.RoversConnectedCount == 0 ? StatusItemState.Error : StatusItemState.Ok);
+                item.State = (rtkChannel.RoversConnectedCount == 0 ? StatusItemState.Bad : StatusItemState.Good);
             }
             else if (Config.IsRtkRover)
             {
                 var status = GetRtkRoverStatus();
                 item.Description = (status == null ? "Rover not connected." : (status.IsConnectedToBase() ? "Communicating with base." : "Base is not communicating."));
-                item.State = (status == null || status.IsConnectedToBase() == false ? StatusItemState.Error : StatusItemState.Ok);
+                item.State = (status == null || status.IsConnectedToBase() == false ? StatusItemState.Bad : StatusItemState.Good);
             }
 
             return item;
@@ -672,7 +672,7 @@ namespace PointPerfectViewer.Device
             {
                 if (!UsePointPerfect)
                 {
-                    status.TimeMode = BaseTimeMode.TimeUntilConstantPositionAchieved;
+                    status.TimeMode = BaseTimeMode.SurveyIn;
                     // Recomputed on every status call, which also updates the flag that blocks
                     // setup. Age is measured from the last setup success. While that is MinValue,
                     // any active survey counts as timed out.
@@ -691,7 +691,7 @@ namespace PointPerfectViewer.Device
                 }
                 else
                 {
-                    status.TimeMode = BaseTimeMode.FixedPositionMode;
+                    status.TimeMode = BaseTimeMode.Fixed;
                     // Survey duration is the time between the start and the success of the last
                     // setup.
                     status.ObservationTime = (int)_lastSetupSuccess.Subtract(_lastSetupStart).TotalSeconds;
@@ -717,7 +717,7 @@ namespace PointPerfectViewer.Device
                 status.RelativeNorth = navRelPos.RelativeNorthPosition;
                 status.RelativeEast = navRelPos.RelativeEastPosition;
                 status.RelativeDown = navRelPos.RelativeDownPosition;
-                status.IsRtkFixed = navRelPos.CarrierRangeStatus == CarrierPhaseSolutionStatus.Fixed;
+                status.IsRtkFixed = navRelPos.CarrierRangeStatus == CarrierPhaseSolutionStatus.FixedAmbiguities;
             }
             status.LastPingReceivedFromBase = CPU.M<RtkChannel>().LastPingReceivedFromBase;
             status.CorrectionsLastReceived = _status.AugmentationsLastUsedTime;
@@ -745,7 +745,7 @@ namespace PointPerfectViewer.Device
             {
                 return;
             }
-            UbxRxmSpartnKey keys = await _serial.GetResponse<UbxRxmSpartnKey>(new UbxPoll(UBClassID.RxmSpartnKey));
+            UbxRxmSpartnKey keys = await _serial.GetResponse<UbxRxmSpartnKey>(new UbxPoll(UBClassID.RXM_SPARTNKEY));
             if (keys.Keys.Count == 0)
             {
                 // The device holds no SPARTN keys, so reconnect to PointPerfect to get new keys.
@@ -764,7 +764,7 @@ namespace PointPerfectViewer.Device
         /// </summary>
         private UbxCfgValSet CreateConfigSet()
         {
-            var configMessage = new UbxCfgValSet(UbxCfgLayerFlags.RamLayer, false)
+            var configMessage = new UbxCfgValSet(UbxCfgLayerFlags.RAM)
                 .Add(0x10730002u, 1) // CFG-UART1INPROT-NMEA
                 .Add(0x10740002u, 1) // CFG-UART1OUTPROT-NMEA
                 .Add(0x10730001u, 1) // CFG-UART1INPROT-UBX
@@ -813,7 +813,7 @@ namespace PointPerfectViewer.Device
                      .Add(0x20910369u, 1) // RTCM 1094 on UART1
                      .Add(0x2091036Bu, 1); // RTCM 1094 on USB
 
-                if (_localConfig.Rtk.Mode == RtkMode.TimeToMovingBase)
+                if (_localConfig.Rtk.Mode == RtkMode.HeadingBase)
                 {
                     configMessage
                          .Add(0x209102FFu, 1) // RTCM 4072.0 on UART1
@@ -862,7 +862,7 @@ namespace PointPerfectViewer.Device
                 var pp = CPU.M<PointPerfectModule>();
                 pp.Start();
                 var pollTimer = new Nordafen.Common.Utility.TTimer(TimeSpan.FromSeconds(1), true);
-                var pollMessages = new List<UBClassID> { UBClassID.MonSys, UBClassID.NavHpposecef };
+                var pollMessages = new List<UBClassID> { UBClassID.MON_SYS, UBClassID.NAV_HPPOSECEF };
                 while (true)
                 {
                     // Device rebooted, end survey
@@ -883,7 +883,7 @@ namespace PointPerfectViewer.Device
                     {
                         Logging.Write(PPLog.Debug, $"Desired accuracy is met. Accuracy of base is {svin.PositionAccuracyEstimate}");
 
-                        var fixBaseMessage = new UbxCfgValSet(UbxCfgLayerFlags.RamLayer, false)
+                        var fixBaseMessage = new UbxCfgValSet(UbxCfgLayerFlags.RAM)
                             .Add(0x20030001u, 2) // Set fixed mode and provide a fixed ECEF position.
                             .Add(0x20030002u, 0) // Position is in ECEF format
                             .Add(0x40030003u, (ulong)(svin.EcefX * 100)) // ECEF X component (cm)
@@ -922,7 +922,7 @@ namespace PointPerfectViewer.Device
         /// </summary>
         public void Start()
         {
-            if (_localConfig.Rtk.Mode != RtkMode.NoRtk)
+            if (_localConfig.Rtk.Mode != RtkMode.Disabled)
             {
                 CPU.M<RtkChannel>().Start();
             }

@@ -106,7 +106,7 @@ namespace PointPerfectViewer.Addons.Gnss
 
         void UpdateStatusControls()
         {
-            if(CPU.C.Rtk.Mode != PointPerfectLib.RtkMode.None)
+            if(CPU.C.Rtk.Mode != PointPerfectLib.RtkMode.Disabled)
             {
                 this._accuracyTable.RowCount = 6;
                 this._accuracyTable.SetCellPosition(this._augmentations, new TableLayoutPanelCellPosition(1,5));
