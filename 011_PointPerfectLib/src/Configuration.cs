@@ -215,7 +215,9 @@ namespace PointPerfectLib
         private static List<int> FindComPorts()
         {
             List<int> numbers = new List<int>();
-            foreach (var port in SerialPort.GetPortNames())
+            // Mono opens "COM"+n as a path in the working directory, so such files count as ports
+            // too.
+            foreach (var port in SerialPort.GetPortNames().Concat(Directory.GetFiles(".", "COM*").Select(Path.GetFileName)))
             {
                 // Names that do not match COM plus digits are skipped; the number is taken from
                 // the digits, so "COM12" gives 12.

@@ -199,7 +199,7 @@ namespace PointPerfectViewer
             }
         }
 
-        private void ProcessIncomingAblyMessage(Message message)
+        private void ProcessIncomingAblyMessage(IO.Ably.Message message)
         {
             try
             {

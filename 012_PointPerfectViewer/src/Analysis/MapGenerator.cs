@@ -25,7 +25,7 @@ public class MapGenerator {
 		Filename = filename;
 		Filesize = new FileInfo(filename).Length;
 		_parser.NmeaMessageFound += OnNmeaMessage;
-		_parser.UbloxMessageFound += OnUbxMessage;
+		_parser.UbloxMessageFound += m => OnUbxMessage(m.Item1, m.Item2);
 	}
 
 	/// <summary>

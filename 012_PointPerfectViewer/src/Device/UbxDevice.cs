@@ -61,7 +61,7 @@ namespace PointPerfectViewer.Device
             _localConfig = configuration;
             Config = configuration.GetDeviceFromConfig();
 
-            _serial = new EnhancedUbloxSerial(Config.ComPort, Config.Baudrate, PPLog.Debug, PPLog.Error, PPLog.Warning, PPLog.Verbose, PPLog.Trace);
+            _serial = new EnhancedUbloxSerial(Config.ComPort, Config.Baudrate, PPLog.Serial, PPLog.Ubx, PPLog.Nmea, PPLog.Rtcm, PPLog.Debug);
             _serial.NmeaMessageFound += HandleNmeaMessage;
             _serial.UbloxMessageFound += HandleUbloxMessage;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Nordafen.Ublox.Device;
 using Nordafen.Ublox.Protocol;
 using Nordafen.Ublox.Protocol.Messages;
 using Nordafen.Common.Utility;
@@ -82,11 +81,11 @@ namespace PointPerfectViewer.Addons.Imu
             if (response == null) return;
             // Keys missing from the reply stay 0, so they read as "Disabled" or map to "Portable".
             ulong enabledValue = 0, alignmentValue = 0, dynModelValue = 0;
-            response.TryGetValue(SensorFusionKeyId, ref enabledValue);
+            response.TryGetValue(SensorFusionKeyId, out enabledValue);
             _enabledWrapper.Control.Text = enabledValue > 0 ? "Enabled" : "Disabled";
-            response.TryGetValue(AutoAlignmentKeyId, ref alignmentValue);
+            response.TryGetValue(AutoAlignmentKeyId, out alignmentValue);
             _alignmentWrapper.Control.Text = alignmentValue > 0 ? "Enabled" : "Disabled";
-            response.TryGetValue(DynamicModelKeyId, ref dynModelValue);
+            response.TryGetValue(DynamicModelKeyId, out dynModelValue);
             _dynamicModelWrapper.Control.Text = DynamicModelValues.TryGetValue(dynModelValue, out string dynModel) ? dynModel : dynModelValue.ToString();
         }
 
