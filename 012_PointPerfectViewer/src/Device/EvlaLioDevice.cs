@@ -100,8 +100,8 @@ namespace PointPerfectViewer.Device
             // traffic for the serial status.
             _status.LastNmeaReceived = DateTime.Now;
             NmeaMessageModel nmea = NmeaUtility.Parse(nmeaString);
-            bool gga = nmea.Type == MessageType.GPGGA;
-            bool rmc = nmea.Type == MessageType.GPRMC;
+            bool gga = nmea.Type == MessageType.GGA;
+            bool rmc = nmea.Type == MessageType.RMC;
             if (gga || rmc)
             {
                 QualityTypes? quality = NmeaUtility.ParseQualityType(nmea);
@@ -111,7 +111,7 @@ namespace PointPerfectViewer.Device
                     _status.Quality = quality;
                 // A null quality compares false here, so an unparsed quality never updates the
                 // position.
-                if (quality >= QualityTypes.GPS)
+                if (quality >= QualityTypes.AutonomousGnssFix)
                 {
                     double? latitude = NmeaUtility.ParseLatitude(nmea);
                     // Null fields keep the previous value rather than clearing it.

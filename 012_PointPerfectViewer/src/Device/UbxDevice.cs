@@ -398,16 +398,16 @@ namespace PointPerfectViewer.Device
 
             // The quality is parsed from both RMC and GGA to decide whether to take the position.
             // Only GGA stores it as the status quality.
-            if (nmea.Type == MessageType.Rmc || nmea.Type == MessageType.Gga)
+            if (nmea.Type == MessageType.RMC || nmea.Type == MessageType.GGA)
             {
                 var quality = NmeaUtility.ParseQualityType(nmea);
 
-                if (nmea.Type == MessageType.Gga)
+                if (nmea.Type == MessageType.GGA)
                 {
                     _status.Quality = quality;
                 }
 
-                if (quality >= QualityTypes.GpsFix)
+                if (quality >= QualityTypes.AutonomousGnssFix)
                 {
                     var latitude = NmeaUtility.ParseLatitude(nmea);
                     if (latitude != null)
