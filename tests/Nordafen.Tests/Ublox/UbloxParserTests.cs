@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Nordafen.Ublox.Protocol;
+using Nordafen.Ublox.Protocol.Messages;
+using Xunit;
+
+namespace Nordafen.Tests.Ublox
+{
+    public class UbloxParserTests
+    {
+        [Fact]
+        public void UbxFrameAmongNmeaAndRtcmParsesBack()
+        {
+            byte[] ubx = new UbxCfgRate { NmeaRate = 200, NavRate = 2, TimeRef = 0 }.Format();
+            byte[] rtcm = { 0xD3, 0x00, 0x04, 0xB5, 0x62, 0x01, 0x02, 0xAA, 0xBB, 0xCC };
+            byte[] stream = Encoding.ASCII.GetBytes("$GPGGA,1,2*5A\r\n").Concat(rtcm).Concat(ubx).ToArray();
+
+            var parser = new UbloxParser();
+            var nmea = new List<string>();
+            var rtcms = new List<byte[]>();
+            var ubxs = new List<Tuple<UBClassID, byte[]>>();
+            parser.NmeaMessageFound += nmea.Add;
+            parser.RtcmMessageFound += rtcms.Add;
+            parser.UbloxMessageFound += ubxs.Add;
+            parser.Feed(stream.Take(20).ToArray());
+            parser.Feed(stream.Skip(20).ToArray());
+
+            Assert.Equal(new[] { "$GPGGA,1,2" }, nmea);
+            Assert.Equal(rtcm, Assert.Single(rtcms));
+            var found = Assert.Single(ubxs);
+            var rate = Assert.IsType<UbxCfgRate>(UbloxMessage.Parse(found.Item1, found.Item2));
+            Assert.Equal((200, 2, 0), (rate.NmeaRate, rate.NavRate, rate.TimeRef));
+            Assert.Equal(ubx, UbloxMessage.Parse(ubx).Format());
+        }
+    }
+}
