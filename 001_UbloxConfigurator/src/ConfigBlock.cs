@@ -21,7 +21,7 @@ namespace UbloxConfigurator
 
         public override string ToString()
         {
-            if (ClassID==UBClassID.CfgMsg && Defaults is UbxCfgMsg defaultMsg && Values is UbxCfgMsg valueMsg)
+            if (ClassID==UBClassID.CFG_MSG && Defaults is UbxCfgMsg defaultMsg && Values is UbxCfgMsg valueMsg)
             {
                 return string.Format("{0} - {1}", defaultMsg.MsgClassID, valueMsg.MsgClassID);
             }

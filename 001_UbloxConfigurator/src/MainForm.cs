@@ -20,6 +20,7 @@ namespace UbloxConfigurator
     {
         private FormRestorer _restorer;
         private List<Controls.CfgGroupBase> _groupControls = new List<Controls.CfgGroupBase>();
+        private ParamSet _paramSet;
 
         public Nordafen.Common.Controls.MessageDisplayControl Messages
         {
@@ -161,28 +162,28 @@ namespace UbloxConfigurator
         {
             switch (classID)
             {
-                case UBClassID.CfgPrt:
+                case UBClassID.CFG_PRT:
                     return new Controls.CfgPrtControl();
 
-                case UBClassID.CfgSBAS:
+                case UBClassID.CFG_SBAS:
                     return new Controls.CfgSbasControl();
 
-                case UBClassID.CfgGNSS:
+                case UBClassID.CFG_GNSS:
                     return new Controls.CfgGnssControl();
 
-                case UBClassID.CfgRate:
+                case UBClassID.CFG_RATE:
                     return new Controls.CfgRateControl();
 
-                case UBClassID.CfgNav5:
+                case UBClassID.CFG_NAV5:
                     return new Controls.CfgNav5Control();
 
-                case UBClassID.CfgTp5:
+                case UBClassID.CFG_TP5:
                     return new Controls.CfgTp5Control();
 
-                case UBClassID.CfgMsg:
+                case UBClassID.CFG_MSG:
                     return new Controls.CfgMsgControl();
 
-                case UBClassID.CfgNmea:
+                case UBClassID.CFG_NMEA:
                     return new Controls.CfgNmeaControl();
 
                 default:
@@ -196,6 +197,7 @@ namespace UbloxConfigurator
         /// </summary>
         public void SetConfiguration(ParamSet ps, bool initial = false)
         {
+            _paramSet = ps;
             _scrollPanel.Visible = true;
             foreach (var gc in _groupControls)
             {
@@ -218,12 +220,13 @@ namespace UbloxConfigurator
         }
 
         /// <summary>
-        /// Collects values from every group into a new ParamSet. A group that rejects its input
-        /// throws, and the exception reaches the caller, unlike in ValidateConfiguration.
+        /// Collects values from every group into the ParamSet last loaded or read, so values no
+        /// group shows keep what the device or file gave. A group that rejects its input throws,
+        /// and the exception reaches the caller, unlike in ValidateConfiguration.
         /// </summary>
         public ParamSet GetConfiguration()
         {
-            var ps = ParamSet.Create();
+            var ps = _paramSet;
 
             foreach (var gc in _groupControls)
             {
@@ -240,7 +243,7 @@ namespace UbloxConfigurator
         /// </summary>
         public bool ValidateConfiguration(out ParamSet ps)
         {
-            ps = ParamSet.Create();
+            ps = _paramSet;
 
             foreach (var gc in _groupControls)
             {
@@ -250,7 +253,7 @@ namespace UbloxConfigurator
                 }
                 catch (Exception e)
                 {
-                    MyMessageBox.Show("Invalid Values", gc.Title + "\n\n" + e.Message, false, "OK", "Cancel", false, null, MyMessageBox.Image.ExclamationTriangle, false);
+                    MyMessageBox.Show("Invalid Values", gc.Title + "\n\n" + e.Message, false, "OK", "Cancel", false, null, MyMessageBox.Image.Warning, false);
                     return false;
                 }
             }
@@ -275,7 +278,7 @@ namespace UbloxConfigurator
                 }
                 catch (Exception e1)
                 {
-                    MyMessageBox.Show("Configuration Error", "The configuration failed to load from the file: " + e1.Message, false, "OK", "Cancel", false, null, MyMessageBox.Image.ExclamationTriangle, false);
+                    MyMessageBox.Show("Configuration Error", "The configuration failed to load from the file: " + e1.Message, false, "OK", "Cancel", false, null, MyMessageBox.Image.Warning, false);
                 }
             }
         }
@@ -298,7 +301,7 @@ namespace UbloxConfigurator
                 }
                 catch (Exception e1)
                 {
-                    MyMessageBox.Show("Configuration Error", "The configuration could not be saved: " + e1.Message, false, "OK", "Cancel", false, null, MyMessageBox.Image.ExclamationTriangle, false);
+                    MyMessageBox.Show("Configuration Error", "The configuration could not be saved: " + e1.Message, false, "OK", "Cancel", false, null, MyMessageBox.Image.Warning, false);
                 }
             }
         }

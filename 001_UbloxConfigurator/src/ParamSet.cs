@@ -83,21 +83,21 @@ namespace UbloxConfigurator
             AddBasic(new UbxCfgNmea());
 
             // Only RMC and GGA are enabled by default; all other output messages start disabled.
-            AddMessage(UBClassID.NmeaRMC, true);
-            AddMessage(UBClassID.NmeaGGA, true);
-            AddMessage(UBClassID.NmeaGLL, false);
-            AddMessage(UBClassID.NmeaGNS, false);
-            AddMessage(UBClassID.NmeaGRS, false);
-            AddMessage(UBClassID.NmeaGSA, false);
-            AddMessage(UBClassID.NmeaGST, false);
-            AddMessage(UBClassID.NmeaGSV, false);
-            AddMessage(UBClassID.NmeaGBS, false);
-            AddMessage(UBClassID.NmeaDTM, false);
-            AddMessage(UBClassID.NmeaVLW, false);
-            AddMessage(UBClassID.NmeaVTG, false);
-            AddMessage(UBClassID.NmeaZDA, false);
-            AddMessage(UBClassID.PubxPosition, false);
-            AddMessage(UBClassID.PubxTime, false);
+            AddMessage(UBClassID.NMEA_RMC, true);
+            AddMessage(UBClassID.NMEA_GGA, true);
+            AddMessage(UBClassID.NMEA_GLL, false);
+            AddMessage(UBClassID.NMEA_GNS, false);
+            AddMessage(UBClassID.NMEA_GRS, false);
+            AddMessage(UBClassID.NMEA_GSA, false);
+            AddMessage(UBClassID.NMEA_GST, false);
+            AddMessage(UBClassID.NMEA_GSV, false);
+            AddMessage(UBClassID.NMEA_GBS, false);
+            AddMessage(UBClassID.NMEA_DTM, false);
+            AddMessage(UBClassID.NMEA_VLW, false);
+            AddMessage(UBClassID.NMEA_VTG, false);
+            AddMessage(UBClassID.NMEA_ZDA, false);
+            AddMessage(UBClassID.NMEA_PUBX_POSITION, false);
+            AddMessage(UBClassID.NMEA_PUBX_TIME, false);
 
             return ps;
         }

@@ -1,6 +1,4 @@
 using Nordafen.Ublox.Protocol;
-using Nordafen.Ublox.Protocol.Serial;
-using Nordafen.Common.Diagnostics;
 
 namespace UbloxConfigurator
 {

@@ -13,12 +13,12 @@ namespace UbloxConfigurator.Controls
     private Dictionary<GnssID, string> _glonassBeidouOptions = new Dictionary<GnssID, string>
     {
       { GnssID.None, "Neither" },
-      { GnssID.Glonass, "GLONASS" },
+      { GnssID.GLONASS, "GLONASS" },
       { GnssID.Beidou, "Beidou" }
     };
 
     public CfgGnssControl()
-      : base(UBClassID.UbxCfgGnss, "GNSS")
+      : base(UBClassID.CFG_GNSS, "GNSS")
     {
       InitializeComponent();
 
@@ -31,15 +31,15 @@ namespace UbloxConfigurator.Controls
       var cfgGnss = ps.GetValues<UbxCfgGnss>();
 
       _wGalileo.Control.Checked = GetEnabled(cfgGnss.Constellations, GnssID.Galileo);
-      _wImes.Control.Checked = GetEnabled(cfgGnss.Constellations, GnssID.Imes);
+      _wImes.Control.Checked = GetEnabled(cfgGnss.Constellations, GnssID.IMES);
       // GPS and QZSS share one box; it shows checked if either is enabled, and saving sets both to
       // the same value.
-      _wGpsQzss.Control.Checked = GetEnabled(cfgGnss.Constellations, GnssID.Gps) || GetEnabled(cfgGnss.Constellations, GnssID.Qzss);
-      _wSbas.Control.Checked = GetEnabled(cfgGnss.Constellations, GnssID.Sbas);
+      _wGpsQzss.Control.Checked = GetEnabled(cfgGnss.Constellations, GnssID.GPS) || GetEnabled(cfgGnss.Constellations, GnssID.QZSS);
+      _wSbas.Control.Checked = GetEnabled(cfgGnss.Constellations, GnssID.SBAS);
       // At most one of GLONASS and Beidou can be chosen; if both are enabled, GLONASS wins.
-      if (GetEnabled(cfgGnss.Constellations, GnssID.Glonass))
+      if (GetEnabled(cfgGnss.Constellations, GnssID.GLONASS))
       {
-        _smartGlonassBeidou.SetSelection(GnssID.Glonass);
+        _smartGlonassBeidou.SetSelection(GnssID.GLONASS);
       }
       else if (GetEnabled(cfgGnss.Constellations, GnssID.Beidou))
       {
@@ -56,13 +56,13 @@ namespace UbloxConfigurator.Controls
       var cfgGnss = ps.GetValues<UbxCfgGnss>();
 
       SetEnabled(cfgGnss.Constellations, GnssID.Galileo, _wGalileo.Control.Checked);
-      SetEnabled(cfgGnss.Constellations, GnssID.Imes, _wImes.Control.Checked);
-      SetEnabled(cfgGnss.Constellations, GnssID.Sbas, _wSbas.Control.Checked);
-      SetEnabled(cfgGnss.Constellations, GnssID.Gps, _wGpsQzss.Control.Checked);
-      SetEnabled(cfgGnss.Constellations, GnssID.Qzss, _wGpsQzss.Control.Checked);
+      SetEnabled(cfgGnss.Constellations, GnssID.IMES, _wImes.Control.Checked);
+      SetEnabled(cfgGnss.Constellations, GnssID.SBAS, _wSbas.Control.Checked);
+      SetEnabled(cfgGnss.Constellations, GnssID.GPS, _wGpsQzss.Control.Checked);
+      SetEnabled(cfgGnss.Constellations, GnssID.QZSS, _wGpsQzss.Control.Checked);
 
       // Choosing "Neither" disables both systems.
-      SetEnabled(cfgGnss.Constellations, GnssID.Glonass, _smartGlonassBeidou.GetSelection() == GnssID.Glonass);
+      SetEnabled(cfgGnss.Constellations, GnssID.GLONASS, _smartGlonassBeidou.GetSelection() == GnssID.GLONASS);
       SetEnabled(cfgGnss.Constellations, GnssID.Beidou, _smartGlonassBeidou.GetSelection() == GnssID.Beidou);
     }
 

@@ -12,7 +12,7 @@ namespace UbloxConfigurator.Controls
     private Dictionary<UBClassID, CheckBox> _nmeaClassIDs = new Dictionary<UBClassID, CheckBox>();
 
     public CfgMsgControl()
-      : base( UBClassID.UbxCfgMsg, "NMEA Messages")
+      : base( UBClassID.CFG_MSG, "NMEA Messages")
     {
       InitializeComponent();
     }

@@ -26,8 +26,8 @@ namespace UbloxConfigurator.Controls
             var v = ps.GetValues<UbxCfgSbas>();
 
             // Each checkbox shows one bit of the Usages mask.
-            _wApplyCorrections.Control.Checked = v.Usages.HasFlag(UbxCfgSbas.Usage.UseForCorrectionServices);
-            _wRanging.Control.Checked = v.Usages.HasFlag(UbxCfgSbas.Usage.UseForRanging);
+            _wApplyCorrections.Control.Checked = v.Usages.HasFlag(UbxCfgSbas.Usage.DiffCorr);
+            _wRanging.Control.Checked = v.Usages.HasFlag(UbxCfgSbas.Usage.Range);
         }
 
         public override void GetControlValues(ParamSet ps)
@@ -36,8 +36,8 @@ namespace UbloxConfigurator.Controls
 
             // Only these two bits are changed; every other Usages flag read from the device is
             // kept, so both calls must update v.Usages in place rather than building a new mask.
-            v.Usages = v.Usages.SetFlag(UbxCfgSbas.Usage.UseForCorrectionServices, _wApplyCorrections.Control.Checked);
-            v.Usages = v.Usages.SetFlag(UbxCfgSbas.Usage.UseForRanging, _wRanging.Control.Checked);
+            v.Usages = v.Usages.SetFlag(UbxCfgSbas.Usage.DiffCorr, _wApplyCorrections.Control.Checked);
+            v.Usages = v.Usages.SetFlag(UbxCfgSbas.Usage.Range, _wRanging.Control.Checked);
         }
 
         // Overrides dispose to clean up the component list.

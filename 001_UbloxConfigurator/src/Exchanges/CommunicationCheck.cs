@@ -16,7 +16,7 @@ namespace UbloxConfigurator.Exchanges
 
         protected override void DoExchange()
         {
-            Versions = SendAndReceive<UbxMonVer>(new UbxPoll(UBClassID.MonVer), 3, 1000);
+            Versions = SendAndReceive<UbxMonVer>(new UbxPoll(UBClassID.MON_VER), 3, 1000);
             // Success is reported with the software and hardware versions taken from the reply.
             _pm.ProcessComplete(true, "Communication Successful!\n\nSoftware version: " + Versions.SwVersion + "\nHardware version: " + Versions.HwVersion);
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Nordafen.Common.GUI.ProgressManager;
 using Nordafen.Ublox.Communication;
 using Nordafen.Ublox.Protocol;
 using Nordafen.Ublox.Protocol.Messages;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Nordafen.Common.GUI.ProgressManager;
 using Nordafen.Ublox.Communication;
 using Nordafen.Ublox.Protocol;
 using Nordafen.Ublox.Protocol.Messages;
@@ -35,11 +34,11 @@ namespace UbloxConfigurator.Exchanges
                 _pm.UpdateProgress(30 + (int)(i * 60.0 / ParamSet.Blocks.Count), "Writing configuration...");
                 UbloxMessage cfg = otherCfgs[i];
 
-                var response = SendAndReceive(cfg, rsp => rsp.ClassID == UBClassID.AckAck || rsp.ClassID == UBClassID.AckNak);
+                var response = SendAndReceive(cfg, rsp => rsp.ClassID == UBClassID.ACK_ACK || rsp.ClassID == UBClassID.ACK_NAK);
 
                 // A NAK stops the write at that block and later blocks are not sent. A missing
                 // response is passed over.
-                if (response?.ClassID == UBClassID.AckNak)
+                if (response?.ClassID == UBClassID.ACK_NAK)
                 {
                     throw new Exception($"Failed to set values for message type {cfg.ClassID}.");
                 }

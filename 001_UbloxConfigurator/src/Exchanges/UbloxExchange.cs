@@ -98,7 +98,7 @@ namespace UbloxConfigurator.Exchanges
 
     protected int FindBaudrate(int? tryFirstBaudrate)
     {
-      var monVerMsg = new UbxPoll(UBClassID.UbxMonVer);
+      var monVerMsg = new UbxPoll(UBClassID.MON_VER);
       var remainingToTry = Baudrates.ToList();
       if (tryFirstBaudrate.HasValue)
       {
@@ -216,7 +216,7 @@ namespace UbloxConfigurator.Exchanges
     {
       _pm.UpdateProgress(ProgressDisableNmea, "Preparing data transfer...");
 
-      var cfgPrt = SendAndReceive<UbxCfgPrt>(new UbxPoll(UBClassID.UbxCfgPrt), attempts: 3, responseMs: 5000);
+      var cfgPrt = SendAndReceive<UbxCfgPrt>(new UbxPoll(UBClassID.CFG_PRT), attempts: 3, responseMs: 5000);
       // 0x01 leaves only the binary protocol on the output, so text sentences cannot interleave
       // with replies during the transfer; EnableNmeaOutput later sets 0x03 to add them back.
       cfgPrt.OutProtoMask = 0x01;
@@ -246,7 +246,7 @@ namespace UbloxConfigurator.Exchanges
     {
       _pm.UpdateProgress(ProgressEnableNmea, "Finishing data transfer...");
 
-      var cfgPrt = SendAndReceive<UbxCfgPrt>(new UbxPoll(UBClassID.UbxCfgPrt), attempts: 3, responseMs: 5000);
+      var cfgPrt = SendAndReceive<UbxCfgPrt>(new UbxPoll(UBClassID.CFG_PRT), attempts: 3, responseMs: 5000);
       cfgPrt.OutProtoMask = 0x03;
       SendAndReceive<UbxAckAck>(cfgPrt, attempts: 3, responseMs: 5000);
 

@@ -168,6 +168,7 @@ namespace Nordafen.Ublox.Protocol
         IMES = 4,
         QZSS = 5,
         GLONASS = 6,
+        None = 0xFF, // no system: the "Neither" choice of GLONASS/BeiDou
     }
 
     public enum CarrierPhaseSolutionStatus

@@ -52,6 +52,9 @@ namespace Nordafen.Ublox.Protocol.Messages
             Consider = 1 << 1,
             Limit82Chars = 1 << 2,
             HighPrecision = 1 << 3,
+            GalLocked = 1 << 4,
+            GpLocked = 1 << 5,
+            GalGpLocked = 1 << 6,
         }
 
         /// <summary>
@@ -76,8 +79,8 @@ namespace Nordafen.Ublox.Protocol.Messages
         }
 
         /// <summary>
-        /// Mirrors ParsePayload; with MessageVersion 0 the BDS talker id is left out and the
-        /// payload is two bytes shorter.
+        /// Mirrors ParsePayload; with MessageVersion 0 the BDS talker id and the six reserved
+        /// bytes are left out (12 bytes instead of 20).
         /// </summary>
         protected override void FormatPayload(byte[] buffer, ref int ix)
         {
@@ -93,6 +96,7 @@ namespace Nordafen.Ublox.Protocol.Messages
             if (MessageVersion >= 1)
             {
                 PayloadWriter.WriteU16(buffer, ref ix, BdsTalkerId);
+                PayloadWriter.Reserved(buffer, ref ix, 6);
             }
         }
     }
