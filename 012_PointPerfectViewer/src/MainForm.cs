@@ -41,6 +41,15 @@ namespace PointPerfectViewer
             PollApplicationStatus();
         }
 
+        /// <summary>
+        /// Mono sizes an AutoSize form without its MinimumSize; the bounds are held to it here, as
+        /// Windows does itself.
+        /// </summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            base.SetBoundsCore(x, y, Math.Max(width, MinimumSize.Width), Math.Max(height, MinimumSize.Height), specified);
+        }
+
         private void Display()
         {
             Show();

@@ -51,7 +51,12 @@ namespace Current
                     {
                         using (var client = listener.AcceptTcpClient())
                         {
-                            if (client.GetStream().ReadByte() == 1)
+                            var stream = client.GetStream();
+                            var signal = stream.ReadByte();
+                            // The caller closes first, so no closed connection keeps the port
+                            // waiting (TIME_WAIT) and blocks the next start.
+                            while (stream.ReadByte() >= 0) { }
+                            if (signal == 1)
                             {
                                 if (context != null)
                                     context.Post(_ => show(), null);
