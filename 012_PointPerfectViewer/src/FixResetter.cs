@@ -16,7 +16,7 @@ public void Shutdown() { }
 /// triggers the first reset. Float time is logged once per cycle, and returning skips the timeout
 /// check for that update.
 /// </summary>
-private void OnStatusUpdate(StatusMessage status) { if (CPU.M<DeviceManager>().Device == null) return; var quality = (status.GPSSignal?.Quality ?? "").ToLower(); if (!_rtkFloatFound && quality.Contains("rtk float")) { Logging.Write(PPLog.Viewer, $"Time to RTK Float: {DateTime.Now - _lastReset}"); _rtkFloatFound = true; return; } if (quality.Contains("rtk fixed")) { if (_debounceTimer.HasFired(true)) { Logging.Write(PPLog.Viewer, $"Time to RTK Fixed: {DateTime.Now - _lastReset}"); Reset(); } } else if ((DateTime.Now - _lastReset).TotalSeconds > _resetSeconds) { Logging.Write(PPLog.Viewer, "Did not reach RTK before elapsed time."); Reset(); } }
+private void OnStatusUpdate(StatusMessage status) { if (CPU.M<DeviceManager>().Device == null) return; var quality = (status.GPSSignal?.Quality ?? "").ToLower().Replace(" ", ""); if (!_rtkFloatFound && quality.Contains("rtkfloat")) { Logging.Write(PPLog.Viewer, $"Time to RTK Float: {DateTime.Now - _lastReset}"); _rtkFloatFound = true; return; } if (quality.Contains("rtkfixed")) { if (_debounceTimer.HasFired(true)) { Logging.Write(PPLog.Viewer, $"Time to RTK Fixed: {DateTime.Now - _lastReset}"); Reset(); } } else if ((DateTime.Now - _lastReset).TotalSeconds > _resetSeconds) { Logging.Write(PPLog.Viewer, "Did not reach RTK before elapsed time."); Reset(); } }
 /// <summary>
 /// The timing baseline and float flag change only when a device exists and the reset was sent.
 /// </summary>

@@ -9,7 +9,7 @@ public RinexLogger(string logName) { _logName = logName; }
 /// switches when the date changes and appends on restart. Short payloads and IO errors are
 /// swallowed.
 /// </summary>
-public void Log(byte[] rawxPayload) { try { lock (this) { var tow = BitConverter.ToDouble(rawxPayload, 0); var time = GetTime(BitConverter.ToUInt16(rawxPayload, 8), (long)tow); var date = time.ToString("yyyyMMdd"); if (date != _currentDate) { _writer?.Dispose(); _writer = new BinaryWriter(new FileStream(GetFilename(date), FileMode.Append)); _currentDate = date; } var bytes = new UbxGeneric(UBClassID.RXM_RAWX, rawxPayload).Format(); _writer.Write(bytes); } } catch { } }
+public void Log(byte[] rawxPayload) { try { lock (this) { var tow = BitConverter.ToDouble(rawxPayload, 0); var time = GetTime(BitConverter.ToUInt16(rawxPayload, 8), (long)tow); var date = time.ToString("yyyyMMdd"); if (date != _currentDate) { _writer?.Dispose(); Directory.CreateDirectory(Logging.LogFolder); _writer = new BinaryWriter(new FileStream(GetFilename(date), FileMode.Append)); _currentDate = date; } var bytes = new UbxGeneric(UBClassID.RXM_RAWX, rawxPayload).Format(); _writer.Write(bytes); } } catch { } }
 
 private string GetFilename(string date) { return Path.Combine(Logging.LogFolder, _logName + "_" + date + ".ubx"); }
 

@@ -28,6 +28,9 @@ namespace PointPerfectViewer
         /// </summary>
         private void HandleStatusMessage(StatusMessage statusMessage)
         {
+            // While stopped the message is empty; the items stay, marked Stopped by UpdateServiceStatus.
+            if (!CPU.M<DeviceManager>().IsStarted)
+                return;
             foreach(var data in statusMessage.StatusItems)
             {
                 var item = _items.FirstOrDefault(x => x.ID == data.ID);

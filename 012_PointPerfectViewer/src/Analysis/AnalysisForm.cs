@@ -128,7 +128,10 @@ public partial class AnalysisForm : Form {
 	private static IEnumerable<LogFileInfo> GetFiles() {
 		// Group 1 is "Serial" plus at most one character (the port marker), group 3 the yyyyMMdd
 		// date. Files that match the wildcard but not this pattern are skipped.
-		var rx = new Regex(@"\\(Serial(.?))_(\d{8})\.txt$");
+		var rx = new Regex(@"[\\/](Serial(.?))_(\d{8})\.txt$");
+		// The folder appears with the first log written.
+		if(!Directory.Exists(AC.LogFolder))
+			yield break;
 
 		foreach(var filename in Directory.GetFiles(AC.LogFolder, "Serial*.txt", SearchOption.AllDirectories)) {
 			var m = rx.Match(filename);

@@ -22,9 +22,9 @@ namespace PointPerfectViewer.Device
         {
             Config = configuration.GetDeviceFromConfig();
             _serial = new EvlaLio.P1Serial(Config.ComPort, Config.Baudrate,
-                (message) => Logging.Write(PPLog.Debug, message),
-                (message) => Logging.Write(PPLog.Info, message),
-                (message) => Logging.Write(PPLog.Error, message));
+                (message) => Logging.Write(PPLog.Serial, message),
+                (message) => Logging.Write(PPLog.PassThru, message),
+                (message) => Logging.Write(PPLog.Nmea, message));
             _serial.NmeaMessageFound += HandleNmeaMessage;
             _serial.P1MessageFound += HandleP1Message;
         }

@@ -22,6 +22,7 @@ namespace PointPerfectViewer.Device
 
         private EnhancedUbloxSerial _serial;
         private PointPerfectSerialInitializer _pointPerfectInitializer;
+        private readonly RinexLogger _rinexLogger;
         /// <summary>
         /// ForceFire makes the first Process call poll MON-SYS at once, so the boot time is known
         /// before the 5-second period runs out.
@@ -64,6 +65,10 @@ namespace PointPerfectViewer.Device
             _serial = new EnhancedUbloxSerial(Config.ComPort, Config.Baudrate, PPLog.Serial, PPLog.Ubx, PPLog.Nmea, PPLog.Rtcm, PPLog.Debug);
             _serial.NmeaMessageFound += HandleNmeaMessage;
             _serial.UbloxMessageFound += HandleUbloxMessage;
+            if (_localConfig.EnableRinexLog)
+            {
+                _rinexLogger = new RinexLogger(PPLog.Rinex.ToString());
+            }
 
             // Configure Corrections and Surveys
             if (UsePointPerfect)
@@ -318,6 +323,10 @@ namespace PointPerfectViewer.Device
                 // Only the latest message of each class is kept, stamped with the local time it
                 // arrived.
                 _ubxReceived[message.ClassID] = new Tuple<DateTime, UbloxMessage>(DateTime.Now, message);
+                if (classId == UBClassID.RXM_RAWX)
+                {
+                    _rinexLogger?.Log(payload);
+                }
                 if (message is UbxMonSys monSys)
                 {
                     // Boot time is the current time minus the receiver's uptime. Example: uptime
