@@ -342,11 +342,11 @@ class F9Receiver(Receiver):
             b''.join(e.ljust(30, b'\0') for e in ext)
 
     def esf_status(self):
-        calibration = 0 if self.runtime() < 5 else 1 if self.runtime() < 20 else 3
+        calibration = 0 if self.runtime() < 5 else 1 if self.runtime() < 20 else 2
         sensors = (14, 13, 5, 16, 17, 18, 12)  # gyro X/Y/Z, accelerometer X/Y/Z, gyro temperature
         body = b''.join(struct.pack('<BBBB', t | 0xC0, calibration | 4, 100, 0) for t in sensors)
-        fusion = 1 if calibration == 3 and self.config[0x10080001] else 0
-        init = calibration << 2 | (2 if calibration == 3 else 1) << 5 | 2 << 8  # alignment, INS, IMU
+        fusion = 1 if calibration == 2 and self.config[0x10080001] else 0
+        init = calibration << 2 | (2 if calibration == 2 else 1) << 5 | 2 << 8  # alignment, INS, IMU
         return struct.pack('<IBH5sB2sB', self.itow(), 2, init, b'', fusion, b'',
                            len(sensors)) + body
 
