@@ -438,6 +438,16 @@ namespace PointPerfectViewer
             }
         }
 
+        /// <summary>
+        /// Mono sizes an AutoSize form without its MinimumSize and centres it on its parent without
+        /// keeping it on the screen; both are held here, as Windows does itself.
+        /// </summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            y = Math.Max(y, Screen.GetWorkingArea(this).Top);
+            base.SetBoundsCore(x, y, Math.Max(width, MinimumSize.Width), Math.Max(height, MinimumSize.Height), specified);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
