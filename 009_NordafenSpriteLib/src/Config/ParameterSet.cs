@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Nordafen;
-using Nordafen.ProgressWindow;
 using Nordafen.Common.Controls;
 using Nordafen.Common.Utility;
 using Nordafen.SpriteLib.Protocol;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Nordafen.SpriteLib.Protocol;
-using Nordafen.Utilities;
 
 namespace Nordafen.SpriteLib.Config
 {

@@ -1,10 +1,8 @@
 using System;
 
-using Nordafen.Radio;
 using Nordafen.Common;
 
 using Nordafen.SpriteLib.Protocol;
-using Nordafen.SpriteLib.Config.proto;
 
 namespace Nordafen.SpriteLib.Config
 {

@@ -4,7 +4,7 @@ using Nordafen.SpriteLib.Protocol;
 using Nordafen.SpriteLib.Config;
 
 namespace Nordafen.SpriteLib.Config {
-    public class VersionInfo {
+    public partial class VersionInfo {
         /// <summary>
         /// Builds a fresh configuration layout on every call, so callers never share state between
         /// two results. The group, form, event and parameter registrations below all go into that

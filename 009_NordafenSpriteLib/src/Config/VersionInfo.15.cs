@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using Nordafen.SpriteLib.Protocol;
-using Nordafen.SpriteLib.Common;
 
 namespace Nordafen.SpriteLib.Config
 {

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using Nordafen.Common;
-using Nordafen.Common.DataUtilities;
 using Nordafen.SpriteLib.Protocol;
-using Nordafen.SpriteLib.Standard;
 using Nordafen.SpriteLib.Transport;
 
 namespace Nordafen.SpriteLib.Config

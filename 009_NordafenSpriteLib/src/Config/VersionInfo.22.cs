@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Nordafen.SpriteLib.Protocol;
-using Nordafen.SpriteLib.FormUtils;
 
 namespace Nordafen.SpriteLib.Config
 {

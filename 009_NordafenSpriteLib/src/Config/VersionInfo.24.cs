@@ -1,5 +1,4 @@
 using System;
-using Nordafen.Forms.Utility;
 using Nordafen.SpriteLib.Protocol;
 
 namespace Nordafen.SpriteLib.Config

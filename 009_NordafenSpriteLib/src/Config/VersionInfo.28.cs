@@ -1,5 +1,4 @@
 using System;
-using Nordafen.SpriteLib.Exceptions;
 
 namespace Nordafen.SpriteLib.Config
 {

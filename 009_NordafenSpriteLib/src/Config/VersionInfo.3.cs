@@ -1,8 +1,5 @@
 using System;
-using Nordafen.Config;
 using Nordafen.SpriteLib.Protocol;
-using M = Nordafen.SpriteLib.Messages;
-using Nordafen.Radio.Mototrbo.Protocol;
 
 namespace Nordafen.SpriteLib.Config {
     /// <summary>

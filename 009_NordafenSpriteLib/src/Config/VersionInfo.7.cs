@@ -1,5 +1,3 @@
-using Lib = Nordafen.Common.Lib;
-using StringPlus = Nordafen.Common.StringPlus;
 using Type = System.Type;
 
 namespace Nordafen.SpriteLib.Config {

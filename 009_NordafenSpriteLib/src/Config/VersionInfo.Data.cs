@@ -1,5 +1,4 @@
 using System;
-using Nordafen.Radio;
 using Nordafen.SpriteLib.Protocol;
 
 namespace Nordafen.SpriteLib.Config

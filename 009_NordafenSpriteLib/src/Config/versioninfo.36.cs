@@ -2,7 +2,6 @@ namespace Nordafen.SpriteLib.Config
 {
     using System.Collections.Generic;
 
-    using Nordafen.Radio;
     using Nordafen.SpriteLib.Protocol;
 
     /// <summary>
@@ -10,7 +9,7 @@ namespace Nordafen.SpriteLib.Config
     /// setup screens. Tables keyed by single bits describe bitmasks, where each set bit adds its
     /// own label; the others map a whole value to one label.
     /// </summary>
-    public class VersionInfo
+    public partial class VersionInfo
     {
         #region Private Members
 
