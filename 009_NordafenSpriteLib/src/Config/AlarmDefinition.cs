@@ -13,7 +13,7 @@ namespace Nordafen.SpriteLib.Config
         /// <summary>
         /// Public field and property both expose the same base alarm.
         /// </summary>
-        public CasAlarm _baseAlarm = null;
+        public CasAlarm _baseAlarm = CasAlarm.NONE;
 
         public CasAlarm Alarm { get { return _alarm; } }
         public string Name { get { return _name; } }

@@ -12,6 +12,7 @@ namespace Nordafen.SpriteLib.Config
     [Flags]
     public enum WriteCheckActions
     {
+        None = 0x0,
         /// <summary>
         /// The values are distinct bits so they can be combined, for example Skip | Abort gives
         /// 0x5.

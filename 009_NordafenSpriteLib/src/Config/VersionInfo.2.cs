@@ -359,7 +359,7 @@ namespace Nordafen.SpriteLib.Config
 
         private void AddP(PType parameterType, DType displayType, EType encodingType, EvtType evtType, string description, int groupId)
         {
-            AddP(parameterType, displayType, encodingType, evtType, description, groupId, SpriteFeature.ALL);
+            AddP(parameterType, displayType, encodingType, evtType, description, groupId, SpriteFeatureSet.All);
         }
 
         private void AddP(PType parameterType, DType displayType, EType encodingType, EvtType evtType, string description, int groupId, SpriteFeature features)
@@ -369,19 +369,19 @@ namespace Nordafen.SpriteLib.Config
 
         private void AddP(PType parameterType, DType displayType, EType encodingType, EvtType evtType, string description, int groupId, uint multiplicity, Dictionary<uint, string> bitValues)
         {
-            AddP(parameterType, displayType, encodingType, evtType, description, groupId, multiplicity, bitValues, SpriteFeature.ALL);
+            AddP(parameterType, displayType, encodingType, evtType, description, groupId, multiplicity, bitValues, SpriteFeatureSet.All);
         }
 
         private void AddCasP(PType parameterType, DType displayType, EType encodingType, CasAlarm baseAlarm, string description, Dictionary<uint, string> bitValues)
         {
             // Parameters tied to a base alarm go in group 0 with multiplicity 0. Flags start at 0
             // and features are ALL.
-            AddP(parameterType, displayType, encodingType, EvtType.NONE, baseAlarm, description, 0, 0, bitValues, 0, SpriteFeature.ALL);
+            AddP(parameterType, displayType, encodingType, EvtType.NONE, baseAlarm, description, 0, 0, bitValues, 0, SpriteFeatureSet.All);
         }
 
         private void AddCasP(PType parameterType, DType displayType, EType encodingType, string description, int groupId, Dictionary<uint, string> bitValues)
         {
-            AddP(parameterType, displayType, encodingType, EvtType.NONE, CasAlarm.NONE, description, groupId, 1, bitValues, 0, SpriteFeature.ALL);
+            AddP(parameterType, displayType, encodingType, EvtType.NONE, CasAlarm.NONE, description, groupId, 1, bitValues, 0, SpriteFeatureSet.All);
         }
 
         private void AddP(PType parameterType, DType displayType, EType encodingType, EvtType evtType, string description, int groupId, uint multiplicity, Dictionary<uint, string> bitValues, SpriteFeature features)
@@ -391,7 +391,7 @@ namespace Nordafen.SpriteLib.Config
 
         private void AddP(PType parameterType, DType displayType, EType encodingType, EvtType evtType, string description, int groupId, uint multiplicity, Dictionary<uint, string> bitValues, uint flags)
         {
-            AddP(parameterType, displayType, encodingType, evtType, CasAlarm.NONE, description, groupId, multiplicity, bitValues, flags, SpriteFeature.ALL);
+            AddP(parameterType, displayType, encodingType, evtType, CasAlarm.NONE, description, groupId, multiplicity, bitValues, flags, SpriteFeatureSet.All);
         }
 
         private void AddP(PType parameterType, DType displayType, EType encodingType, EvtType evtType, string description, int groupId, uint multiplicity, Dictionary<uint, string> bitValues, uint flags, SpriteFeature features)
@@ -441,20 +441,20 @@ namespace Nordafen.SpriteLib.Config
         private void AddForm_underTelematics(PType parameterType, byte segmentCount, string description)
         {
             // Forms use flag 8, and their multiplicity is the segment count. This overload limits
-            // the form to Telematics, while AddForm also allows Network.
-            AddP(parameterType, DType.Form, EType.FORM, EvtType.NONE, CasAlarm.NONE, description, _idForms, segmentCount, null, 8u, SpriteFeature.Telematics);
+            // the form to Telematics, while AddForm also allows the Forms features.
+            AddP(parameterType, DType.Form, EType.FORM, EvtType.NONE, CasAlarm.NONE, description, _idForms, segmentCount, null, 8u, SpriteFeatureSet.Telematics);
         }
 
         private void AddForm(PType parameterType, byte segmentCount, string description)
         {
-            AddP(parameterType, DType.Form, EType.FORM, EvtType.NONE, CasAlarm.NONE, description, _idForms, segmentCount, null, 8u, SpriteFeature.Network | SpriteFeature.Telematics);
+            AddP(parameterType, DType.Form, EType.FORM, EvtType.NONE, CasAlarm.NONE, description, _idForms, segmentCount, null, 8u, SpriteFeature.FORMS | SpriteFeature.FORMSLITE | SpriteFeatureSet.Telematics);
         }
 
         private void AddPolygon(PType parameterType, byte segmentCount, string description)
         {
             // Polygons follow the same pattern as forms, with multiplicity equal to the segment
             // count and flag 8, under the polygon group.
-            AddP(parameterType, DType.Polygon, EType.POLYGON, EvtType.NONE, CasAlarm.NONE, description, _idPolygons, segmentCount, null, 8u, SpriteFeature.Telematics);
+            AddP(parameterType, DType.Polygon, EType.POLYGON, EvtType.NONE, CasAlarm.NONE, description, _idPolygons, segmentCount, null, 8u, SpriteFeatureSet.Telematics);
         }
 
         private void AddV(SpriteVersion version)
