@@ -357,6 +357,11 @@ namespace Nordafen.SpriteLib.Config
             _writeChecks.Add(new WriteCheck(pid, callback));
         }
 
+        private void AddP(PType parameterType, DType displayType, EType encodingType, EvtType evtType, string description)
+        {
+            AddP(parameterType, displayType, encodingType, evtType, description, 0);
+        }
+
         private void AddP(PType parameterType, DType displayType, EType encodingType, EvtType evtType, string description, int groupId)
         {
             AddP(parameterType, displayType, encodingType, evtType, description, groupId, SpriteFeatureSet.All);
@@ -367,9 +372,24 @@ namespace Nordafen.SpriteLib.Config
             AddP(parameterType, displayType, encodingType, evtType, description, groupId, 1, null, features);
         }
 
+        private void AddP(PType parameterType, DType displayType, EType encodingType, EvtType evtType, string description, int groupId, uint multiplicity)
+        {
+            AddP(parameterType, displayType, encodingType, evtType, description, groupId, multiplicity, null);
+        }
+
         private void AddP(PType parameterType, DType displayType, EType encodingType, EvtType evtType, string description, int groupId, uint multiplicity, Dictionary<uint, string> bitValues)
         {
             AddP(parameterType, displayType, encodingType, evtType, description, groupId, multiplicity, bitValues, SpriteFeatureSet.All);
+        }
+
+        private void AddCasP(PType parameterType, DType displayType, EType encodingType, CasAlarm baseAlarm, string description)
+        {
+            AddCasP(parameterType, displayType, encodingType, baseAlarm, description, null);
+        }
+
+        private void AddCasP(PType parameterType, DType displayType, EType encodingType, string description, int groupId = 0)
+        {
+            AddCasP(parameterType, displayType, encodingType, description, groupId, null);
         }
 
         private void AddCasP(PType parameterType, DType displayType, EType encodingType, CasAlarm baseAlarm, string description, Dictionary<uint, string> bitValues)

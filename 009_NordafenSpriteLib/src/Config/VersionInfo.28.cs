@@ -69,7 +69,7 @@ namespace Nordafen.SpriteLib.Config
             v.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pPttSuspendTime, 3);
             v.AddP(PType.LF_UN_ACK_COUNT_WINDOW, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pLFUnAckCountWindow, 3);
 
-            v.AddP(PType.MH_RADIO_CONTROL_MODE, DType.ComboBox, EType.U8_U8, Protocol.EvtType.NONE, _pMhRadioControlMode, 5, 1, dictionary: _bMhRadioControlMode);
+            v.AddP(PType.MH_RADIO_CONTROL_MODE, DType.ComboBox, EType.U8_U8, Protocol.EvtType.NONE, _pMhRadioControlMode, 5, 1, _bMhRadioControlMode);
             // The base address is a U32 shown as a MototrboId, while the base port is a
             // variable-length unsigned value.
             v.AddP(PType.BASE_ADDRESS, DType.MototrboId, EType.U32_U32, Protocol.EvtType.NONE, _pBaseAddress_MOTO, 5);
@@ -86,7 +86,7 @@ namespace Nordafen.SpriteLib.Config
 
             v.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, Protocol.EvtType.NONE, _pWaypointCircle, 4, GroupNum_Circle);
             v.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.NONE, _pWaypointFlags, 4, GroupNum_Circle,
-                dictionary: _bWaypointFlags);
+                _bWaypointFlags);
             // The hysteresis label is written inline here, in the same form as the named label
             // fields, instead of using a shared field.
             v.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, "t|Hysteresis|meters|", 4, GroupNum_Circle);
@@ -97,12 +97,12 @@ namespace Nordafen.SpriteLib.Config
             // The report form and event flags use the MOTO and logging dictionaries, which makes
             // the bitmask choices specific to this version.
             v.AddP(PType.EVENT_REPORT_FORM, DType.Bitmask, EType.VARBITMASK_U32, Protocol.EvtType.ALL, _pEventReportForm,
-                0, 0, dictionary: _bEventReportForm_MOTO);
-            v.AddP(PType.EVENT_FLAGS, DType.Bitmask, EType.U16_U16, Protocol.EvtType.ALL, _pEventFlags, 0, 0, dictionary: _bEventFlags_MOTO_LOGGING);
+                0, 0, _bEventReportForm_MOTO);
+            v.AddP(PType.EVENT_FLAGS, DType.Bitmask, EType.U16_U16, Protocol.EvtType.ALL, _pEventFlags, 0, 0, _bEventFlags_MOTO_LOGGING);
 
             v.AddP(PType.REQUIRED_DISTANCE, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.DISTANCE, _pRequiredDistance, 0);
 
-            v.AddP(PType.VIO_CONDITIONS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.VIO, _pVioConditions, 0, 0, dictionary: _bVioConditions);
+            v.AddP(PType.VIO_CONDITIONS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.VIO, _pVioConditions, 0, 0, _bVioConditions);
             // Speeds use UINTVAR_DBLx10. The double shown to the user and the unsigned value on
             // the wire are taken here to differ by a factor of ten, for example 12.5 shown as 125
             // stored.
@@ -119,10 +119,10 @@ namespace Nordafen.SpriteLib.Config
             // The VIO watch bitmask is paired with VIO_CONDITIONS above, both tied to the VIO
             // event, but it uses a U16 encoding and the hardware dictionary.
             v.AddP(PType.VIO_WATCH_BITMASK, DType.Bitmask, EType.U16_U16, Protocol.EvtType.VIO, _pVioWatchBitmask, 0, 0,
-                dictionary: _bVioWatchBitmask_HW);
+                _bVioWatchBitmask_HW);
             v.AddP(PType.PERIODIC_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.PERIODIC, _pPeriodicTimeInterval, 0);
             v.AddP(PType.PERIODIC_CONDITIONS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.PERIODIC, _pPeriodicConditions, 0, 0,
-                dictionary: _bPeriodicConditions);
+                _bPeriodicConditions);
             v.AddP(PType.PTT_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.PTT, _pPttSuspendTime, 0);
             v.AddP(PType.TRACKING_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.TRACKING, _pTrackingTimeInterval, 0);
             v.AddP(PType.TRACKING_LENGTH, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.TRACKING, _pTrackingLength, 0);
@@ -137,7 +137,7 @@ namespace Nordafen.SpriteLib.Config
             // The option flags use VALUEMASK_U32 and the older non-IP dictionary, which matches
             // this version's non-IP build.
             v.AddP(PType.OPTION_FLAGS, DType.Bitmask, EType.VALUEMASK_U32, Protocol.EvtType.NONE, _pOptionFlags_1, 0,
-                1, dictionary: _bOptionFlags_NONIP_old);
+                1, _bOptionFlags_NONIP_old);
             v.AddP(PType.AVERAGE_SPEED_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pAverageSpeedInterval, 0);
             v.AddP(PType.CONFIDENCE_LEVEL, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pConfidenceLevel, 0);
 
@@ -168,16 +168,16 @@ namespace Nordafen.SpriteLib.Config
             v.AddP(PType.UART0_DATA_LENGTH, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pUart0DataLength, 6);
             // Parity and stop bits are combo boxes over shared dictionaries, so editing _bParity
             // or _bStopBits changes both UARTs.
-            v.AddP(PType.UART0_PARITY, DType.ComboBox, EType.U8_U8, Protocol.EvtType.NONE, _pUart0Parity, 6, 1, dictionary: _bParity);
-            v.AddP(PType.UART0_STOP_BITS, DType.ComboBox, EType.U8_U8, Protocol.EvtType.NONE, _pUart0StopBits, 6, 1, dictionary: _bStopBits);
+            v.AddP(PType.UART0_PARITY, DType.ComboBox, EType.U8_U8, Protocol.EvtType.NONE, _pUart0Parity, 6, 1, _bParity);
+            v.AddP(PType.UART0_STOP_BITS, DType.ComboBox, EType.U8_U8, Protocol.EvtType.NONE, _pUart0StopBits, 6, 1, _bStopBits);
             v.AddP(PType.UART0_CHAR_DELAY, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pUart0CharDelay, 6);
             v.AddP(PType.UART1_BAUD_RATE, DType.UInt, EType.U32_U32, Protocol.EvtType.NONE, _pUart1Baudrate, 6);
 
             v.AddP(PType.UART1_PACING, DType.UInt, EType.U16_U16, Protocol.EvtType.NONE, _pUart1Pacing, 6);
             v.AddP(PType.UART1_FLAGS, DType.UInt, EType.U16_U16, Protocol.EvtType.NONE, _pUart1Flags, 6);
             v.AddP(PType.UART1_DATA_LENGTH, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pUart1DataLength, 6);
-            v.AddP(PType.UART1_PARITY, DType.ComboBox, EType.U8_U8, Protocol.EvtType.NONE, _pUart1Parity, 6, 1, dictionary: _bParity);
-            v.AddP(PType.UART1_STOP_BITS, DType.ComboBox, EType.U8_U8, Protocol.EvtType.NONE, _pUart1StopBits, 6, 1, dictionary: _bStopBits);
+            v.AddP(PType.UART1_PARITY, DType.ComboBox, EType.U8_U8, Protocol.EvtType.NONE, _pUart1Parity, 6, 1, _bParity);
+            v.AddP(PType.UART1_STOP_BITS, DType.ComboBox, EType.U8_U8, Protocol.EvtType.NONE, _pUart1StopBits, 6, 1, _bStopBits);
             v.AddP(PType.UART1_CHAR_DELAY, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pUart1CharDelay, 6);
 
             // The dictionary is passed by position here, not by the named argument used elsewhere,

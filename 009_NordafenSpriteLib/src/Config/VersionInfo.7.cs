@@ -16,22 +16,22 @@ namespace Nordafen.SpriteLib.Config {
       // man-down and heartbeat blocks are never registered because incLmt is false.
       bool incEvents = true, incLmt = false;
       if (incEvents) {
-        vinfo.AddG((GType)GROUP.SERVER, -1, _gServer);
-        vinfo.AddG((GType)GROUP.BANDWIDTH, -1, _gBandwidth);
-        vinfo.AddG((GType)GROUP.WAYPOINTS, -1, _gWaypoints);
-        // Negative group ids are not GROUP values; -3 and -2 add titled headings ("Events",
+        vinfo.AddG(_idServer, -1, _gServer);
+        vinfo.AddG(_idBandwidth, -1, _gBandwidth);
+        vinfo.AddG(_idWaypoints, -1, _gWaypoints);
+        // Negative group ids are the special ids; -3 and -2 add titled headings ("Events",
         // "Miscellaneous") with no settings of their own, so they must not collide with a real
         // group id.
         vinfo.AddG(-3, -1, "Events|");
       }
       if (incLmt) {
-        vinfo.AddG((GType)GROUP.MANDOWN, -1, _gMandown);
-        vinfo.AddG((GType)GROUP.HEARTBEAT, -1, _gHeartbeat);
+        vinfo.AddG(_idMandown, -1, _gMandown);
+        vinfo.AddG(_idHeartbeat, -1, _gHeartbeat);
       }
       // Registered after the event-related groups and before TECHNICAL, so the heading sits above
       // the technical group; the order of AddG calls is kept as display order.
       vinfo.AddG(-2, -1, "Miscellaneous|");
-      vinfo.AddG((GType)GROUP.TECHNICAL, -1, _gTechnical);
+      vinfo.AddG(_idTechnical, -1, _gTechnical);
       if (incEvents) {
         // The last argument differs per event type (4 for PERIODIC and VIO, 2 for DISTANCE, 1
         // elsewhere); keep each value with its event type when reordering.
@@ -58,128 +58,128 @@ namespace Nordafen.SpriteLib.Config {
         // Each AddP gives setting id, display type, wire encoding, owning event type (NONE for
         // global, ALL for every event) and group; the encoding sets the stored width, so a value
         // that needs more than it holds cannot be stored.
-        vinfo.AddP(PType.BUNDLE_MAX_SIZE, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pBundleMaxSize, (PGrp)PGRP.BANDWIDTH);
-        vinfo.AddP(PType.BUNDLE_TIMER, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pBundleTimer, (PGrp)PGRP.BANDWIDTH);
-        vinfo.AddP(PType.QUOTA_MAX_TRANSMISSIONS, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pQuotaMaxTransmissions, (PGrp)PGRP.BANDWIDTH);
-        vinfo.AddP(PType.QUOTA_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pQuotaTimeInterval, (PGrp)PGRP.BANDWIDTH);
+        vinfo.AddP(PType.BUNDLE_MAX_SIZE, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pBundleMaxSize, _idBandwidth);
+        vinfo.AddP(PType.BUNDLE_TIMER, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pBundleTimer, _idBandwidth);
+        vinfo.AddP(PType.QUOTA_MAX_TRANSMISSIONS, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pQuotaMaxTransmissions, _idBandwidth);
+        vinfo.AddP(PType.QUOTA_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pQuotaTimeInterval, _idBandwidth);
         // QUOTA_SUSPEND_TIME uses the same text as PTT_SUSPEND_TIME below, so both settings show
         // the same label; editing _pPttSuspendTime changes both.
-        vinfo.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pPttSuspendTime, (PGrp)PGRP.BANDWIDTH);
-        vinfo.AddP(PType.MH_RADIO_CONTROL_MODE, DType.CheckBox, EType.BOOL_BOOL, Protocol.EvtType.NONE, _pMHRadioControlDisabled, (PGrp)PGRP.SERVER);
+        vinfo.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pPttSuspendTime, _idBandwidth);
+        vinfo.AddP(PType.MH_RADIO_CONTROL_MODE, DType.CheckBox, EType.BOOL_BOOL, Protocol.EvtType.NONE, _pMHRadioControlDisabled, _idServer);
         // Server and voice addresses are entered as radio ids but sent as fixed 32-bit values,
         // unlike ports, which use the variable-length encoding.
-        vinfo.AddP(PType.BASE_ADDRESS, DType.MototrboId, EType.U32_U32, Protocol.EvtType.NONE, _pDataIpAddress_MOTO, (PGrp)PGRP.SERVER);
-        vinfo.AddP(PType.BASE_PORT, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pDataPort, (PGrp)PGRP.SERVER);
+        vinfo.AddP(PType.BASE_ADDRESS, DType.MototrboId, EType.U32_U32, Protocol.EvtType.NONE, _pDataIpAddress_MOTO, _idServer);
+        vinfo.AddP(PType.BASE_PORT, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pDataPort, _idServer);
         // The _OLD channel texts are chosen for this version; later versions may register a
         // different text for the same setting id.
-        vinfo.AddP(PType.DATA_CHANNEL, DType.Channel, EType.U32_U32, Protocol.EvtType.NONE, _pDataChannel_OLD, (PGrp)PGRP.SERVER);
-        vinfo.AddP(PType.VOICE_IP_ADDRESS, DType.MototrboId, EType.U32_U32, Protocol.EvtType.NONE, _pVoiceIpAddress, (PGrp)PGRP.SERVER);
-        vinfo.AddP(PType.VOICE_PORT, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pVoicePort, (PGrp)PGRP.SERVER);
-        vinfo.AddP(PType.VOICE_CHANNEL, DType.Channel, EType.U32_U32, Protocol.EvtType.NONE, _pVoiceChannel_OLD, (PGrp)PGRP.SERVER);
-        vinfo.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, Protocol.EvtType.NONE, _pWaypointCircle, (PGrp)PGRP.WAYPOINTS, wpCircUnits);
-        vinfo.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.NONE, _pWaypointFlags, (PGrp)PGRP.WAYPOINTS, wpCircUnits, _bWaypointFlags);
+        vinfo.AddP(PType.DATA_CHANNEL, DType.Channel, EType.U32_U32, Protocol.EvtType.NONE, _pDataChannel_OLD, _idServer);
+        vinfo.AddP(PType.VOICE_IP_ADDRESS, DType.MototrboId, EType.U32_U32, Protocol.EvtType.NONE, _pVoiceIpAddress, _idServer);
+        vinfo.AddP(PType.VOICE_PORT, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pVoicePort, _idServer);
+        vinfo.AddP(PType.VOICE_CHANNEL, DType.Channel, EType.U32_U32, Protocol.EvtType.NONE, _pVoiceChannel_OLD, _idServer);
+        vinfo.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, Protocol.EvtType.NONE, _pWaypointCircle, _idWaypoints, wpCircUnits);
+        vinfo.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.NONE, _pWaypointFlags, _idWaypoints, wpCircUnits, _bWaypointFlags);
         // Unlike its neighbours, this label is written inline; the part between the bars is the
         // shown name and the unit follows it.
-        vinfo.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, "t|Hysteresis|meters|", (PGrp)PGRP.WAYPOINTS, wpCircUnits);
+        vinfo.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, "t|Hysteresis|meters|", _idWaypoints, wpCircUnits);
         // Registered with EvtType.ALL, so this setting and the two below appear once for every
         // event type added above.
-        vinfo.AddP(PType.EVENT_ENABLED, DType.CheckBox, EType.BOOL_BOOL, Protocol.EvtType.ALL, _pEventEnabled, (PGrp)PGRP.EVENT_SPECIFIC);
+        vinfo.AddP(PType.EVENT_ENABLED, DType.CheckBox, EType.BOOL_BOOL, Protocol.EvtType.ALL, _pEventEnabled, 0);
         // Bitmask settings pass 0 or 1 before the bit table; the waypoint entries instead pass
         // wpCircUnits in that slot.
-        vinfo.AddP(PType.EVENT_REPORT_FORM, DType.Bitmask, EType.VARBITMASK_U32, Protocol.EvtType.ALL, _pEventReportForm, (PGrp)PGRP.EVENT_SPECIFIC, 0, _bEventReportForm_MOTO);
-        vinfo.AddP(PType.EVENT_FLAGS, DType.Bitmask, EType.U16_U16, Protocol.EvtType.ALL, _pEventFlags, (PGrp)PGRP.EVENT_SPECIFIC, 0, _bEventFlags_MOTO);
-        vinfo.AddP(PType.REQUIRED_DISTANCE, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.DISTANCE, _pRequiredDistance, (PGrp)PGRP.EVENT_SPECIFIC);
-        vinfo.AddP(PType.VIO_CONDITIONS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.VIO, _pVioConditions, (PGrp)PGRP.EVENT_SPECIFIC, 0, _bVioConditions);
+        vinfo.AddP(PType.EVENT_REPORT_FORM, DType.Bitmask, EType.VARBITMASK_U32, Protocol.EvtType.ALL, _pEventReportForm, 0, 0, _bEventReportForm_MOTO);
+        vinfo.AddP(PType.EVENT_FLAGS, DType.Bitmask, EType.U16_U16, Protocol.EvtType.ALL, _pEventFlags, 0, 0, _bEventFlags_MOTO);
+        vinfo.AddP(PType.REQUIRED_DISTANCE, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.DISTANCE, _pRequiredDistance, 0);
+        vinfo.AddP(PType.VIO_CONDITIONS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.VIO, _pVioConditions, 0, 0, _bVioConditions);
         // The DBLx10 encoding stores the double as a scaled unsigned integer, so only one decimal
         // place survives: a speed of 12.3 is sent as 123.
-        vinfo.AddP(PType.SPEEDING_MIN_SPEED, DType.Double, EType.UINTVAR_DBLx10, Protocol.EvtType.SPEEDING, _pSpeedingMinSpeed, (PGrp)PGRP.EVENT_SPECIFIC);
-        vinfo.AddP(PType.IGNITION_ON_REPORT_DELAY, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.IGNITION_ON, _pIgnitionOnReportDelay, (PGrp)PGRP.EVENT_SPECIFIC);
-        vinfo.AddP(PType.IGNITION_OFF_REPORT_DELAY, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.IGNITION_OFF, _pIgnitionOffReportDelay, (PGrp)PGRP.EVENT_SPECIFIC);
-        vinfo.AddP(PType.RADIO_ON_REPORT_DELAY, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.RADIO_ON, _pRadioOnReportDelay, (PGrp)PGRP.EVENT_SPECIFIC);
-        vinfo.AddP(PType.STOPPED_REQUIRED_TIME, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.STOPPED, _pStoppedRequiredTime, (PGrp)PGRP.EVENT_SPECIFIC);
-        vinfo.AddP(PType.GPS_FIX_TIME_REQUIRED, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.GPS_FIX, _pGpsFixTimeRequired, (PGrp)PGRP.EVENT_SPECIFIC);
-        vinfo.AddP(PType.GPS_NO_FIX_TIME_REQUIRED, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.GPS_NO_FIX, _pGpsNoFixTimeRequired, (PGrp)PGRP.EVENT_SPECIFIC);
+        vinfo.AddP(PType.SPEEDING_MIN_SPEED, DType.Double, EType.UINTVAR_DBLx10, Protocol.EvtType.SPEEDING, _pSpeedingMinSpeed, 0);
+        vinfo.AddP(PType.IGNITION_ON_REPORT_DELAY, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.IGNITION_ON, _pIgnitionOnReportDelay, 0);
+        vinfo.AddP(PType.IGNITION_OFF_REPORT_DELAY, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.IGNITION_OFF, _pIgnitionOffReportDelay, 0);
+        vinfo.AddP(PType.RADIO_ON_REPORT_DELAY, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.RADIO_ON, _pRadioOnReportDelay, 0);
+        vinfo.AddP(PType.STOPPED_REQUIRED_TIME, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.STOPPED, _pStoppedRequiredTime, 0);
+        vinfo.AddP(PType.GPS_FIX_TIME_REQUIRED, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.GPS_FIX, _pGpsFixTimeRequired, 0);
+        vinfo.AddP(PType.GPS_NO_FIX_TIME_REQUIRED, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.GPS_NO_FIX, _pGpsNoFixTimeRequired, 0);
         // The _GOB bit table is the variant chosen for this firmware; the VIO watch bits shown
         // depend on it.
-        vinfo.AddP(PType.VIO_WATCH_BITMASK, DType.Bitmask, EType.U16_U16, Protocol.EvtType.VIO, _pVioWatchBitmask, (PGrp)PGRP.EVENT_SPECIFIC, 0, _bVioWatchBitmask_GOB);
-        vinfo.AddP(PType.PERIODIC_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.PERIODIC, _pPeriodicTimeInterval, (PGrp)PGRP.EVENT_SPECIFIC);
-        vinfo.AddP(PType.PERIODIC_CONDITIONS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.PERIODIC, _pPeriodicConditions, (PGrp)PGRP.EVENT_SPECIFIC, 0, _bPeriodicConditions);
-        vinfo.AddP(PType.PTT_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.PTT, _pPttSuspendTime, (PGrp)PGRP.EVENT_SPECIFIC);
-        vinfo.AddP(PType.TRACKING_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.TRACKING, _pTrackingTimeInterval, (PGrp)PGRP.EVENT_SPECIFIC);
-        vinfo.AddP(PType.TRACKING_LENGTH, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.TRACKING, _pTrackingLength, (PGrp)PGRP.EVENT_SPECIFIC);
-        vinfo.AddP(PType.CHANNEL_CHANGE_DELAY, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.CHANNEL_CHANGE, _pChannelChangeDelay, (PGrp)PGRP.EVENT_SPECIFIC);
-        vinfo.AddP(PType.EMER_REPORT_DELAY, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.EMERGENCY, _pEmerReportDelay, (PGrp)PGRP.EVENT_SPECIFIC);
-        vinfo.AddP(PType.MOVING_MIN_SPEED, DType.Double, EType.UINTVAR_DBLx10, Protocol.EvtType.MOVING, _pMovingMinSpeed, (PGrp)PGRP.EVENT_SPECIFIC);
-        vinfo.AddP(PType.MOVING_MIN_DISTANCE, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.MOVING, _pMovingMinDistance, (PGrp)PGRP.EVENT_SPECIFIC);
-        vinfo.AddP(PType.STOPPED_MAX_SPEED, DType.Double, EType.UINTVAR_DBLx10, Protocol.EvtType.STOPPED, _pStoppedMaxSpeed, (PGrp)PGRP.EVENT_SPECIFIC);
-        vinfo.AddP(PType.STOPPED_MAX_DISTANCE, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.STOPPED, _pStoppedMaxDistance, (PGrp)PGRP.EVENT_SPECIFIC);
-        vinfo.AddP(PType.TURN_MIN_SPEED, DType.Double, EType.UINTVAR_DBLx10, Protocol.EvtType.TURN, _pTurnMinSpeed, (PGrp)PGRP.EVENT_SPECIFIC);
-        vinfo.AddP(PType.TURN_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.TURN, _pTurnTimeInterval, (PGrp)PGRP.EVENT_SPECIFIC);
+        vinfo.AddP(PType.VIO_WATCH_BITMASK, DType.Bitmask, EType.U16_U16, Protocol.EvtType.VIO, _pVioWatchBitmask, 0, 0, _bVioWatchBitmask_GOB);
+        vinfo.AddP(PType.PERIODIC_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.PERIODIC, _pPeriodicTimeInterval, 0);
+        vinfo.AddP(PType.PERIODIC_CONDITIONS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.PERIODIC, _pPeriodicConditions, 0, 0, _bPeriodicConditions);
+        vinfo.AddP(PType.PTT_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.PTT, _pPttSuspendTime, 0);
+        vinfo.AddP(PType.TRACKING_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.TRACKING, _pTrackingTimeInterval, 0);
+        vinfo.AddP(PType.TRACKING_LENGTH, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.TRACKING, _pTrackingLength, 0);
+        vinfo.AddP(PType.CHANNEL_CHANGE_DELAY, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.CHANNEL_CHANGE, _pChannelChangeDelay, 0);
+        vinfo.AddP(PType.EMER_REPORT_DELAY, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.EMERGENCY, _pEmerReportDelay, 0);
+        vinfo.AddP(PType.MOVING_MIN_SPEED, DType.Double, EType.UINTVAR_DBLx10, Protocol.EvtType.MOVING, _pMovingMinSpeed, 0);
+        vinfo.AddP(PType.MOVING_MIN_DISTANCE, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.MOVING, _pMovingMinDistance, 0);
+        vinfo.AddP(PType.STOPPED_MAX_SPEED, DType.Double, EType.UINTVAR_DBLx10, Protocol.EvtType.STOPPED, _pStoppedMaxSpeed, 0);
+        vinfo.AddP(PType.STOPPED_MAX_DISTANCE, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.STOPPED, _pStoppedMaxDistance, 0);
+        vinfo.AddP(PType.TURN_MIN_SPEED, DType.Double, EType.UINTVAR_DBLx10, Protocol.EvtType.TURN, _pTurnMinSpeed, 0);
+        vinfo.AddP(PType.TURN_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.TURN, _pTurnTimeInterval, 0);
       }
       // Dead branch while incLmt is false; keep it matched with the man-down and heartbeat groups
       // above, because settings whose group is not registered have no place to show.
       if (incLmt) {
-        vinfo.AddP(PType.MD_ENABLED, DType.CheckBox, EType.BOOL_BOOL, Protocol.EvtType.NONE, _pMDEnabled, (PGrp)PGRP.MANDOWN);
-        vinfo.AddP(PType.MD_FLAGS, DType.Bitmask, EType.U16_U16, Protocol.EvtType.NONE, _pMDFlags, (PGrp)PGRP.MANDOWN, 1, _bMDFlags_rev2);
-        vinfo.AddP(PType.MD_ENABLE_BUTTON_ID, DType.UInt, EType.U16_U16, Protocol.EvtType.NONE, _pMDEnableButtonId, (PGrp)PGRP.MANDOWN);
-        vinfo.AddP(PType.MD_ENABLE_BUTTON_STATE, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMDEnableButtonState, (PGrp)PGRP.MANDOWN);
-        vinfo.AddP(PType.MD_DISABLE_BUTTON_ID, DType.UInt, EType.U16_U16, Protocol.EvtType.NONE, _pMDDisableButtonId, (PGrp)PGRP.MANDOWN);
-        vinfo.AddP(PType.MD_DISABLE_BUTTON_STATE, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMDDisableButtonState, (PGrp)PGRP.MANDOWN);
-        vinfo.AddP(PType.MD_TILT_FLAGS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.NONE, _pMDTiltFlags, (PGrp)PGRP.MANDOWN, 1, _bMDTiltFlags);
-        vinfo.AddP(PType.MD_TILT_TIMEOUT, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pMDTiltTimeout, (PGrp)PGRP.MANDOWN);
-        vinfo.AddP(PType.MD_TILT_REF, DType.XYZ, EType.U32_U32, Protocol.EvtType.NONE, _pMDTiltRef, (PGrp)PGRP.MANDOWN);
-        vinfo.AddP(PType.MOV_TILT_ANGLE, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMovTiltAngle, (PGrp)PGRP.MANDOWN);
-        vinfo.AddP(PType.MD_WD1_FLAGS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.NONE, _pMDWD1Flags, (PGrp)PGRP.MANDOWN, 1, _bMDWDFlags);
-        vinfo.AddP(PType.MD_WD1_TIMEOUT, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pMDWD1Timeout, (PGrp)PGRP.MANDOWN);
-        vinfo.AddP(PType.MD_WD2_FLAGS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.NONE, _pMDWD2Flags, (PGrp)PGRP.MANDOWN, 1, _bMDWDFlags);
-        vinfo.AddP(PType.MD_WD2_TIMEOUT, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pMDWD2Timeout, (PGrp)PGRP.MANDOWN);
-        vinfo.AddP(PType.MD_LWT, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pMDLwt, (PGrp)PGRP.MANDOWN);
-        vinfo.AddP(PType.MD_BEACON_FLAGS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.NONE, _pMDBeaconFlags, (PGrp)PGRP.MANDOWN, 1, _bMDBeaconFlags);
+        vinfo.AddP(PType.MD_ENABLED, DType.CheckBox, EType.BOOL_BOOL, Protocol.EvtType.NONE, _pMDEnabled, _idMandown);
+        vinfo.AddP(PType.MD_FLAGS, DType.Bitmask, EType.U16_U16, Protocol.EvtType.NONE, _pMDFlags, _idMandown, 1, _bMDFlags_rev2);
+        vinfo.AddP(PType.MD_ENABLE_BUTTON_ID, DType.UInt, EType.U16_U16, Protocol.EvtType.NONE, _pMDEnableButtonId, _idMandown);
+        vinfo.AddP(PType.MD_ENABLE_BUTTON_STATE, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMDEnableButtonState, _idMandown);
+        vinfo.AddP(PType.MD_DISABLE_BUTTON_ID, DType.UInt, EType.U16_U16, Protocol.EvtType.NONE, _pMDDisableButtonId, _idMandown);
+        vinfo.AddP(PType.MD_DISABLE_BUTTON_STATE, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMDDisableButtonState, _idMandown);
+        vinfo.AddP(PType.MD_TILT_FLAGS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.NONE, _pMDTiltFlags, _idMandown, 1, _bMDTiltFlags);
+        vinfo.AddP(PType.MD_TILT_TIMEOUT, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pMDTiltTimeout, _idMandown);
+        vinfo.AddP(PType.MD_TILT_REF, DType.XYZ, EType.U32_U32, Protocol.EvtType.NONE, _pMDTiltRef, _idMandown);
+        vinfo.AddP(PType.MOV_TILT_ANGLE, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMovTiltAngle, _idMandown);
+        vinfo.AddP(PType.MD_WD1_FLAGS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.NONE, _pMDWD1Flags, _idMandown, 1, _bMDWDFlags);
+        vinfo.AddP(PType.MD_WD1_TIMEOUT, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pMDWD1Timeout, _idMandown);
+        vinfo.AddP(PType.MD_WD2_FLAGS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.NONE, _pMDWD2Flags, _idMandown, 1, _bMDWDFlags);
+        vinfo.AddP(PType.MD_WD2_TIMEOUT, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pMDWD2Timeout, _idMandown);
+        vinfo.AddP(PType.MD_LWT, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pMDLwt, _idMandown);
+        vinfo.AddP(PType.MD_BEACON_FLAGS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.NONE, _pMDBeaconFlags, _idMandown, 1, _bMDBeaconFlags);
         // Heartbeat settings, including the man-down address and port, belong to the HEARTBEAT
         // group, not MANDOWN.
-        vinfo.AddP(PType.HB_ENABLED, DType.CheckBox, EType.BOOL_BOOL, Protocol.EvtType.NONE, _pHBEnabled, (PGrp)PGRP.HEARTBEAT);
-        vinfo.AddP(PType.MD_IP_ADDRESS, DType.MototrboId, EType.U32_U32, Protocol.EvtType.NONE, _pMDIpAddress, (PGrp)PGRP.HEARTBEAT);
-        vinfo.AddP(PType.MD_PORT, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pMDPort, (PGrp)PGRP.HEARTBEAT);
-        vinfo.AddP(PType.HB_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pHBInterval, (PGrp)PGRP.HEARTBEAT);
-        vinfo.AddP(PType.HB_REPLY_TIMEOUT, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pHBReplyTimeout, (PGrp)PGRP.HEARTBEAT);
+        vinfo.AddP(PType.HB_ENABLED, DType.CheckBox, EType.BOOL_BOOL, Protocol.EvtType.NONE, _pHBEnabled, _idHeartbeat);
+        vinfo.AddP(PType.MD_IP_ADDRESS, DType.MototrboId, EType.U32_U32, Protocol.EvtType.NONE, _pMDIpAddress, _idHeartbeat);
+        vinfo.AddP(PType.MD_PORT, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pMDPort, _idHeartbeat);
+        vinfo.AddP(PType.HB_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pHBInterval, _idHeartbeat);
+        vinfo.AddP(PType.HB_REPLY_TIMEOUT, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pHBReplyTimeout, _idHeartbeat);
         // These movement settings sit in the MANDOWN group even though they follow the heartbeat
         // entries; group membership comes from the last argument, not position.
-        vinfo.AddP(PType.MOV_JERK_LENGTH, DType.UInt, EType.U16_U16, Protocol.EvtType.NONE, _pMovJerkLength, (PGrp)PGRP.MANDOWN);
-        vinfo.AddP(PType.MOV_JERK_THRESHOLD, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMovJerkThreshold, (PGrp)PGRP.MANDOWN);
-        vinfo.AddP(PType.MOV_VIBR_LENGTH, DType.UInt, EType.U16_U16, Protocol.EvtType.NONE, _pMovVibrLength, (PGrp)PGRP.MANDOWN);
-        vinfo.AddP(PType.MOV_VIBR_THRESHOLD, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMovVibrThreshold, (PGrp)PGRP.MANDOWN);
-        vinfo.AddP(PType.MOV_KK_XY_THRESHOLD, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMovKKXYThreshold, (PGrp)PGRP.MANDOWN);
-        vinfo.AddP(PType.MOV_KK_Z_THRESHOLD, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMovKKZThreshold, (PGrp)PGRP.MANDOWN);
-        vinfo.AddP(PType.MOV_KK_TIME_LIMIT, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMovKKTimeLimit, (PGrp)PGRP.MANDOWN);
-        vinfo.AddP(PType.MOV_KK_LATENCY, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMovKKLatency, (PGrp)PGRP.MANDOWN);
-        vinfo.AddP(PType.MOV_KK_WINDOW, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMovKKWindow, (PGrp)PGRP.MANDOWN);
+        vinfo.AddP(PType.MOV_JERK_LENGTH, DType.UInt, EType.U16_U16, Protocol.EvtType.NONE, _pMovJerkLength, _idMandown);
+        vinfo.AddP(PType.MOV_JERK_THRESHOLD, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMovJerkThreshold, _idMandown);
+        vinfo.AddP(PType.MOV_VIBR_LENGTH, DType.UInt, EType.U16_U16, Protocol.EvtType.NONE, _pMovVibrLength, _idMandown);
+        vinfo.AddP(PType.MOV_VIBR_THRESHOLD, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMovVibrThreshold, _idMandown);
+        vinfo.AddP(PType.MOV_KK_XY_THRESHOLD, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMovKKXYThreshold, _idMandown);
+        vinfo.AddP(PType.MOV_KK_Z_THRESHOLD, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMovKKZThreshold, _idMandown);
+        vinfo.AddP(PType.MOV_KK_TIME_LIMIT, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMovKKTimeLimit, _idMandown);
+        vinfo.AddP(PType.MOV_KK_LATENCY, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMovKKLatency, _idMandown);
+        vinfo.AddP(PType.MOV_KK_WINDOW, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMovKKWindow, _idMandown);
       }
       // Registered outside both switches, so option flags are always present, even though their
       // group heading is added only when events are enabled.
-      vinfo.AddP(PType.OPTION_FLAGS, DType.Bitmask, EType.VALUEMASK_U32, Protocol.EvtType.NONE, _pOptionFlags_1, (PGrp)PGRP.EVENT_SPECIFIC, 1, _bOptionFlags_GOB);
+      vinfo.AddP(PType.OPTION_FLAGS, DType.Bitmask, EType.VALUEMASK_U32, Protocol.EvtType.NONE, _pOptionFlags_1, 0, 1, _bOptionFlags_GOB);
       if (incEvents) {
         // These three global settings fall in the event-specific group but belong to no single
         // event type (NONE).
-        vinfo.AddP(PType.AVERAGE_SPEED_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pAverageSpeedInterval, (PGrp)PGRP.EVENT_SPECIFIC);
-        vinfo.AddP(PType.CONFIDENCE_LEVEL, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pConfidenceLevel, (PGrp)PGRP.EVENT_SPECIFIC);
-        vinfo.AddP(PType.TECH_STOP_TIME_REQUIRED, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pTechStopTimeRequired, (PGrp)PGRP.EVENT_SPECIFIC);
+        vinfo.AddP(PType.AVERAGE_SPEED_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pAverageSpeedInterval, 0);
+        vinfo.AddP(PType.CONFIDENCE_LEVEL, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pConfidenceLevel, 0);
+        vinfo.AddP(PType.TECH_STOP_TIME_REQUIRED, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pTechStopTimeRequired, 0);
       }
       // The technical settings are always registered, matching the TECHNICAL group that is always
       // added.
-      vinfo.AddP(PType.EVENT_LOOP_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pEventLoopInterval, (PGrp)PGRP.TECHNICAL);
-      vinfo.AddP(PType.RSSI_VALID_TIME, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pRssiValidTime, (PGrp)PGRP.TECHNICAL);
-      vinfo.AddP(PType.TMP_LOOP_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pTmpLoopInterval, (PGrp)PGRP.TECHNICAL);
-      vinfo.AddP(PType.LMP_LOOP_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pLmpLoopInterval, (PGrp)PGRP.TECHNICAL);
-      vinfo.AddP(PType.LMP_MIN_REQUEST_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pLmpMinRequestInterval, (PGrp)PGRP.TECHNICAL);
-      vinfo.AddP(PType.LMP_PERIODIC_ENABLED, DType.CheckBox, EType.BOOL_BOOL, Protocol.EvtType.NONE, _pLmpPeriodicenabled, (PGrp)PGRP.TECHNICAL);
-      vinfo.AddP(PType.MH_NOT_BUSY_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pMHNotBusyInterval, (PGrp)PGRP.TECHNICAL);
-      vinfo.AddP(PType.MH_MIN_STATE_TIMEOUT, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pMHMinStateTimeout, (PGrp)PGRP.TECHNICAL);
-      vinfo.AddP(PType.MH_MIN_SEND_MSG_TIMEOUT, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pMHMinSendMsgTimeout, (PGrp)PGRP.TECHNICAL);
-      vinfo.AddP(PType.MH_INTER_MSG_DELAY, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pMHInterMsgDelay, (PGrp)PGRP.TECHNICAL);
-      vinfo.AddP(PType.MH_MSG_ABORTED_DELAY, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pMHMsgAbortedDelay, (PGrp)PGRP.TECHNICAL);
-      vinfo.AddP(PType.MH_PTT_DISABLED_TONE, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMHPttDisabledTone, (PGrp)PGRP.TECHNICAL);
-      vinfo.AddP(PType.MH_SEND_RETRY_LIMIT, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMHSendRetryLimit, (PGrp)PGRP.TECHNICAL);
-      vinfo.AddP(PType.TMP_EMG_CHECK_CNT, DType.UInt, EType.U16_U16, Protocol.EvtType.NONE, _pTmpEmgCheckCnt, (PGrp)PGRP.TECHNICAL);
+      vinfo.AddP(PType.EVENT_LOOP_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pEventLoopInterval, _idTechnical);
+      vinfo.AddP(PType.RSSI_VALID_TIME, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pRssiValidTime, _idTechnical);
+      vinfo.AddP(PType.TMP_LOOP_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pTmpLoopInterval, _idTechnical);
+      vinfo.AddP(PType.LMP_LOOP_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pLmpLoopInterval, _idTechnical);
+      vinfo.AddP(PType.LMP_MIN_REQUEST_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pLmpMinRequestInterval, _idTechnical);
+      vinfo.AddP(PType.LMP_PERIODIC_ENABLED, DType.CheckBox, EType.BOOL_BOOL, Protocol.EvtType.NONE, _pLmpPeriodicenabled, _idTechnical);
+      vinfo.AddP(PType.MH_NOT_BUSY_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pMHNotBusyInterval, _idTechnical);
+      vinfo.AddP(PType.MH_MIN_STATE_TIMEOUT, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pMHMinStateTimeout, _idTechnical);
+      vinfo.AddP(PType.MH_MIN_SEND_MSG_TIMEOUT, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pMHMinSendMsgTimeout, _idTechnical);
+      vinfo.AddP(PType.MH_INTER_MSG_DELAY, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pMHInterMsgDelay, _idTechnical);
+      vinfo.AddP(PType.MH_MSG_ABORTED_DELAY, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pMHMsgAbortedDelay, _idTechnical);
+      vinfo.AddP(PType.MH_PTT_DISABLED_TONE, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMHPttDisabledTone, _idTechnical);
+      vinfo.AddP(PType.MH_SEND_RETRY_LIMIT, DType.UInt, EType.U8_U8, Protocol.EvtType.NONE, _pMHSendRetryLimit, _idTechnical);
+      vinfo.AddP(PType.TMP_EMG_CHECK_CNT, DType.UInt, EType.U16_U16, Protocol.EvtType.NONE, _pTmpEmgCheckCnt, _idTechnical);
       return vinfo;
     }
   }

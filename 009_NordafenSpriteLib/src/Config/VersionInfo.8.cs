@@ -33,21 +33,21 @@ namespace Nordafen.SpriteLib.Config
             if ( configEnabled ) {
                 // Every group is added with -1 as its second argument, the same value for all
                 // groups in this method.
-                info.AddG((int) GrpId.SERVER, -1, _gServer);
-                info.AddG((int) GrpId.BANDWIDTH, -1, _gBandwidth);
-                info.AddG((int) GrpId.WAYPOINTS, -1, _gWaypoints);
-                // Negative ids are used here for groups that have no GrpId member and carry only a
+                info.AddG(_idServer, -1, _gServer);
+                info.AddG(_idBandwidth, -1, _gBandwidth);
+                info.AddG(_idWaypoints, -1, _gWaypoints);
+                // Negative ids are used here for groups that have no id constant and carry only a
                 // caption ending in '|'.
                 info.AddG(-3, -1, "Events|");
             }
             if ( msgEnabled ) {
-                info.AddG((int) GrpId.MANDOWN, -1, _gMandown);
-                info.AddG((int) GrpId.EMERGENCY_HEARTBEAT, -1, _gHeartbeat);
+                info.AddG(_idMandown, -1, _gMandown);
+                info.AddG(_idHeartbeat, -1, _gHeartbeat);
             }
             // This group is always added, whatever the two flags say, so the option-flag entry
             // below it has a group in every case.
             info.AddG(-2, -1, "Miscellaneous|");
-            info.AddG((int) GrpId.TECHNICAL, -1, _gTechnical);
+            info.AddG(_idTechnical, -1, _gTechnical);
 
             // Each event's last argument is the highest event configuration parameter it accepts,
             // as the trailing bit comments note. For example, 0x04 for periodic and VIO is bit 2,
@@ -79,28 +79,28 @@ namespace Nordafen.SpriteLib.Config
             // under the same flag.
             if ( configEnabled ) {
                 /* These are the pre-registered parameters attached to the base-level groups */
-                info.AddP(PType.BUNDLE_MAX_SIZE, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pBundleMaxSize, (int) GrpId.BANDWIDTH);
-                info.AddP(PType.BUNDLE_TIMER, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pBundleTimer, (int) GrpId.BANDWIDTH);
-                info.AddP(PType.QUOTA_MAX_TRANSMISSIONS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaMaxTransmissions, (int) GrpId.BANDWIDTH);
-                info.AddP(PType.QUOTA_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaTimeInterval, (int) GrpId.BANDWIDTH);
+                info.AddP(PType.BUNDLE_MAX_SIZE, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pBundleMaxSize, _idBandwidth);
+                info.AddP(PType.BUNDLE_TIMER, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pBundleTimer, _idBandwidth);
+                info.AddP(PType.QUOTA_MAX_TRANSMISSIONS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaMaxTransmissions, _idBandwidth);
+                info.AddP(PType.QUOTA_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaTimeInterval, _idBandwidth);
                 // QUOTA_SUSPEND_TIME reuses the _pPttSuspendTime text, so both parameters show the
                 // same caption and limits.
-                info.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pPttSuspendTime, (int) GrpId.BANDWIDTH);
-                info.AddP(PType.MH_RADIO_CONTROL_MODE, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pMHRadioControlDisabled, (int) GrpId.SERVER);
+                info.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pPttSuspendTime, _idBandwidth);
+                info.AddP(PType.MH_RADIO_CONTROL_MODE, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pMHRadioControlDisabled, _idServer);
                 // DType.MototrboId values are carried as U32_U32 here and for the voice and
                 // man-down address entries below.
-                info.AddP(PType.BASE_ADDRESS, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pDataIpAddress_MOTO, (int) GrpId.SERVER);
-                info.AddP(PType.BASE_PORT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pDataPort, (int) GrpId.SERVER);
-                info.AddP(PType.DATA_CHANNEL, DType.Channel, EType.U32_U32, EvtType.NONE, _pDataChannel_OLD, (int) GrpId.SERVER);
-                info.AddP(PType.VOICE_IP_ADDRESS, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pVoiceIpAddress, (int) GrpId.SERVER);
-                info.AddP(PType.VOICE_PORT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pVoicePort, (int) GrpId.SERVER);
-                info.AddP(PType.VOICE_CHANNEL, DType.Channel, EType.U32_U32, EvtType.NONE, _pVoiceChannel_OLD, (int) GrpId.SERVER);
-                info.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, (int) GrpId.WAYPOINTS, wpt_FlagsMask, null);        // Apply Min Options
-                info.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, (int) GrpId.WAYPOINTS, wpt_FlagsMask, _bWaypointFlags);        // Apply Min Options
+                info.AddP(PType.BASE_ADDRESS, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pDataIpAddress_MOTO, _idServer);
+                info.AddP(PType.BASE_PORT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pDataPort, _idServer);
+                info.AddP(PType.DATA_CHANNEL, DType.Channel, EType.U32_U32, EvtType.NONE, _pDataChannel_OLD, _idServer);
+                info.AddP(PType.VOICE_IP_ADDRESS, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pVoiceIpAddress, _idServer);
+                info.AddP(PType.VOICE_PORT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pVoicePort, _idServer);
+                info.AddP(PType.VOICE_CHANNEL, DType.Channel, EType.U32_U32, EvtType.NONE, _pVoiceChannel_OLD, _idServer);
+                info.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, _idWaypoints, wpt_FlagsMask, null);        // Apply Min Options
+                info.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, _idWaypoints, wpt_FlagsMask, _bWaypointFlags);        // Apply Min Options
                 // Only this parameter gives its text inline instead of using a shared field. The
                 // '|'-separated fields follow the same layout as the group captions.
                 info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE,
-                    "t|Hysteresis|meters|", (int) GrpId.WAYPOINTS, wpt_FlagsMask, null);    // Apply Min Options
+                    "t|Hysteresis|meters|", _idWaypoints, wpt_FlagsMask, null);    // Apply Min Options
 
                 info.AddP(PType.EVENT_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.ALL, _pEventEnabled);
                 // Passes 0x00 as the group and 0 as the options, so the bitmask choices come only
@@ -139,47 +139,47 @@ namespace Nordafen.SpriteLib.Config
             if ( msgEnabled ) {
                 // Every man-down and heartbeat entry gives an explicit group id. That group must
                 // match one added in the msgEnabled block above.
-                info.AddP(PType.MD_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pMDEnabled, (int) GrpId.MANDOWN);
+                info.AddP(PType.MD_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pMDEnabled, _idMandown);
                 // The 0x01 options value is given only for the bitmask parameters in this block.
                 // The plain UInt parameters leave it at its default.
-                info.AddP(PType.MD_FLAGS, DType.Bitmask, EType.U16_U16, EvtType.NONE, _pMDFlags, (int) GrpId.MANDOWN, 0x01, _bMDFlags_rev2);
-                info.AddP(PType.MD_ENABLE_BUTTON_ID, DType.UInt, EType.U16_U16, EvtType.NONE, _pMDEnableButtonId, (int) GrpId.MANDOWN);
-                info.AddP(PType.MD_ENABLE_BUTTON_STATE, DType.UInt, EType.U8_U8, EvtType.NONE, _pMDEnableButtonState, (int) GrpId.MANDOWN);
-                info.AddP(PType.MD_DISABLE_BUTTON_ID, DType.UInt, EType.U16_U16, EvtType.NONE, _pMDDisableButtonId, (int) GrpId.MANDOWN);
-                info.AddP(PType.MD_DISABLE_BUTTON_STATE, DType.UInt, EType.U8_U8, EvtType.NONE, _pMDDisableButtonState, (int) GrpId.MANDOWN);
-                info.AddP(PType.MD_TILT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pMDTiltFlags, (int) GrpId.MANDOWN, 0x01, _bMDTiltFlags);
-                info.AddP(PType.MD_TILT_TIMEOUT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMDTiltTimeout, (int) GrpId.MANDOWN);
-                info.AddP(PType.MD_TILT_REF, DType.XYZ, EType.U32_U32, EvtType.NONE, _pMDTiltRef, (int) GrpId.MANDOWN);
-                info.AddP(PType.MOV_TILT_ANGLE, DType.UInt, EType.U8_U8, EvtType.NONE, _pMovTiltAngle, (int) GrpId.MANDOWN);
+                info.AddP(PType.MD_FLAGS, DType.Bitmask, EType.U16_U16, EvtType.NONE, _pMDFlags, _idMandown, 0x01, _bMDFlags_rev2);
+                info.AddP(PType.MD_ENABLE_BUTTON_ID, DType.UInt, EType.U16_U16, EvtType.NONE, _pMDEnableButtonId, _idMandown);
+                info.AddP(PType.MD_ENABLE_BUTTON_STATE, DType.UInt, EType.U8_U8, EvtType.NONE, _pMDEnableButtonState, _idMandown);
+                info.AddP(PType.MD_DISABLE_BUTTON_ID, DType.UInt, EType.U16_U16, EvtType.NONE, _pMDDisableButtonId, _idMandown);
+                info.AddP(PType.MD_DISABLE_BUTTON_STATE, DType.UInt, EType.U8_U8, EvtType.NONE, _pMDDisableButtonState, _idMandown);
+                info.AddP(PType.MD_TILT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pMDTiltFlags, _idMandown, 0x01, _bMDTiltFlags);
+                info.AddP(PType.MD_TILT_TIMEOUT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMDTiltTimeout, _idMandown);
+                info.AddP(PType.MD_TILT_REF, DType.XYZ, EType.U32_U32, EvtType.NONE, _pMDTiltRef, _idMandown);
+                info.AddP(PType.MOV_TILT_ANGLE, DType.UInt, EType.U8_U8, EvtType.NONE, _pMovTiltAngle, _idMandown);
                 // Both watchdog flag parameters share the _bMDWDFlags bit list, so a change to it
                 // affects WD1 and WD2 together.
-                info.AddP(PType.MD_WD1_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pMDWD1Flags, (int) GrpId.MANDOWN, 0x01, _bMDWDFlags);
-                info.AddP(PType.MD_WD1_TIMEOUT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMDWD1Timeout, (int) GrpId.MANDOWN);
-                info.AddP(PType.MD_WD2_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pMDWD2Flags, (int) GrpId.MANDOWN, 0x01, _bMDWDFlags);
-                info.AddP(PType.MD_WD2_TIMEOUT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMDWD2Timeout, (int) GrpId.MANDOWN);
-                info.AddP(PType.MD_LWT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMDLwt, (int) GrpId.MANDOWN);
-                info.AddP(PType.MD_BEACON_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pMDBeaconFlags, (int) GrpId.MANDOWN, 0x01, _bMDBeaconFlags);
-                info.AddP(PType.HB_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pHBEnabled, (int) GrpId.EMERGENCY_HEARTBEAT);
+                info.AddP(PType.MD_WD1_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pMDWD1Flags, _idMandown, 0x01, _bMDWDFlags);
+                info.AddP(PType.MD_WD1_TIMEOUT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMDWD1Timeout, _idMandown);
+                info.AddP(PType.MD_WD2_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pMDWD2Flags, _idMandown, 0x01, _bMDWDFlags);
+                info.AddP(PType.MD_WD2_TIMEOUT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMDWD2Timeout, _idMandown);
+                info.AddP(PType.MD_LWT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMDLwt, _idMandown);
+                info.AddP(PType.MD_BEACON_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pMDBeaconFlags, _idMandown, 0x01, _bMDBeaconFlags);
+                info.AddP(PType.HB_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pHBEnabled, _idHeartbeat);
                 // This address and port are registered under the heartbeat group even though their
                 // names begin with MD.
-                info.AddP(PType.MD_IP_ADDRESS, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pMDIpAddress, (int) GrpId.EMERGENCY_HEARTBEAT);
-                info.AddP(PType.MD_PORT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMDPort, (int) GrpId.EMERGENCY_HEARTBEAT);
-                info.AddP(PType.HB_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pHBInterval, (int) GrpId.EMERGENCY_HEARTBEAT);
+                info.AddP(PType.MD_IP_ADDRESS, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pMDIpAddress, _idHeartbeat);
+                info.AddP(PType.MD_PORT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMDPort, _idHeartbeat);
+                info.AddP(PType.HB_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pHBInterval, _idHeartbeat);
                 // Encoded as U8_U8, so this timeout cannot exceed 255 on the device. The other
                 // U8_U8 thresholds in this block have the same limit.
-                info.AddP(PType.HB_REPLY_TIMEOUT, DType.UInt, EType.U8_U8, EvtType.NONE, _pHBReplyTimeout, (int) GrpId.EMERGENCY_HEARTBEAT);
+                info.AddP(PType.HB_REPLY_TIMEOUT, DType.UInt, EType.U8_U8, EvtType.NONE, _pHBReplyTimeout, _idHeartbeat);
                 // These movement parameters come after the heartbeat entries in the list. They are
                 // still registered under the man-down group by their group id.
-                info.AddP(PType.MOV_JERK_LENGTH, DType.UInt, EType.U16_U16, EvtType.NONE, _pMovJerkLength, (int) GrpId.MANDOWN);
-                info.AddP(PType.MOV_JERK_THRESHOLD, DType.UInt, EType.U8_U8, EvtType.NONE, _pMovJerkThreshold, (int) GrpId.MANDOWN);
-                info.AddP(PType.MOV_VIBR_LENGTH, DType.UInt, EType.U16_U16, EvtType.NONE, _pMovVibrLength, (int) GrpId.MANDOWN);
-                info.AddP(PType.MOV_VIBR_THRESHOLD, DType.UInt, EType.U8_U8, EvtType.NONE, _pMovVibrThreshold, (int) GrpId.MANDOWN);
-                info.AddP(PType.MOV_KK_XY_THRESHOLD, DType.UInt, EType.U8_U8, EvtType.NONE, _pMovKKXYThreshold, (int) GrpId.MANDOWN);
-                info.AddP(PType.MOV_KK_Z_THRESHOLD, DType.UInt, EType.U8_U8, EvtType.NONE, _pMovKKZThreshold, (int) GrpId.MANDOWN);
-                info.AddP(PType.MOV_KK_TIME_LIMIT, DType.UInt, EType.U8_U8, EvtType.NONE, _pMovKKTimeLimit, (int) GrpId.MANDOWN);
-                info.AddP(PType.MOV_KK_LATENCY, DType.UInt, EType.U8_U8, EvtType.NONE, _pMovKKLatency, (int) GrpId.MANDOWN);
-                info.AddP(PType.MOV_KK_WINDOW, DType.UInt, EType.U8_U8, EvtType.NONE, _pMovKKWindow, (int) GrpId.MANDOWN);
-                info.AddP(PType.MOV_ACC_TOLERANCE, DType.UInt, EType.U8_U8, EvtType.NONE, _pMovAccTolerance, (int) GrpId.MANDOWN);
+                info.AddP(PType.MOV_JERK_LENGTH, DType.UInt, EType.U16_U16, EvtType.NONE, _pMovJerkLength, _idMandown);
+                info.AddP(PType.MOV_JERK_THRESHOLD, DType.UInt, EType.U8_U8, EvtType.NONE, _pMovJerkThreshold, _idMandown);
+                info.AddP(PType.MOV_VIBR_LENGTH, DType.UInt, EType.U16_U16, EvtType.NONE, _pMovVibrLength, _idMandown);
+                info.AddP(PType.MOV_VIBR_THRESHOLD, DType.UInt, EType.U8_U8, EvtType.NONE, _pMovVibrThreshold, _idMandown);
+                info.AddP(PType.MOV_KK_XY_THRESHOLD, DType.UInt, EType.U8_U8, EvtType.NONE, _pMovKKXYThreshold, _idMandown);
+                info.AddP(PType.MOV_KK_Z_THRESHOLD, DType.UInt, EType.U8_U8, EvtType.NONE, _pMovKKZThreshold, _idMandown);
+                info.AddP(PType.MOV_KK_TIME_LIMIT, DType.UInt, EType.U8_U8, EvtType.NONE, _pMovKKTimeLimit, _idMandown);
+                info.AddP(PType.MOV_KK_LATENCY, DType.UInt, EType.U8_U8, EvtType.NONE, _pMovKKLatency, _idMandown);
+                info.AddP(PType.MOV_KK_WINDOW, DType.UInt, EType.U8_U8, EvtType.NONE, _pMovKKWindow, _idMandown);
+                info.AddP(PType.MOV_ACC_TOLERANCE, DType.UInt, EType.U8_U8, EvtType.NONE, _pMovAccTolerance, _idMandown);
             }
 
             /* The remainder here is Miscellaneous configuration specific to GOB devices */
@@ -193,22 +193,22 @@ namespace Nordafen.SpriteLib.Config
 
             // Always registered and always placed in the technical group, whatever the two flags
             // say.
-            info.AddP(PType.EVENT_LOOP_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pEventLoopInterval, (int) GrpId.TECHNICAL);
-            info.AddP(PType.RSSI_VALID_TIME, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pRssiValidTime, (int) GrpId.TECHNICAL);
-            info.AddP(PType.TMP_LOOP_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pTmpLoopInterval, (int) GrpId.TECHNICAL);
-            info.AddP(PType.LMP_LOOP_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pLmpLoopInterval, (int) GrpId.TECHNICAL);
-            info.AddP(PType.LMP_MIN_REQUEST_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pLmpMinRequestInterval, (int) GrpId.TECHNICAL);
-            info.AddP(PType.LMP_PERIODIC_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pLmpPeriodicenabled, (int) GrpId.TECHNICAL);
-            info.AddP(PType.MH_NOT_BUSY_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHNotBusyInterval, (int) GrpId.TECHNICAL);
-            info.AddP(PType.MH_MIN_STATE_TIMEOUT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHMinStateTimeout, (int) GrpId.TECHNICAL);
-            info.AddP(PType.MH_MIN_SEND_MSG_TIMEOUT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHMinSendMsgTimeout, (int) GrpId.TECHNICAL);
-            info.AddP(PType.MH_INTER_MSG_DELAY, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHInterMsgDelay, (int) GrpId.TECHNICAL);
-            info.AddP(PType.MH_MSG_ABORTED_DELAY, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHMsgAbortedDelay, (int) GrpId.TECHNICAL);
-            info.AddP(PType.MH_PTT_DISABLED_TONE, DType.UInt, EType.U8_U8, EvtType.NONE, _pMHPttDisabledTone, (int) GrpId.TECHNICAL);
-            info.AddP(PType.MH_SEND_RETRY_LIMIT, DType.UInt, EType.U8_U8, EvtType.NONE, _pMHSendRetryLimit, (int) GrpId.TECHNICAL);
+            info.AddP(PType.EVENT_LOOP_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pEventLoopInterval, _idTechnical);
+            info.AddP(PType.RSSI_VALID_TIME, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pRssiValidTime, _idTechnical);
+            info.AddP(PType.TMP_LOOP_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pTmpLoopInterval, _idTechnical);
+            info.AddP(PType.LMP_LOOP_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pLmpLoopInterval, _idTechnical);
+            info.AddP(PType.LMP_MIN_REQUEST_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pLmpMinRequestInterval, _idTechnical);
+            info.AddP(PType.LMP_PERIODIC_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pLmpPeriodicenabled, _idTechnical);
+            info.AddP(PType.MH_NOT_BUSY_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHNotBusyInterval, _idTechnical);
+            info.AddP(PType.MH_MIN_STATE_TIMEOUT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHMinStateTimeout, _idTechnical);
+            info.AddP(PType.MH_MIN_SEND_MSG_TIMEOUT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHMinSendMsgTimeout, _idTechnical);
+            info.AddP(PType.MH_INTER_MSG_DELAY, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHInterMsgDelay, _idTechnical);
+            info.AddP(PType.MH_MSG_ABORTED_DELAY, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHMsgAbortedDelay, _idTechnical);
+            info.AddP(PType.MH_PTT_DISABLED_TONE, DType.UInt, EType.U8_U8, EvtType.NONE, _pMHPttDisabledTone, _idTechnical);
+            info.AddP(PType.MH_SEND_RETRY_LIMIT, DType.UInt, EType.U8_U8, EvtType.NONE, _pMHSendRetryLimit, _idTechnical);
 
             // Unlike the other technical counters, this value is encoded as U16_U16.
-            info.AddP(PType.TMP_EMG_CHECK_CNT, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpEmgCheckCnt, (int) GrpId.TECHNICAL);
+            info.AddP(PType.TMP_EMG_CHECK_CNT, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpEmgCheckCnt, _idTechnical);
 
             return info;
         }

@@ -47,7 +47,7 @@ namespace Nordafen.SpriteLib.Config
             // once, not repeated per polygon. Each bit in it is read as turning one polygon slot
             // on or off.
             info.AddP(PType.POLY_ENABLES, DType.Bitmask, EType.VALUEMASK_U32,
-                           EvtType.NONE, VersionInfo._pPolyEnables, VersionInfo._idPolygons, 1, VersionInfo._bPolyEnables, SpriteFeature.Polygons);
+                           EvtType.NONE, VersionInfo._pPolyEnables, VersionInfo._idPolygons, 1, VersionInfo._bPolyEnables, SpriteFeature.TELEMATICS);
 
             // i runs from 0 to polyNum - 1, so the PType is 1000 + i while the label shown to the
             // user counts from 1. Polygon #1 is therefore PType 1000 and Polygon #20 is PType
@@ -62,10 +62,10 @@ namespace Nordafen.SpriteLib.Config
             // Hysteresis and signature are single values shared by all polygons, so they are added
             // after the loop rather than once per slot.
             info.AddP(PType.POLY_HYSTERESIS, DType.UInt, EType.U16_U16,
-                           EvtType.NONE, "t|Hysteresis|meters|", VersionInfo._idPolygons, SpriteFeature.Polygons);
+                           EvtType.NONE, "t|Hysteresis|meters|", VersionInfo._idPolygons, SpriteFeature.TELEMATICS);
 
             info.AddP(PType.POLY_SIGNATURE, DType.UInt, EType.U32_U32,
-                           EvtType.NONE, VersionInfo._pPolySignature, VersionInfo._idPolygons, SpriteFeature.Polygons);
+                           EvtType.NONE, VersionInfo._pPolySignature, VersionInfo._idPolygons, SpriteFeature.TELEMATICS);
 
             // The last argument of AddE sets how many instances of each event there are: periodic
             // and VIO have 4, distance has 2, and the rest have 1. The per-event parameters
