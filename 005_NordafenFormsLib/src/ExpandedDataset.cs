@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Nordafen.Common.Algorithms;
 using Nordafen.Common.ParseFormat;
 using Nordafen.Common.Utility;
 
@@ -146,7 +145,7 @@ namespace Nordafen.FormsLib
             uint dataIx = 0;
             uint dataSize = (uint)data.Length;
 
-            ByteBreakdown bd = new ByteBreakdown();
+            ByteBreakdown bd = new ByteBreakdown(0);
 
             // The index is a byte, so more than 255 items cannot be walked; FDConstants caps items
             // at 224.
@@ -257,7 +256,7 @@ namespace Nordafen.FormsLib
             // text reads mask then data.
             byteDescription = bd.ToString(data);
 
-            bd = new ByteBreakdown();
+            bd = new ByteBreakdown(0);
             bd.Add((uint)fieldMask.Length, "Field Data Mask", "");
             byteDescription = bd.ToString(fieldMask) + "\n" + byteDescription;
 

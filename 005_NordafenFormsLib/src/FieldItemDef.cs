@@ -70,10 +70,10 @@ namespace Nordafen.FormsLib
             }
         }
 
-        public bool HasMinMax { get { return (_commonAttributes & FDCommonAttribute.Has_MinMax) > 0; } }
+        public bool HasMinMax { get { return (_commonAttributes & FDCommonAttribute.MIN_MAX) > 0; } }
 
         // helper to indicate this item is a conditional, not a 'question'
-        public bool IsConditionalItem { get { return (_commonAttributes & FDCommonAttribute.CondDef) > 0; } }
+        public bool IsConditionalItem { get { return (_commonAttributes & FDCommonAttribute.CONDITIONAL) > 0; } }
 
         // helper for inverse of conditional
         public bool IsFieldItem { get { return !IsConditionalItem; } }
@@ -112,7 +112,7 @@ namespace Nordafen.FormsLib
             _maxNumber = max;
             // Also sets the flag that HasMinMax reads, so the bounds are used; assigning Min and
             // Max directly does not set it.
-            _commonAttributes |= FDCommonAttribute.Has_MinMax;
+            _commonAttributes |= FDCommonAttribute.MIN_MAX;
         }
 
         public void SetListItems(string[] listItems)
@@ -132,80 +132,80 @@ namespace Nordafen.FormsLib
         // attribute helpers
         public bool ForceReenter
         {
-            get { return (_commonAttributes & FDCommonAttribute.REENTER) > 0; }
+            get { return (_commonAttributes & FDCommonAttribute.FORCE) > 0; }
             set
             {
                 if (value)
                 {
-                    _commonAttributes |= FDCommonAttribute.REENTER;
+                    _commonAttributes |= FDCommonAttribute.FORCE;
                 }
                 else
                 {
-                    _commonAttributes = _commonAttributes & ~FDCommonAttribute.REENTER;
+                    _commonAttributes = _commonAttributes & ~FDCommonAttribute.FORCE;
                 }
             }
         }
 
         public bool ForceReenterOnReset
         {
-            get { return (_commonAttributes & FDCommonAttribute.REENTER_ON_RESET) > 0; }
+            get { return (_commonAttributes & FDCommonAttribute.FORCE_ON_RESET) > 0; }
             set
             {
                 if (value)
                 {
-                    _commonAttributes |= FDCommonAttribute.REENTER_ON_RESET;
+                    _commonAttributes |= FDCommonAttribute.FORCE_ON_RESET;
                 }
                 else
                 {
-                    _commonAttributes = _commonAttributes & ~FDCommonAttribute.REENTER_ON_RESET;
+                    _commonAttributes = _commonAttributes & ~FDCommonAttribute.FORCE_ON_RESET;
                 }
             }
         }
 
         public bool Dynamic
         {
-            get { return (_commonAttributes & FDCommonAttribute.DYN) > 0; }
+            get { return (_commonAttributes & FDCommonAttribute.DYNAMIC) > 0; }
             set
             {
                 if (value)
                 {
-                    _commonAttributes |= FDCommonAttribute.DYN;
+                    _commonAttributes |= FDCommonAttribute.DYNAMIC;
                 }
                 else
                 {
-                    _commonAttributes = _commonAttributes & ~FDCommonAttribute.DYN;
+                    _commonAttributes = _commonAttributes & ~FDCommonAttribute.DYNAMIC;
                 }
             }
         }
 
         public bool ResetOnChange
         {
-            get { return (_commonAttributes & FDCommonAttribute.RESET) > 0; }
+            get { return (_commonAttributes & FDCommonAttribute.RESET_ON_CHANGE) > 0; }
             set
             {
                 if (value)
                 {
-                    _commonAttributes |= FDCommonAttribute.RESET;
+                    _commonAttributes |= FDCommonAttribute.RESET_ON_CHANGE;
                 }
                 else
                 {
-                    _commonAttributes = _commonAttributes & ~FDCommonAttribute.RESET;
+                    _commonAttributes = _commonAttributes & ~FDCommonAttribute.RESET_ON_CHANGE;
                 }
             }
         }
 
         public bool Hidden
         {
-            get { return (_commonAttributes & FDCommonAttribute.HIDDEN) > 0; }
+            get { return (_commonAttributes & FDCommonAttribute.HIDE_ITEM) > 0; }
             set
             {
                 if (value)
                 {
-                    _commonAttributes |= FDCommonAttribute.HIDDEN;
+                    _commonAttributes |= FDCommonAttribute.HIDE_ITEM;
                 }
                 else
                 {
-                    _commonAttributes = _commonAttributes & ~FDCommonAttribute.HIDDEN;
+                    _commonAttributes = _commonAttributes & ~FDCommonAttribute.HIDE_ITEM;
                 }
             }
         }

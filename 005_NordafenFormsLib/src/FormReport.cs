@@ -47,7 +47,7 @@ namespace Nordafen.FormsLib
         public byte[] FieldMask { get { return _fieldMask; } }
         public byte[] FieldData { get { return _fieldData; } }
 
-        public bool CompletedTimeActual { get { return (_flags & DatasetFlags.CompletedTimeActual) > 0; } }
+        public bool CompletedTimeActual { get { return (_flags & DatasetFlags.CreatedTimeValid) > 0; } }
 
         private FormReport() { } // disable
 
@@ -82,17 +82,17 @@ namespace Nordafen.FormsLib
         {
             get
             {
-                return (_flags & DatasetFlags.ElevatePriority) > 0;
+                return (_flags & DatasetFlags.Elevated) > 0;
             }
             set
             {
                 if (value)
                 {
-                    _flags |= DatasetFlags.ElevatePriority;
+                    _flags |= DatasetFlags.Elevated;
                 }
                 else
                 {
-                    _flags = _flags & ~DatasetFlags.ElevatePriority;
+                    _flags = _flags & ~DatasetFlags.Elevated;
                 }
             }
         }
@@ -319,7 +319,7 @@ namespace Nordafen.FormsLib
 
             // Flags
             buffer[ptr++] = (byte)fr._flags;
-            bd.Add(ptr, "Flags", ((fr.Flags & DatasetFlags.CompletedTimeActual) > 0 ?
+            bd.Add(ptr, "Flags", ((fr.Flags & DatasetFlags.CreatedTimeValid) > 0 ?
                     "Completed time valid" : "Completed time not valid"));
 
             // completed timestamp
@@ -451,7 +451,7 @@ namespace Nordafen.FormsLib
         {
             return string.Format("{0},{1},{2},{3},{4},{5},{6}",
                     _formID, _formRev,
-                    ((_flags & DatasetFlags.CompletedTimeActual) > 0 ? "" : "~") + _completedTime.ToStringSortable(),
+                    ((_flags & DatasetFlags.CreatedTimeValid) > 0 ? "" : "~") + _completedTime.ToStringSortable(),
                     _logID, _previousLogID,
                     _fieldMask.ToHexString(), _fieldData.ToHexString());
         }
@@ -462,7 +462,7 @@ namespace Nordafen.FormsLib
             sb.Append(string.Format("Form {0}.{1}, ", _formID, _formRev));
             sb.Append("Completed at ");
             // This prefixes "~" when the time IS actual, the opposite of ToRowString.
-            if ((_flags & DatasetFlags.CompletedTimeActual) > 0)
+            if ((_flags & DatasetFlags.CreatedTimeValid) > 0)
             {
                 sb.Append("~");
             }
