@@ -26,6 +26,11 @@ namespace Nordafen.SpriteLib.Protocol
             _paramStream = paramStream;
         }
 
+        protected override bool ParsePayload(byte[] buf, uint max_len, ref uint ix_p)
+        {
+            throw new NotSupportedException();
+        }
+
         protected override bool FormatPayload(byte[] buf, uint max_len, ref uint ix_p)
         {
             var localIx = ix_p;

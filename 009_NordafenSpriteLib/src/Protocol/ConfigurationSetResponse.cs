@@ -1,3 +1,4 @@
+using System;
 using Nordafen.Common.ParseFormat;
 using Nordafen.SpriteLib.Config;
 
@@ -27,6 +28,11 @@ namespace Nordafen.SpriteLib.Protocol
         public ConfigurationSetResponse(byte[] buf, uint max_len, ref uint ix_p)
             : base(buf, max_len, ref ix_p)
         {
+        }
+
+        protected override bool FormatPayload(byte[] buf, uint max_len, ref uint ix_p)
+        {
+            throw new NotSupportedException();
         }
 
         protected override bool ParsePayload(byte[] buf, uint max_len, ref uint ix_p)

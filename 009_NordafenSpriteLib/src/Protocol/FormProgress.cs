@@ -19,7 +19,7 @@ namespace Nordafen.SpriteLib.Protocol
         public FormProgressCode Code { get { return _progress; } }
 
         // result/status of this program step.
-        public FormProgressResult Result { get { return _result; } }
+        public FormResponseCode Result { get { return _result; } }
 
         // Program that this progress is for
         public uint InstanceId { get { return _instanceId; } }
@@ -30,7 +30,7 @@ namespace Nordafen.SpriteLib.Protocol
         \************************************************/
         private FormRequestType _requestType;
         private FormProgressCode _progress;
-        private FormProgressResult _result;
+        private FormResponseCode _result;
         private uint _instanceId;
 
         /************************************************\
@@ -44,6 +44,11 @@ namespace Nordafen.SpriteLib.Protocol
         /************************************************\
          *  Format Parsers
         \************************************************/
+        protected override bool FormatPayload(byte[] buf, uint max_len, ref uint ix_p)
+        {
+            throw new NotSupportedException();
+        }
+
         protected override bool ParsePayload(byte[] buf, uint max_len, ref uint ix_p)
         {
             // Parses into a local index and writes it back only on full success, so a truncated
@@ -61,7 +66,7 @@ namespace Nordafen.SpriteLib.Protocol
             if (!SpriteParse.U8(ref u8, buf, max_len, ref ix)) return false;
             _requestType = (FormRequestType)u8;
             if (!SpriteParse.U8(ref u8, buf, max_len, ref ix)) return false;
-            _result = (FormProgressResult)u8;
+            _result = (FormResponseCode)u8;
 
             ix_p = ix;
             return true;

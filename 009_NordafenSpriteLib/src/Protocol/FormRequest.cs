@@ -128,6 +128,11 @@ namespace Nordafen.SpriteLib.Protocol
             return base.Description() + String.Format("Type={0}, InstanceId={1}", _requestType, _instanceId);
         }
 
+        protected override bool ParsePayload(byte[] buf, uint max_len, ref uint ix_p)
+        {
+            throw new NotSupportedException();
+        }
+
         protected override bool FormatPayload(byte[] buf, uint max_len, ref uint ix_p)
         {
             uint ix = ix_p;

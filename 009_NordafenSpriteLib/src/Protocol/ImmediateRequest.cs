@@ -32,10 +32,10 @@ namespace Nordafen.SpriteLib.Protocol
         protected override bool ParsePayload(byte[] buf, uint max_len, ref uint ix_p)
         {
             uint ix = ix_p;
-            uint t;
+            uint t = 0;
 
             // The whole payload is one bitmaskvar, so nothing else may follow it.
-            if(!SpriteParse.bitmaskvar(out t, buf, max_len, ref ix))
+            if(!SpriteParse.bitmaskvar(ref t, buf, max_len, ref ix))
                 return false;
             _reportForm = t;
 

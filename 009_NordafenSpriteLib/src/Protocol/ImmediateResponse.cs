@@ -1,3 +1,4 @@
+using System;
 using Nordafen.Common.ParseFormat;
 
 namespace Nordafen.SpriteLib.Protocol
@@ -17,6 +18,11 @@ namespace Nordafen.SpriteLib.Protocol
         public ImmediateResponse(byte[] buf, uint max_len, ref uint ix_p)
             : base(buf, max_len, ref ix_p)
         {
+        }
+
+        protected override bool FormatPayload(byte[] buf, uint max_len, ref uint ix_p)
+        {
+            throw new NotSupportedException();
         }
 
         protected override bool ParsePayload(byte[] buf, uint max_len, ref uint ix_p)

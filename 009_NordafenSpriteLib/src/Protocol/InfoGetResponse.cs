@@ -41,6 +41,11 @@ namespace Nordafen.SpriteLib.Protocol
         {
         }
 
+        protected override bool FormatPayload(byte[] buf, uint max_len, ref uint ix_p)
+        {
+            throw new NotSupportedException();
+        }
+
         protected override bool ParsePayload(byte[] buf, uint max_len, ref uint ix_p)
         {
             uint ix = ix_p;

@@ -30,14 +30,14 @@ namespace Nordafen.SpriteLib.Protocol
         protected override bool ParsePayload(byte[] buf, uint max_len, ref uint ix_p)
         {
             uint ix = ix_p;
-            uint t;
+            uint t = 0;
             _logIds = new List<uint>();
 
             // With no count on the wire, every remaining byte up to max_len is read as log IDs; a
             // truncated trailing value makes the whole parse fail.
             while(ix < max_len)
             {
-                if(!SpriteParse.uintvar(out t, buf, max_len, ref ix))
+                if(!SpriteParse.uintvar(ref t, buf, max_len, ref ix))
                     return false;
                 _logIds.Add(t);
             }

@@ -17,7 +17,7 @@ namespace Nordafen.SpriteLib.Protocol
         RTM = 12,
         ITM = 13,
         RSS = 14,
-        VCU = 15, VCH = 16, ETM = 17, ASP = 18, WAY = 19, FWV = 20, CFV = 21,
+        VCU = 15, VCH = 16, ETM = 17, ASP = 18, WAY = 19, FirmwareVersion = 20, CFV = 21,
         CFU = 22
     }
 }

@@ -85,7 +85,7 @@ namespace Nordafen.SpriteLib.Protocol
 
             if (this.LowerLayer == null)
             {
-                return TransmitResult.Disconnected;
+                return TransmitResult.NotConnected;
             }
             else
             {

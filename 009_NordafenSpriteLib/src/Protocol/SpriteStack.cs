@@ -21,16 +21,16 @@ namespace Nordafen.SpriteLib.Protocol
         public SpriteLayer SpriteLayer { get { return _spriteLayer; } }
 
         /// <summary>
-        /// The Sprite layer is added first and the UDP layer is then placed relative to it, so that
+        /// The Sprite layer is added first and the UDP layer is then placed below it, so that
         /// UDP carries the Sprite layer's raw data.
         /// </summary>
         public SpriteStack(UdpConfiguration udpConfiguration)
         {
             _spriteLayer = new SpriteLayer();
-            this.AddLayer(_spriteLayer, Placement.Top, null);
+            this.AddLayer(_spriteLayer, Placement.Above, null);
 
             _udpLayer = new UdpLayer("Udp layer for sprite", udpConfiguration);
-            this.AddLayer(_udpLayer, Placement.Top, _spriteLayer);
+            this.AddLayer(_udpLayer, Placement.Below, _spriteLayer);
         }
     }
 }

@@ -2,10 +2,7 @@ using System.Net;
 using System.Diagnostics;
 
 using Nordafen;
-using Nordafen.Radio;
-using Nordafen.Radio.MobdevApp;
 using Nordafen.Common.Communications;
-using Nordafen.Common.Protocol;
 using Nordafen.Common.Utility;
 using Nordafen.Common.Communications.Udp;
 using Nordafen.SpriteLib.Protocol;
