@@ -38,7 +38,7 @@ namespace Nordafen.SpriteLib.Config
         #region Static Methods
 
         /// <summary>
-        /// Builds the full parameter list in three passes: event parameters (only with MULTIMODE),
+        /// Builds the full parameter list in three passes: event parameters (only with a Telematics feature bit),
         /// alarm parameters, then feature-only parameters. The order of the returned list follows
         /// these passes.
         /// </summary>
@@ -46,9 +46,9 @@ namespace Nordafen.SpriteLib.Config
         {
             var parameters = new List<Parameter>();
 
-            // Event parameters are only generated when the MULTIMODE feature bit is set. Alarm and
+            // Event parameters are only generated when a Telematics feature bit (TELEMATICS or LOGGING) is set. Alarm and
             // feature-only parameters do not depend on it.
-            if ((ushort)(features & SpriteFeature.MULTIMODE) > 0)
+            if ((ushort)(features & SpriteFeatureSet.Telematics) > 0)
             {
                 // Generate and add parameters for supported Events.
                 foreach (var evtDef in versionInfo.EventDefinitions)
@@ -185,10 +185,9 @@ namespace Nordafen.SpriteLib.Config
         {
             get
             {
-                // Writable unless the type lies in the range
-                // CasAlarm0x0000Rank..NexedgeRssiDropThreshold. Types in that range are written
-                // only when the FormSegment overlay holds a valid form.
-                return (_definition.PType < PType.CasAlarm0x0000Rank || _definition.PType > PType.NexedgeRssiDropThreshold)
+                // Writable unless the type lies in the form range FORM_MIN..FORM_MAX. Types in that
+                // range are written only when the FormSegment overlay holds a valid form.
+                return (_definition.PType < PType.FORM_MIN || _definition.PType > PType.FORM_MAX)
                     || _value.FormSegment.IsValid();
             }
         }
@@ -205,10 +204,10 @@ namespace Nordafen.SpriteLib.Config
             _value.Double = 0;
 
             _id.Primary = (uint)_definition.PType;
-            // Without an event, Secondary is the plain index. With an event, the index is scaled
-            // by EvtType.NEXT and added to the event value; for example, with NEXT = 16, event 2
-            // and index 3 give 2 + 48 = 50.
-            _id.Secondary = (evtType == EvtType.NONE) ? index : (uint)evtType + (index * (uint)EvtType.NEXT);
+            // Without an event, Secondary is the plain index. With an event, it is the event code
+            // (SpriteEvt.Code: the index scaled by 128 added to the event value); for example,
+            // event 2 and index 3 give 2 + 384 = 386.
+            _id.Secondary = (evtType == EvtType.NONE) ? index : new SpriteEvt(evtType, index).Code;
 
             // FORM and POLYGON values need their segment set up as empty, so that IsValid reports
             // no form or polygon until one is parsed or set.
@@ -324,16 +323,16 @@ namespace Nordafen.SpriteLib.Config
 
         /// <summary>
         /// The " #n" suffix uses a 1-based index and is added only for multi-instance, non-event
-        /// parameters outside the alarm range and the UserParam0..UserParam999 range.
+        /// parameters outside the form range and the 1000-1999 range (polygons and alarms).
         /// </summary>
         public string GetDisplayName()
         {
             string name = _definition.Name;
             if (_definition.Multiplicity > 1 && _evtType == EvtType.NONE)
             {
-                if (_definition.PType < PType.CasAlarm0x0000Rank || _definition.PType > PType.NexedgeRssiDropThreshold)
+                if (_definition.PType < PType.FORM_MIN || _definition.PType > PType.FORM_MAX)
                 {
-                    if (_definition.PType < PType.UserParam0 || _definition.PType > PType.UserParam999)
+                    if (_definition.PType < PType.POLYGON_0 || _definition.PType >= PType.TR_DELAY_BETWEEN_POLL_MS)
                         name += " #" + (_index + 1);
                 }
             }

@@ -21,7 +21,7 @@ namespace Nordafen.SpriteLib.Protocol
         }
 
         public ConfigurationGet(uint transId, byte[] paramStream)
-            : base(SprMsgType.CONFIGURATION_GET, transId)
+            : base(SprMsgType.CONFIGURATION_GET, transId, false, false)
         {
             _paramStream = paramStream;
         }

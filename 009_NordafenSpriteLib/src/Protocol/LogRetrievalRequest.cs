@@ -61,7 +61,7 @@ namespace Nordafen.SpriteLib.Protocol
         /// payload.
         /// </summary>
         public LogRetrievalRequest(uint transId, uint reportForm, bool reverseOrder, bool getUnreturnedCount)
-            : base(SprMsgType.LOG_RETRIEVAL_REQUEST, transId)
+            : base(SprMsgType.LOG_RETRIEVAL_REQUEST, transId, false, false)
         {
             _reportForm = reportForm;
             _searchForm = 0;

@@ -60,7 +60,7 @@ namespace Nordafen.SpriteLib.Protocol
         /// and no CRC bit.
         /// </summary>
         public ProxyMessage(uint transId, byte fromAppId, byte toAppId, byte proxyTransId)
-            : base(SprMsgType.PROXY_MESSAGE, transId)
+            : base(SprMsgType.PROXY_MESSAGE, transId, false, false)
         {
             _isAck = true;
             _fromAppId = fromAppId;
@@ -70,7 +70,7 @@ namespace Nordafen.SpriteLib.Protocol
         }
 
         public ProxyMessage(uint transId, byte fromAppId, byte toAppId, byte proxyTransId, bool requiresAck, byte[] data)
-            : base(SprMsgType.PROXY_MESSAGE, transId)
+            : base(SprMsgType.PROXY_MESSAGE, transId, false, false)
         {
             _isAck = false;
             _data = data;

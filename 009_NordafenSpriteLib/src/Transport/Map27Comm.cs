@@ -1,6 +1,7 @@
 using System;
 
 using Nordafen.Common.Communications;
+using Nordafen.Common.Communications.Serial;
 using Nordafen.Common.Utility;
 using Nordafen.RadioLib;
 using Nordafen.RadioLib.Map27;
@@ -199,7 +200,7 @@ namespace Nordafen.SpriteLib.Transport
             var tineHeader = new TinyHeader(1, 1, TinyProtocol.Raw, (byte)rawMessage.Length);
             var data = new byte[rawMessage.Length + 3];
 
-            tineHeader.GartenoFormat(data, 0);
+            tineHeader.TaitFormat(data, 0);
             rawMessage.CopyTo(data, 3);
 
             M27Data m27 = new M27Data(_address, data);
@@ -220,14 +221,14 @@ namespace Nordafen.SpriteLib.Transport
 
             // Every MAP27 data message is acknowledged before parsing, even if it is later
             // rejected.
-            M27Result res = new M27Result(_address, AckCode.Ack);
+            M27Result res = new M27Result(_address, AckCode.Success);
             _stack.Transmit(res);
 
             // For unknown reasons, the TinyHeader class' Length contains 6, which is not length, and whatever is the length
             // in the buffer is 3.
             if (m27.Data.Length > 3)
             {
-                TinyHeader th = TinyHeader.GartenoParse(m27.Data, 0); // first byte
+                TinyHeader th = TinyHeader.TaitParse(m27.Data, 0); // first byte
                 // Only source app 1 is treated as Sprite, and the buffer must hold the declared
                 // length after the 3-byte header.
                 if (th.SrcApp == 1 && m27.Data.Length >= th.Length + 3)

@@ -64,7 +64,7 @@ namespace Nordafen.SpriteLib.Transport {
         }
 
         private OppositeZalnodorConfiguration GetZalnodorConfiguration() {
-            return new OppositeZalnodorConfiguration(ZalnodorProtocol.PromKiss);
+            return new OppositeZalnodorConfiguration(ZalnodorProtocol.Nexedge);
         }
 
         private SerialConfiguration GetSerialConfiguration() {
