@@ -166,8 +166,8 @@ namespace Nordafen.RadioLib.Dip
       catch (DipException e)
       {
         DebugMessage(String.Format("Failed to format DIP message: {0}", e.Message));
-        // A formatting failure is reported as FormatError and nothing is sent down.
-        return TransmitResult.FormatError;
+        // A formatting failure is reported as InvalidMessage and nothing is sent down.
+        return TransmitResult.InvalidMessage;
       }
 
       result = SendRawDataDown(buffer);

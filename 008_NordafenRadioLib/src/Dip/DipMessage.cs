@@ -98,9 +98,6 @@ namespace Nordafen.RadioLib.Dip
                         case CallType.PCCharData:
                             return new DataMessage(callId, fromAddress, targetAddress,
                                 messageBuffer, priority, bcast);
-                        case CallType.SDM:
-                        case CallType.MDMSuccess:
-                        case CallType.MDMRepeat:
                         default:
                             return new CallRequest(callType, callId, fromAddress, targetAddress,
                                 messageBuffer, priority, bcast);

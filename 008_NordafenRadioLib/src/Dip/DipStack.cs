@@ -42,11 +42,11 @@ namespace Nordafen.RadioLib.Dip
       // The DIP layer is added first because the TCP layer is placed relative to it in the next
       // call.
       _dipLayer = new DipLayer(dipConfiguration);
-      AddLayer(_dipLayer, Placement.AtTop, null);
+      AddLayer(_dipLayer, Placement.Above, null);
 
       // The TCP layer carries the raw DIP bytes that DipLayer passes down.
       _tcpLayer = new TcpLayer("DIP TCP", tcpConfiguration);
-      AddLayer(_tcpLayer, Placement.AtTop, _dipLayer);
+      AddLayer(_tcpLayer, Placement.Below, _dipLayer);
     }
   }
 }

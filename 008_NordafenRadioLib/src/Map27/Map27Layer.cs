@@ -470,7 +470,7 @@ namespace Nordafen.RadioLib.Map27
 		{
 			if (map27Message == null)
 			{
-				return TransmitResult.BadMessage;
+				return TransmitResult.InvalidMessage;
 			}
 
 			// Each message type knows how to format itself.
@@ -484,12 +484,12 @@ namespace Nordafen.RadioLib.Map27
 			catch (Map27Exception mex)
 			{
 				DebugMessage(string.Format("Failed to format MAP27 message: {0}", mex.Message));
-				return TransmitResult.BadMessage;
+				return TransmitResult.InvalidMessage;
 			}
 
 			if (buffer == null)
 			{
-				return TransmitResult.BadMessage;
+				return TransmitResult.InvalidMessage;
 			}
 
 			// Subject to the same credit check as any other transfer, so this can return

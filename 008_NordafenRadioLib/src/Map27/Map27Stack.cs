@@ -32,7 +32,7 @@ namespace Nordafen.RadioLib.Map27
 			_serialLayer = new SerialLayer(serialConfiguration);
 
 			// Add the serial layer below the MAP27 layer, i.e., the bottom-most layer in this layer.
-			AddLayer(_serialLayer, Placement.Above, _map27Layer);
+			AddLayer(_serialLayer, Placement.Below, _map27Layer);
 		}
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using Nordafen.RadioLib.Addressing;
 using Nordafen.Common.ParseFormat;
 using Nordafen.Common.Utility;
-using Nordafen.RadioLib.Common;
 
 namespace Nordafen.RadioLib.Zalnodor
 {

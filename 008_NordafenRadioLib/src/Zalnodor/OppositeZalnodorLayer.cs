@@ -189,7 +189,7 @@ namespace Nordafen.RadioLib.Zalnodor
         public override TransmitResult TransmitMessage(ZalnodorMessage message)
         {
             if (message == null)
-                return TransmitResult.Failure;
+                return TransmitResult.InvalidMessage;
 
             // Every outgoing message, acks included, takes a new sequence number and overwrites
             // any it had.
@@ -204,11 +204,11 @@ namespace Nordafen.RadioLib.Zalnodor
             catch (ZalnodorException ex)
             {
                 DebugMessage(string.Format("Failed to format MAP27 message: {0}", ex.Message));
-                return TransmitResult.Failure;
+                return TransmitResult.InvalidMessage;
             }
 
             if (buffer == null)
-                return TransmitResult.Failure;
+                return TransmitResult.InvalidMessage;
 
             return TransmitRawData(buffer);
         }

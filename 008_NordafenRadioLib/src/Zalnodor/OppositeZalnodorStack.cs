@@ -4,7 +4,7 @@ using Nordafen.Common.Communications.Serial;
 namespace Nordafen.RadioLib.Zalnodor
 {
     /// <summary>
-    /// Stack with the Zalnodor framing layer at the bottom and the serial layer placed above it.
+    /// Stack with the Zalnodor framing layer at the top and the serial layer placed below it.
     /// </summary>
     public class OppositeZalnodorStack : CommunicationStack<ZalnodorMessage>
     {
@@ -19,7 +19,7 @@ namespace Nordafen.RadioLib.Zalnodor
             // The Zalnodor layer is added first, because the serial layer is placed relative to it.
             AddLayer(_zalnodorLayer, Placement.Above, null);
             _serialLayer = new SerialLayer(serialConfiguration);
-            AddLayer(_serialLayer, Placement.Above, _zalnodorLayer);
+            AddLayer(_serialLayer, Placement.Below, _zalnodorLayer);
         }
 
     }

@@ -249,7 +249,7 @@ namespace Nordafen.RadioLib.Zalnodor
 		{
 			if (message == null)
 			{
-				return TransmitResult.BadMessage;
+				return TransmitResult.InvalidMessage;
 			}
 
 			// If we're waiting for a response, don't setup a new command.
@@ -272,12 +272,12 @@ namespace Nordafen.RadioLib.Zalnodor
 			catch (ZalnodorException kex)
 			{
 				DebugMessage(string.Format("Failed to format MAP27 message: {0}", kex.Message));
-				return TransmitResult.BadMessage;
+				return TransmitResult.InvalidMessage;
 			}
 
 			if (messageArray == null)
 			{
-				return TransmitResult.BadMessage;
+				return TransmitResult.InvalidMessage;
 			}
 
 			// If this is a command that will solicit an over-the-air reply on the part of the radio,

@@ -32,7 +32,7 @@ namespace Nordafen.RadioLib.Zalnodor
 			_serialLayer = new SerialLayer(serialConfiguration);
 
 			// Add the serial layer below the Zalnodor user layer, i.e., the bottom-most layer in this stack.
-			AddLayer(_serialLayer, Placement.Above, _zalnodorLayer);
+			AddLayer(_serialLayer, Placement.Below, _zalnodorLayer);
 		}
 	}
 }

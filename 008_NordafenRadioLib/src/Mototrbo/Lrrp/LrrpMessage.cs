@@ -403,7 +403,7 @@ namespace Nordafen.RadioLib.Mototrbo.Lrrp
                 throw new Exception("Parse error");
             }
 
-            if (u8 == (byte)LrrpReportToken.OPTION_EXT)
+            if (u8 == (byte)LrrpReportToken.REQUEST_ID_22)
             {
                 // Skips the extension block blindly by 5 bytes, without bounds checking, before
                 // reading the next token.
@@ -414,7 +414,7 @@ namespace Nordafen.RadioLib.Mototrbo.Lrrp
                 }
             }
 
-            if (u8 == (byte)LrrpReportToken.RESULT_NO_GPS)
+            if (u8 == (byte)LrrpReportToken.RESULT_37)
             {
                 throw new Exception("No GPS fix");
             }

@@ -51,9 +51,9 @@ namespace Nordafen.RadioLib.Mototrbo.Xnl
 		{
 			_preferredAddress = 0;
 			_deviceType = deviceType;
-			// Option boards use authentication index Location2, and every other device type uses
-			// Location1.
-			_authenticationIndex = (deviceType == XnlDeviceType.OptionBoard) ? XnlAuthenticationIndex.Location2 : XnlAuthenticationIndex.Location1;
+			// Option boards use authentication index OptionBoard, and every other device type uses
+			// Peripheral.
+			_authenticationIndex = (deviceType == XnlDeviceType.OptionBoard) ? XnlAuthenticationIndex.OptionBoard : XnlAuthenticationIndex.Peripheral;
 			_data1 = data1;
 			_data2 = data2;
 

@@ -7,7 +7,11 @@ namespace Nordafen.RadioLib.Mototrbo.Xnl
     {
         OptionBoard = 0x07,
         IpPeripheral = 0x0A,
-        NonIpPeripheral = 0x0B
+        NonIpPeripheral = 0x0B,
+        // A PC program reaches the radio over IP (also over the radio's USB network link), so it
+        // connects as an IP peripheral.
+        Pc = IpPeripheral,
+        USB = IpPeripheral
     }
 
 }

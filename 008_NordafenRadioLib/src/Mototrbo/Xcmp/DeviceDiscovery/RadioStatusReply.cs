@@ -29,7 +29,7 @@ namespace Nordafen.RadioLib.Mototrbo.Xcmp.DeviceDiscovery
             // No length check is made, so a buffer shorter than offset plus 4 throws
             // IndexOutOfRangeException here.
             _result = (XcmpRStatusResult)buffer[offset + RESULT_OFFSET];
-            if (_result == XcmpRStatusResult.Ok)
+            if (_result == XcmpRStatusResult.Success)
             {
                 _condition = (XcmpRStatusCondition)buffer[offset + CONDITION_OFFSET];
                 if (offset + VALUE_OFFSET < buffer.Length)
@@ -46,6 +46,11 @@ namespace Nordafen.RadioLib.Mototrbo.Xcmp.DeviceDiscovery
                 _condition = XcmpRStatusCondition.ModelNumber;
                 _value = new byte[0];
             }
+        }
+
+        protected override void FormatPayload(byte[] buffer)
+        {
+            throw new System.NotSupportedException();
         }
         #endregion
 

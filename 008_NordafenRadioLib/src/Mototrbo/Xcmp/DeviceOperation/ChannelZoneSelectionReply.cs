@@ -39,6 +39,11 @@ namespace Nordafen.RadioLib.Mototrbo.Xcmp.DeviceOperation
             _zoneId = NetworkBitConverter.ToUInt16(buffer, offset + ZONE_OFFSET);
             _channelId = NetworkBitConverter.ToUInt16(buffer, offset + CHANNEL_OFFSET);
         }
+
+        protected override void FormatPayload(byte[] buffer)
+        {
+            throw new System.NotSupportedException();
+        }
         #endregion
 
         public override string Description()

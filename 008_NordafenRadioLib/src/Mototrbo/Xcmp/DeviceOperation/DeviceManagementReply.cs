@@ -36,6 +36,11 @@ namespace Nordafen.RadioLib.Mototrbo.Xcmp.DeviceOperation
             _deviceId = buffer[offset + 5];
             _state = (XcmpDevMgmtState)buffer[offset + 6];
         }
+
+        protected override void FormatPayload(byte[] buffer)
+        {
+            throw new System.NotSupportedException();
+        }
         #endregion
 
         public override string Description()

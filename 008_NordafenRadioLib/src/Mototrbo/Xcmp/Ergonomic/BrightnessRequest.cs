@@ -24,6 +24,11 @@ namespace Nordafen.RadioLib.Mototrbo.Xcmp.Ergonomic
             PayloadLength = PAYLOAD_LENGTH;
         }
 
+        protected override void ParsePayload(byte[] buffer, int offset)
+        {
+            throw new System.NotSupportedException();
+        }
+
         protected override void FormatPayload(byte[] buffer)
         {
             // Offsets count from the start of the message, so the opcode fills bytes 0 and 1.

@@ -47,6 +47,11 @@ namespace Nordafen.RadioLib.Mototrbo.Xcmp.Ergonomic
         }
 
 
+        protected override void FormatPayload(byte[] buffer)
+        {
+            throw new NotSupportedException();
+        }
+
         public override string Description()
         {
             return string.Format("Display Text Broadcast ({0:X4}) Text={1}",

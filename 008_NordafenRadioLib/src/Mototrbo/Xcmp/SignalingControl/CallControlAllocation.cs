@@ -5,7 +5,7 @@ namespace Nordafen.RadioLib.Mototrbo.Xcmp.SignalingControl
   /// <summary>
   /// Enumeration of possible Call Control types.
   /// </summary>
-  public enum CallType: byte
+  public enum CallBroadcastType: byte
   {
         // Tetra.CAI.InterfaceRSA uses the XCMP field names
         XcmpIndividual          = 0x01,
@@ -57,12 +57,12 @@ namespace Nordafen.RadioLib.Mototrbo.Xcmp.SignalingControl
   /// Enumeration of possible Call Control subtypes. These are broadcasts initiated
   /// from other radios to the local radio.
   /// </summary>
-  public enum CallState: byte
+  public enum CallBroadcastState: byte
   {
         // Tetra.CAI.InterfaceRSA uses the XCMP field names
         XcmpStart = 0x01,
         /// <summary>
-        /// As with CallType, each value has two names, and a parsed value's name shown in logs can
+        /// As with CallBroadcastType, each value has two names, and a parsed value's name shown in logs can
         /// be either one.
         /// </summary>
         XcmpStop    = 0x02,
@@ -130,14 +130,14 @@ namespace Nordafen.RadioLib.Mototrbo.Xcmp.SignalingControl
     private const int ADDRESS_OFFSET = 4;
     private const int PAYLOAD_MIN_LENGTH = 4;
 
-    private CallType _type;
-    private CallState _state;
+    private CallBroadcastType _type;
+    private CallBroadcastState _state;
     private uint _radioId;
 
     /// <summary>
     /// Get the type of call from this broadcast.
     /// </summary>
-    public CallType Type
+    public CallBroadcastType Type
     {
       get
       {
@@ -148,7 +148,7 @@ namespace Nordafen.RadioLib.Mototrbo.Xcmp.SignalingControl
     /// <summary>
     /// Get the state of the call from this broadcast.
     /// </summary>
-    public CallState State
+    public CallBroadcastState State
     {
       get
       {
@@ -184,8 +184,8 @@ namespace Nordafen.RadioLib.Mototrbo.Xcmp.SignalingControl
         throw new XcmpException( XcmpError.Parsing, "Buffer too small" );
       }
 
-      _type = (CallType)buffer[offset + TYPE_OFFSET];
-      _state = (CallState)buffer[offset + STATE_OFFSET];
+      _type = (CallBroadcastType)buffer[offset + TYPE_OFFSET];
+      _state = (CallBroadcastState)buffer[offset + STATE_OFFSET];
 
       int payloadOffset = offset + ADDRESS_OFFSET;
 

@@ -36,6 +36,11 @@ namespace Nordafen.RadioLib.Mototrbo.Xcmp.SignalingControl
             _function = (CallFunction)buffer[offset + FUNCTION_OFFSET];
             _state = (CallState)buffer[offset + STATE_OFFSET];
         }
+
+        protected override void FormatPayload(byte[] buffer)
+        {
+            throw new NotSupportedException();
+        }
         #endregion
 
         public override string Description()
