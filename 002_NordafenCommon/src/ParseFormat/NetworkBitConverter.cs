@@ -28,6 +28,14 @@ namespace Nordafen.Common.ParseFormat
             return GetBytes((UInt32)value);
         }
 
+        /// <summary>
+        /// One byte, 1 for true, as BitConverter gives.
+        /// </summary>
+        public static byte[] GetBytes(bool value)
+        {
+            return new byte[] { (byte)(value ? 1 : 0) };
+        }
+
         public static UInt16 ToUInt16(byte[] data, int offset)
         {
             return (UInt16)((data[offset] << 8) | data[offset + 1]);
