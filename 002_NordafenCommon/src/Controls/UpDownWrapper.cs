@@ -2,15 +2,17 @@ using System.Windows.Forms;
 
 namespace Nordafen.Common.Controls
 {
-    /// <summary>
-    /// A NumericUpDown with its display name. The range starts at 0..int.MaxValue, because the
-    /// designer files that use it set no Minimum or Maximum.
-    /// </summary>
-    public class UpDownWrapper : ControlWrapperBase<NumericUpDown>
+    public class UpDownWrapper : UpDownWrapper_TEMP
     {
         public UpDownWrapper()
         {
+            // NumericUpDown stops at 100 by default; the forms set ports, durations and
+            // distances above that and narrow the range themselves where they need to.
             Control.Maximum = int.MaxValue;
         }
+    }
+
+    public class UpDownWrapper_TEMP : ControlWrapperBase<NumericUpDown>
+    {
     }
 }
