@@ -26,6 +26,14 @@ public partial class AddonWindow : Form {
 
 	protected virtual void OnProcess() { }
 
+	/// <summary>
+	/// Mono centres a window on its parent without keeping it on the screen; it is held there
+	/// here, as Windows does itself.
+	/// </summary>
+	protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified) {
+		base.SetBoundsCore(x, Math.Max(y, Screen.GetWorkingArea(this).Top), width, height, specified);
+	}
+
 	public void Center() {
 		CenterToParent();
 	}
