@@ -322,7 +322,8 @@ namespace PointPerfectViewer.Device
                 var message = UbloxMessage.Parse(classId, payload);
                 // Only the latest message of each class is kept, stamped with the local time it
                 // arrived.
-                _ubxReceived[message.ClassID] = new Tuple<DateTime, UbloxMessage>(DateTime.Now, message);
+                lock (_ubxReceived)
+                    _ubxReceived[message.ClassID] = new Tuple<DateTime, UbloxMessage>(DateTime.Now, message);
                 if (classId == UBClassID.RXM_RAWX)
                 {
                     _rinexLogger?.Log(payload);
@@ -371,7 +372,11 @@ namespace PointPerfectViewer.Device
         {
             // Iterates over a copied list of values. The first match is returned, and with one
             // entry per class that is normally the only one of its type.
-            foreach (var value in _ubxReceived.Values.ToList())
+            List<Tuple<DateTime, UbloxMessage>> values;
+            // Filled on the serial reader's thread while the status is read on the UI thread.
+            lock (_ubxReceived)
+                values = _ubxReceived.Values.ToList();
+            foreach (var value in values)
             {
                 if (value.Item2 is TUbxMessage m)
                 {
