@@ -18,7 +18,7 @@ a generation 9 receiver, all from its own state:
 - CFG-RST reboots it: RAM configuration back to the defaults, run time and fix start again.
 
 Usage: python3 ublox_f9p.py PORT_NUMBER [FOLDER] [--baud 230400] [--module ZED-F9P] [--lat 59.91]
-       [--lon 10.75] [--height 80] [--speed 1.0] [--uart2-rtcm]
+       [--lon 10.75] [--height 80] [--speed 1.0] [--uptime 0] [--uart2-rtcm]
 """
 import argparse
 import math
@@ -121,6 +121,7 @@ class F9Receiver(Receiver):
         self.keys = []  # SPARTN keys: (valid-from week, time of week, key bytes)
         self.base_ecef = None  # surveyed or fixed base position (m), or a base's from RTCM 1005
         self.reboot(0)
+        self.boot -= args.uptime  # powered on before the program connects
 
     def reboot(self, bbr_mask):
         self.config = defaults(self.args.baud)
@@ -523,6 +524,7 @@ def main():
     parser.add_argument('--lon', type=float, default=10.7522)
     parser.add_argument('--height', type=float, default=80.0)
     parser.add_argument('--speed', type=float, default=1.0)
+    parser.add_argument('--uptime', type=float, default=0, help='seconds it has run when the stand-in starts')
     parser.add_argument('--uart2-rtcm', action='store_true', help='corrections arrive on UART2 (e.g. a radio)')
     serve(F9Receiver(parser.parse_args()))
 
