@@ -129,7 +129,7 @@ class F9Receiver(Receiver):
         # a hot start keeps ephemeris and position: fix again after 2 s; warm 4 s; cold 8 s
         self.acquire = 2 if bbr_mask == 0 else 4 if bbr_mask < 0xFFFF else 8
         self.corrections_since = self.corrections_last = None
-        self.survey_start = None
+        self.survey_start = self.survey_end = None
 
     @property
     def baud(self):
@@ -277,7 +277,7 @@ class F9Receiver(Receiver):
 
     def nav_svin(self):
         active = self.config[TMODE_MODE] == 1 and self.base_ecef is None
-        duration = int(time.monotonic() - self.survey_start) if self.survey_start else 0
+        duration = int(self.survey_time())
         mean = self.base_ecef or (ecef(*self.position()[:3]) if self.survey_start else (0, 0, 0))
         parts = [self.split_cm(v) for v in mean]
         return struct.pack('<B3sIIiiibbbBIIBB2s', 0, b'', self.itow(), duration, parts[0][0], parts[1][0],
@@ -288,7 +288,11 @@ class F9Receiver(Receiver):
         """Mean position accuracy (m) of a survey-in: 2 m shrinking with the square root of its length."""
         if not self.survey_start:
             return 0.0
-        return 2.0 / math.sqrt(1 + time.monotonic() - self.survey_start)
+        return 2.0 / math.sqrt(1 + self.survey_time())
+
+    def survey_time(self):
+        """Seconds the survey-in has run (or ran, once it ended)."""
+        return ((self.survey_end or time.monotonic()) - self.survey_start) if self.survey_start else 0
 
     def survey(self):
         """A survey-in ends when it ran its minimum time and reached its accuracy limit."""
@@ -301,9 +305,10 @@ class F9Receiver(Receiver):
             return
         if self.survey_start is None:
             self.survey_start = time.monotonic()
-        if (time.monotonic() - self.survey_start >= self.config[0x40030010]
+        if (self.survey_time() >= self.config[0x40030010]
                 and self.survey_accuracy() * 10000 <= self.config[0x40030011]):
             self.base_ecef = ecef(*self.position()[:3])
+            self.survey_end = time.monotonic()
 
     def relposned(self):
         """Rover position relative to the base of the RTCM 1005 received (or to its start point)."""
@@ -498,7 +503,7 @@ class F9Receiver(Receiver):
         self.send(*ACK_ACK, bytes([CFG, CFG_VALSET]))  # acknowledged at the old rate
         if p[1] & 1:  # RAM layer
             if TMODE_MODE in values:
-                self.base_ecef = self.survey_start = None
+                self.base_ecef = self.survey_start = self.survey_end = None
             self.config.update(values)
 
     def valget(self, p):
