@@ -107,6 +107,19 @@ class Bits:
         return (self.value << pad).to_bytes((self.count + pad) // 8, 'big')
 
 
+def rtcm_payload(number, station, position, tow_ms):
+    """RTCM3 message payload: 1005 carries the station's ECEF position (m); MSM4 messages carry their
+    header only; others their number and station."""
+    if number == 1005:
+        x, y, z = (int(round(v * 10000)) for v in position)
+        return Bits().put(12, 1005).put(12, station).put(6, 0).put(4, 0b1110).put(38, x).put(2, 0) \
+            .put(38, y).put(2, 0).put(38, z).bytes()
+    if number in (1074, 1084, 1094, 1124):
+        return Bits().put(12, number).put(12, station).put(30, tow_ms).put(1, 0).put(3, 0).put(7, 0) \
+            .put(2, 0).put(2, 0).put(1, 0).put(3, 0).put(64, 0).put(32, 0).bytes()
+    return Bits().put(12, number).put(12, station).put(8, 0).bytes()
+
+
 def rtcm_frame(payload):
     body = b'\xd3' + struct.pack('>H', len(payload)) + payload
     return body + crc24q(body).to_bytes(3, 'big')
@@ -369,17 +382,7 @@ class F9Receiver(Receiver):
         return struct.pack('<dHbBBB2s', tow, week, LEAP_SECONDS, meas, 1, 1, b'') + body
 
     def rtcm(self, number):
-        """RTCM3 message payload: 1005 carries the base position; the rest carry their header only."""
-        station = 0
-        if number == 1005:
-            x, y, z = (int(round(v * 10000)) for v in self.base_ecef)
-            return Bits().put(12, 1005).put(12, station).put(6, 0).put(4, 0b1110).put(38, x).put(2, 0) \
-                .put(38, y).put(2, 0).put(38, z).bytes()
-        if number in (1074, 1084, 1094, 1124):
-            tow_ms = int(self.gps_time()[2] * 1000) % 604800000
-            return Bits().put(12, number).put(12, station).put(30, tow_ms).put(1, 0).put(3, 0).put(7, 0) \
-                .put(2, 0).put(2, 0).put(1, 0).put(3, 0).put(64, 0).put(32, 0).bytes()
-        return Bits().put(12, number).put(12, station).put(8, 0).bytes()
+        return rtcm_payload(number, 0, self.base_ecef, int(self.gps_time()[2] * 1000) % 604800000)
 
     # ---- input --------------------------------------------------------------------------------
 
