@@ -47,7 +47,8 @@ namespace UbloxConfigurator
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.AutoSize = true;
-            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            // GrowOnly: Mono shrinks an auto-sized form below its MinimumSize (to a few pixels).
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowOnly;
             this.ClientSize = new System.Drawing.Size(340, 119);
             this.Controls.Add(this._okButton);
             this.Controls.Add(this._comPortWrapper);
