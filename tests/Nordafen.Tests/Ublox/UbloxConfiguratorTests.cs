@@ -10,15 +10,32 @@ using Nordafen.Ublox.Protocol.Messages;
 using UbloxConfigurator;
 using Xunit;
 
+// libgdiplus is not thread-safe: windows of two test classes drawing at once crash the test host.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Nordafen.Tests.Ublox
 {
     /// <summary>The configurator started as Program.Main does, on its own UI thread, once for all tests.</summary>
-    public class ConfiguratorApp
+    public class ConfiguratorApp : IDisposable
     {
+        private static readonly PropertyInfo ComPortSetting = typeof(CPU).Assembly.GetType("UbloxConfigurator.Properties.Settings").GetProperty("ComPort");
+        private readonly object _settings = typeof(CPU).GetProperty("S", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        private readonly object _savedPort;
+
         public MainForm Form { get; }
+
+        /// <summary>The COM port setting, as Program > COM Port stores it; the user's own is put back on Dispose.</summary>
+        public int ComPort { set => ComPortSetting.SetValue(_settings, value); }
+
+        public void Dispose()
+        {
+            ComPortSetting.SetValue(_settings, _savedPort);
+            Form.Invoke((Action)Form.Close);
+        }
 
         public ConfiguratorApp()
         {
+            _savedPort = ComPortSetting.GetValue(_settings);
             var ui = new Thread(() => typeof(CPU).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] })) { IsBackground = true };
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
@@ -46,9 +63,7 @@ namespace Nordafen.Tests.Ublox
         public UbloxConfiguratorTests(ConfiguratorApp app)
         {
             _form = app.Form;
-            // The COM port setting, as Program > COM Port stores it (not saved here).
-            object settings = typeof(CPU).GetProperty("S", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            settings.GetType().GetProperty("ComPort").SetValue(settings, Port);
+            app.ComPort = Port;
             File.Delete(Link + ".flash.json");
             StartReceiver();
         }

@@ -4,7 +4,7 @@ using Nordafen.Serialization.Json;
 using Newtonsoft.Json;
 using Xunit;
 
-namespace Nordafen.Tests.Core
+namespace Nordafen.Tests.Library
 {
     public class JsonConverterTests
     {
