@@ -15,10 +15,10 @@ namespace Nordafen.Common.Communications.Packets {
     public class PacketLayer : CommunicationLayer<byte[]>
     {
         /// <summary>
-        /// Upper bound on unescaped body bytes kept for one packet, CRC included, so at most 998
-        /// message bytes can be received.
+        /// Upper bound on unescaped body bytes kept for one packet, CRC included: the largest
+        /// message the 14-bit length field carries (16383) plus the 2 CRC bytes.
         /// </summary>
-        public const int MAX_MSG_SIZE = 1000;
+        public const int MAX_MSG_SIZE = 0x3FFF + 2;
 
         // Transmit related
         private const byte DLE = (byte)'\x10';  // Escape character

@@ -187,7 +187,7 @@ namespace Nordafen.Common.Communications.Udp {
             if(!IsConnected) {
                 if(_reconnectTimer.HasFired(false)) {
                     AttemptSocketConnect();
-                    _reconnectTimer.ForceFire();
+                    _reconnectTimer.Start();
                 }
             } else {
                 ReadFromSocket();
