@@ -348,8 +348,6 @@ namespace Nordafen.Common.ParseFormat
             /* value to encode */
             double x = x_p;
 
-            if (x < 0) return false;
-
             int x1 = (int)x;
 
             if (!sintvar(ref x1, buf, max_len, ref ix))
