@@ -161,11 +161,11 @@ namespace Nordafen.Common.Nmea
 			l.Add(String.Format("{0:D2}",_satellitesInView));
 			l.Add(String.Format("{0:F1}",_hdop));
 			l.Add(String.Format("{0:F1}",_altitude));
-			l.Add(_altitudeUnits.ToString());
+			l.Add(((char?)_altitudeUnits).ToString());
 			if (_geoidalSeparation != null)      // these two fields are formatted together
 			{
 				l.Add(String.Format("{0:F1}",_geoidalSeparation));
-				l.Add(_geoidalSeparationUnits.ToString());
+				l.Add(((char?)_geoidalSeparationUnits).ToString());
 			}
 			else
 				l.Add(",");

@@ -63,9 +63,8 @@ namespace Nordafen.Common.Nmea
             _magneticVariation = magneticVariation;
             _modeIndicator = modeIndicator;
 
-            // Fields[0] is taken from the base class, so the sentence type comes first, followed
-            // by the formatted fields.
-            this.Sentence = this.Fields[0] + "," + this.FormatSentence();
+            // The header comes first, followed by the formatted fields.
+            this.Sentence = NmeaSentenceHeaders[(int)SentenceType] + "," + this.FormatSentence();
         }
 
 #pragma warning disable 1591

@@ -268,8 +268,8 @@ namespace Nordafen.Common.Nmea
             // genuine NMEA messages must be preceeded by a '$'
             if (NmeaStartCharacter == nmea_sentence[0])
             {
-                // The header check and fields work on the text after '$'.
-                string sentence = nmea_sentence.Substring(1);
+                // The header check and fields work on the text between '$' and the '*' checksum.
+                string sentence = nmea_sentence.Substring(1).Split('*')[0];
 
                 #region check sentence types
 
@@ -322,8 +322,8 @@ namespace Nordafen.Common.Nmea
                 }
             }
 
-            // Assumes the '$' sits at offset, so the text starts after it.
-            var sentence = Conversions.ToString(buffer, offset + 1);
+            // Assumes the '$' sits at offset, so the text starts after it and ends before '*'.
+            var sentence = Conversions.ToString(buffer, offset + 1).Split('*')[0];
 
             #region check sentence types
 
