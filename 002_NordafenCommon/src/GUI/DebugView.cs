@@ -146,7 +146,9 @@ namespace Nordafen.Common.GUI
       _grid.AllowUserToDeleteRows = true;
       _grid.AllowUserToResizeColumns = true;
       _grid.AllowUserToResizeRows = true;
-      _grid.DefaultCellStyle = new System.Windows.Forms.DataGridViewCellStyle()
+      // Starts from the grid's own default style, so font and colours stay set (Mono does not
+      // fill in what a bare style leaves empty and fails to paint the cells).
+      _grid.DefaultCellStyle = new System.Windows.Forms.DataGridViewCellStyle(_grid.DefaultCellStyle)
       {
         WrapMode = System.Windows.Forms.DataGridViewTriState.True
       };

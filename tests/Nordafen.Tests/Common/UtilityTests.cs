@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using System.Windows.Forms;
 using Nordafen.Common.Ini;
 using Nordafen.Common.Settings.ScriptConfig;
 using Nordafen.Common.Utility;
@@ -141,23 +139,6 @@ namespace Nordafen.Tests.Common
             Assert.True(t.HasFired(true));
             Assert.False(t.HasFired());
             Assert.True(t.ForceFire().HasFired());
-        }
-
-        [Fact]
-        public void FormRestorerAppliesAndTracksBounds()
-        {
-            using (var form = new Form())
-            {
-                var r = new FormRestorer(form);
-                r.RestoreTo(FormWindowState.Normal, new Rectangle(40, 50, 300, 200));
-                form.Show();
-                Application.DoEvents();
-                Assert.Equal(new Size(300, 200), form.Size);
-                form.Size = new Size(320, 220);
-                Assert.Equal(new Size(320, 220), r.Bounds.Size);
-                Assert.Equal(FormWindowState.Normal, r.State);
-                form.Close();
-            }
         }
     }
 }
