@@ -21,9 +21,14 @@ namespace Nordafen.SpriteLib.Protocol
         }
 
         public ConfigurationGet(uint transId, byte[] paramStream)
-            : base(SprMsgType.CONFIGURATION_GET, transId)
+            : base(SprMsgType.CONFIGURATION_GET, transId, false, false)
         {
             _paramStream = paramStream;
+        }
+
+        protected override bool ParsePayload(byte[] buf, uint max_len, ref uint ix_p)
+        {
+            throw new NotSupportedException();
         }
 
         protected override bool FormatPayload(byte[] buf, uint max_len, ref uint ix_p)
