@@ -69,8 +69,9 @@ namespace Nordafen.Tests.Common
                 occupant.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, false);
                 occupant.Bind(new IPEndPoint(IPAddress.Loopback, 0));
                 var stack = new SimpleUdpStack(new UdpConfiguration((IPEndPoint)occupant.LocalEndPoint, false));
-                bool connected = false, failed = false;
+                bool connected = false, failed = false, disconnected = false;
                 stack.Connected += (s, e) => connected = true;
+                stack.Disconnected += (s, e) => disconnected = true;
                 stack.UdpLayer.NewDebugMessage += (s, e) => failed |= e.DebugMessage.StartsWith("Failed to bind");
                 try
                 {
@@ -91,6 +92,8 @@ namespace Nordafen.Tests.Common
                     WaitFor(() => (rx = stack.ReceiveWithAddress(out sender)) != null, "datagram");
                     Assert.Equal(new byte[] { 9, 8 }, rx);
                     Assert.Equal(peer.Client.LocalEndPoint, sender);
+                    stack.Stop(true);
+                    Assert.True(disconnected);
                 }
                 finally { stack.Stop(true); occupant.Close(); }
             }

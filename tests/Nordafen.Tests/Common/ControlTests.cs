@@ -43,17 +43,21 @@ namespace Nordafen.Tests.Common
             }
         }
 
-        /// <summary>Acts on the first open form of type T once a modal loop shows it (gives up after 10 s).</summary>
+        /// <summary>Acts on the first shown form of type T once a modal loop shows it; whatever
+        /// happens, a modal form left open is closed (after 10 s at most) so a test fails instead of hanging.</summary>
         static void WhenShown<T>(Action<T> act, Func<T, bool> match = null) where T : Form
         {
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             int ticks = 0;
             timer.Tick += (s, e) =>
             {
-                var f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible && (match == null || match(x)));
+                var shown = Application.OpenForms.OfType<T>().Where(x => x.Visible).ToList();
+                var f = shown.FirstOrDefault(x => match == null || match(x));
                 if (f == null && ++ticks < 200) return;
                 timer.Stop();
-                if (f != null) act(f);
+                try { if (f != null) act(f); }
+                catch { }
+                finally { shown.Where(x => x.Visible && x.Modal).ToList().ForEach(x => x.Close()); }
             };
             timer.Start();
         }

@@ -137,8 +137,10 @@ namespace Nordafen.Common.Communications.Pipes
 
             try
             {
-                // Start an asynchronous read
-                _readAR = PipeStream.BeginRead(_readBuffer, 0, _readBuffer.Length, ReadCallback, PipeStream);
+                // Start an asynchronous read; one that completed synchronously has already run its
+                // callback on this thread and is not kept as outstanding.
+                var ar = PipeStream.BeginRead(_readBuffer, 0, _readBuffer.Length, ReadCallback, PipeStream);
+                if (!ar.CompletedSynchronously) _readAR = ar;
             }
             catch (Exception ex)
             {
@@ -152,7 +154,7 @@ namespace Nordafen.Common.Communications.Pipes
             lock (PLock)
             {
                 // See if the pipe has been destroyed
-                if (!(ar.AsyncState is PipeStream ps) || ps != PipeStream || ar != _readAR)
+                if (!(ar.AsyncState is PipeStream ps) || ps != PipeStream || (ar != _readAR && !ar.CompletedSynchronously))
                 {
                     _readAR = null;
                     return;
@@ -208,7 +210,8 @@ namespace Nordafen.Common.Communications.Pipes
 
                 try
                 {
-                    _writeAR = PipeStream.BeginWrite(message, 0, message.Length, WriteCallback, PipeStream);
+                    var ar = PipeStream.BeginWrite(message, 0, message.Length, WriteCallback, PipeStream);
+                    if (!ar.CompletedSynchronously) _writeAR = ar;
 
                     DebugMessage("-> " + (IsAscii ? Encoding.UTF8.GetString(message) : message.ToHexString()));
 
@@ -228,7 +231,7 @@ namespace Nordafen.Common.Communications.Pipes
             lock (PLock)
             {
                 // get the pipe - it's the async state that was passed in to BeginWrite
-                if (!(ar.AsyncState is PipeStream ps) || ps != PipeStream || ar != _writeAR)
+                if (!(ar.AsyncState is PipeStream ps) || ps != PipeStream || (ar != _writeAR && !ar.CompletedSynchronously))
                 {
                     _writeAR = null;
                     return;

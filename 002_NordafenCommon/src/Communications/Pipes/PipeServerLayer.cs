@@ -80,8 +80,10 @@ namespace Nordafen.Common.Communications.Pipes
             try
             {
                 // The pipe is passed as async state so ConnectCallback can tell whether it still
-                // belongs to the current pipe.
-                _connectAR = _pipe.BeginWaitForConnection(ConnectCallback, _pipe);
+                // belongs to the current pipe. A wait that completed synchronously has already run
+                // its callback on this thread and is not kept as pending.
+                var ar = _pipe.BeginWaitForConnection(ConnectCallback, _pipe);
+                if (!ar.CompletedSynchronously) _connectAR = ar;
             } 
             catch (Exception ex)
             {
@@ -96,7 +98,7 @@ namespace Nordafen.Common.Communications.Pipes
             {
                 // Need to make sure that the connect async is still outstanding
                 // for the current pipe
-                if (!(ar.AsyncState is NamedPipeServerStream ps) || ps != PipeStream || ar != _connectAR)
+                if (!(ar.AsyncState is NamedPipeServerStream ps) || ps != PipeStream || (ar != _connectAR && !ar.CompletedSynchronously))
                 {
                     _connectAR = null;
                     return;
