@@ -17,8 +17,6 @@ using Xunit;
 
 namespace Nordafen.Tests.PointPerfect
 {
-    using Core = Nordafen.Common.Core.Core; // not the Nordafen.Tests.Core namespace
-
     /// <summary>
     /// The CPU, its modules and Core are shared statics, so these run alone.
     /// </summary>

@@ -11,8 +11,6 @@ using Xunit;
 
 namespace Nordafen.Tests.PointPerfect
 {
-    using Core = Nordafen.Common.Core.Core; // not the Nordafen.Tests.Core namespace
-
     public class PointPerfectTests
     {
         private static Configuration BaseProfile()
