@@ -15,10 +15,13 @@ a generation 9 receiver, all from its own state:
 - as a base (CFG-TMODE survey-in or fixed) it surveys in and then sends the enabled RTCM3 messages
   (1005 with its surveyed ECEF position, MSM headers for 1074/1084/1094/1124, 1230, 4072);
 - RXM-RAWX each second when enabled; SPARTN keys sent with RXM-SPARTNKEY are kept;
-- CFG-RST reboots it: RAM configuration back to the defaults, run time and fix start again.
+- CFG-RST reboots it: RAM configuration back to the defaults, run time and fix start again;
+- with --d9s a NEO-D9S shares UART1: after CFG-VALSET enables the switch GPIO (0x10A3002E) and flips its
+  polarity (0x10A30034) on the chip on the line, the other chip has the line (MON-VER MOD=NEO-D9S, its own
+  CFG-VALSET/VALGET at --d9s-baud).
 
 Usage: python3 ublox_f9p.py PORT_NUMBER [FOLDER] [--baud 230400] [--module ZED-F9P] [--lat 59.91]
-       [--lon 10.75] [--height 80] [--speed 1.0] [--uptime 0] [--uart2-rtcm]
+       [--lon 10.75] [--height 80] [--speed 1.0] [--uptime 0] [--uart2-rtcm] [--d9s [--d9s-baud N]]
 """
 import argparse
 import math
@@ -37,6 +40,7 @@ NAV_PVT, NAV_HPPOSECEF, NAV_HPPOSLLH, NAV_SAT, NAV_SVIN, NAV_RELPOSNED = 0x07, 0
 RXM_RAWX, RXM_RTCM, RXM_SPARTN, RXM_SPARTNKEY = 0x15, 0x32, 0x33, 0x36
 CFG_RST, CFG_VALSET, CFG_VALGET, MON_SYS, ESF_STATUS = 0x04, 0x8A, 0x8B, 0x39, 0x10
 UART1_BAUD, TMODE_MODE = 0x40520001, 0x20030001
+SWITCH_ENABLE, SWITCH_POLARITY = 0x10A3002E, 0x10A30034  # the GPIO that switches UART1 between F9 and D9S
 # UART1 output rate keys of the RTCM3 messages -> message number
 RTCM_KEYS = {0x209102BE: 1005, 0x2091035F: 1074, 0x20910364: 1084, 0x20910369: 1094,
              0x2091036E: 1124, 0x20910304: 1230, 0x209102FF: 4072}
@@ -51,7 +55,7 @@ def defaults(baud):
     return {UART1_BAUD: baud, 0x10730001: 1, 0x10730002: 1, 0x10730004: 1, 0x10730005: 1, 0x10740001: 1,
             NMEA_OUT: 1, 0x10740004: 0, TMODE_MODE: 0, 0x20030002: 0, 0x40030010: 60, 0x40030011: 500000,
             0x20110021: 0, 0x10080001: 1, 0x10060027: 1, 0x20A70001: 0, 0x40530001: 38400,
-            0x10A3002E: 0, 0x10A30034: 0}
+            SWITCH_ENABLE: 0, SWITCH_POLARITY: 0}
 
 
 def signed(value, bits):
@@ -133,6 +137,10 @@ class F9Receiver(Receiver):
         self.start = time.monotonic()
         self.keys = []  # SPARTN keys: (valid-from week, time of week, key bytes)
         self.base_ecef = None  # surveyed or fixed base position (m), or a base's from RTCM 1005
+        # --d9s: a NEO-D9S L-band receiver shares the UART; flipping the switch polarity on the chip
+        # on the line (switch enabled) hands the line to the other chip
+        self.d9s = {UART1_BAUD: args.d9s_baud or args.baud, SWITCH_ENABLE: 0, SWITCH_POLARITY: 0} if args.d9s else None
+        self.on_d9s = False
         self.reboot(0)
         self.boot -= args.uptime  # powered on before the program connects
 
@@ -145,8 +153,13 @@ class F9Receiver(Receiver):
         self.survey_start = self.survey_end = None
 
     @property
+    def active(self):
+        """Configuration of the chip on the line."""
+        return self.d9s if self.on_d9s else self.config
+
+    @property
     def baud(self):
-        return self.config[UART1_BAUD]
+        return self.active[UART1_BAUD]
 
     def runtime(self):
         return time.monotonic() - self.boot
@@ -218,7 +231,9 @@ class F9Receiver(Receiver):
             os.write(self.master, data)
 
     def epoch(self):
-        """Once a second: NMEA, a base's survey and RTCM3, RXM-RAWX."""
+        """Once a second: NMEA, a base's survey and RTCM3, RXM-RAWX (none reaches the line while the D9S has it)."""
+        if self.on_d9s:
+            return
         if self.config[NMEA_OUT]:
             self.write(self.gga() + self.rmc())
         if self.is_base():
@@ -355,7 +370,8 @@ class F9Receiver(Receiver):
         return struct.pack('<BBBBBBBBIHHHb5s', 0, 1, 20, 35, 30, 31, 5, 9, int(self.runtime()), 0, 0, 0, 42, b'')
 
     def mon_ver(self):
-        ext = [b'ROM BASE 0x118B2060', b'FWVER=HPG 1.32', b'PROTVER=27.31', b'MOD=' + self.module.encode(),
+        ext = [b'ROM BASE 0x118B2060', b'FWVER=HPG 1.32', b'PROTVER=27.31',
+               b'MOD=' + (b'NEO-D9S' if self.on_d9s else self.module.encode()),
                b'GPS;GLO;GAL;BDS', b'SBAS;QZSS']
         return b'EXT CORE 1.00 (0c87a7)'.ljust(30, b'\0') + b'00190000'.ljust(10, b'\0') + \
             b''.join(e.ljust(30, b'\0') for e in ext)
@@ -464,6 +480,8 @@ class F9Receiver(Receiver):
                  MON_VER: self.mon_ver, (RXM, RXM_SPARTNKEY): self.spartn_keys}
         if self.module == 'ZED-F9R':
             polls[(ESF, ESF_STATUS)] = self.esf_status
+        if self.on_d9s:
+            polls = {MON_VER: self.mon_ver}
         if not p and (cls, mid) in polls:
             self.send(cls, mid, polls[(cls, mid)]())
         elif (cls, mid) == (RXM, RXM_SPARTNKEY):
@@ -472,7 +490,7 @@ class F9Receiver(Receiver):
             self.valset(p)
         elif (cls, mid) == (CFG, CFG_VALGET):
             self.valget(p)
-        elif (cls, mid) == (CFG, CFG_RST) and len(p) == 4:
+        elif (cls, mid) == (CFG, CFG_RST) and len(p) == 4 and not self.on_d9s:
             print('reset (navBbrMask %04X)' % struct.unpack_from('<H', p)[0], flush=True)
             self.reboot(struct.unpack_from('<H', p)[0])
         elif cls == CFG:
@@ -505,19 +523,23 @@ class F9Receiver(Receiver):
             return
         self.send(*ACK_ACK, bytes([CFG, CFG_VALSET]))  # acknowledged at the old rate
         if p[1] & 1:  # RAM layer
-            if TMODE_MODE in values:
+            if TMODE_MODE in values and not self.on_d9s:
                 self.base_ecef = self.survey_start = self.survey_end = None
-            self.config.update(values)
+            chip, polarity = self.active, self.active[SWITCH_POLARITY]
+            chip.update(values)
+            if self.d9s and chip[SWITCH_ENABLE] and chip[SWITCH_POLARITY] != polarity:
+                self.on_d9s = not self.on_d9s
+                print('UART1 switched to the %s' % ('NEO-D9S' if self.on_d9s else self.module), flush=True)
 
     def valget(self, p):
         if len(p) < 4 or (len(p) - 4) % 4:
             self.send(*ACK_NAK, bytes([CFG, CFG_VALGET]))
             return
         keys = struct.unpack_from('<%dI' % ((len(p) - 4) // 4), p, 4)
-        if any(k not in self.config for k in keys):
+        if any(k not in self.active for k in keys):
             self.send(*ACK_NAK, bytes([CFG, CFG_VALGET]))
             return
-        body = b''.join(struct.pack('<I', k) + self.config[k].to_bytes(key_size(k), 'little') for k in keys)
+        body = b''.join(struct.pack('<I', k) + self.active[k].to_bytes(key_size(k), 'little') for k in keys)
         self.send(CFG, CFG_VALGET, bytes([1, p[1], 0, 0]) + body)
         self.send(*ACK_ACK, bytes([CFG, CFG_VALGET]))
 
@@ -532,6 +554,8 @@ def main():
     parser.add_argument('--lon', type=float, default=10.7522)
     parser.add_argument('--height', type=float, default=80.0)
     parser.add_argument('--speed', type=float, default=1.0)
+    parser.add_argument('--d9s', action='store_true', help='a NEO-D9S shares UART1 (TW5390, TW5790)')
+    parser.add_argument('--d9s-baud', type=int, help='the D9S UART baud rate (default: --baud)')
     parser.add_argument('--uptime', type=float, default=0, help='seconds it has run when the stand-in starts')
     parser.add_argument('--uart2-rtcm', action='store_true', help='corrections arrive on UART2 (e.g. a radio)')
     serve(F9Receiver(parser.parse_args()))
