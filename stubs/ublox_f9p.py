@@ -27,13 +27,12 @@ import argparse
 import math
 import os
 import select
-import signal
 import struct
 import sys
 import time
 from datetime import datetime, timezone
 
-from ublox_m8 import ACK_ACK, ACK_NAK, MON_VER, Receiver, frame
+from ublox_m8 import ACK_ACK, ACK_NAK, MON_VER, Receiver, frame, serve
 
 NAV, RXM, CFG, MON, ESF = 0x01, 0x02, 0x06, 0x0A, 0x10
 NAV_PVT, NAV_HPPOSECEF, NAV_HPPOSLLH, NAV_SAT, NAV_SVIN, NAV_RELPOSNED = 0x07, 0x13, 0x14, 0x35, 0x3B, 0x3C
@@ -559,16 +558,6 @@ def main():
     parser.add_argument('--uptime', type=float, default=0, help='seconds it has run when the stand-in starts')
     parser.add_argument('--uart2-rtcm', action='store_true', help='corrections arrive on UART2 (e.g. a radio)')
     serve(F9Receiver(parser.parse_args()))
-
-
-def serve(unit):
-    """Runs a stand-in until SIGTERM or SIGINT, then removes its COMn link."""
-    def stop(*_):
-        os.remove(unit.link)
-        sys.exit(0)
-    signal.signal(signal.SIGTERM, stop)
-    signal.signal(signal.SIGINT, stop)
-    unit.run()
 
 
 if __name__ == '__main__':

@@ -217,17 +217,20 @@ class Receiver:
         return False  # a CFG message this receiver does not know
 
 
-def main():
-    if len(sys.argv) < 2:
-        sys.exit(__doc__)
-    receiver = Receiver(int(sys.argv[1]), sys.argv[2] if len(sys.argv) > 2 else os.getcwd())
-
+def serve(unit):
+    """Runs a stand-in until SIGTERM or SIGINT, then removes its COMn link."""
     def stop(*_):
-        os.remove(receiver.link)
+        os.remove(unit.link)
         sys.exit(0)
     signal.signal(signal.SIGTERM, stop)
     signal.signal(signal.SIGINT, stop)
-    receiver.run()
+    unit.run()
+
+
+def main():
+    if len(sys.argv) < 2:
+        sys.exit(__doc__)
+    serve(Receiver(int(sys.argv[1]), sys.argv[2] if len(sys.argv) > 2 else os.getcwd()))
 
 
 if __name__ == '__main__':
