@@ -63,12 +63,12 @@ namespace SpriteConfigurator
     /// </summary>
     public static readonly SpritePlatform[] ALLOWED_PLATFORMS = new[]
     {
-      SpritePlatform.MT_TW25X, 
-      SpritePlatform.MT_TW200, 
-      SpritePlatform.TT_TW201,
-      SpritePlatform.TT_TW5300,
-      SpritePlatform.XT_TW202,
-      SpritePlatform.XT_TW5300
+      SpritePlatform.Gob, 
+      SpritePlatform.NonIp, 
+      SpritePlatform.TaitMpt,
+      SpritePlatform.TaitMptAntenna,
+      SpritePlatform.Nexedge,
+      SpritePlatform.NexedgeAntenna
     };
 
     #endregion

@@ -92,17 +92,17 @@ namespace SpriteConfigurator
     {
       switch ( platform )
       {
-        case SpritePlatform.TT_TW201:
-        case SpritePlatform.XT_TW202:
-        case SpritePlatform.TT_TW5300:
-        case SpritePlatform.XT_TW5300:
+        case SpritePlatform.TaitMpt:
+        case SpritePlatform.Nexedge:
+        case SpritePlatform.TaitMptAntenna:
+        case SpritePlatform.NexedgeAntenna:
           return 9600;
       }
 
       return 57600;
     }
 
-    private const SpritePlatform DEF_PLATFORM = SpritePlatform.MT_TW200;
+    private const SpritePlatform DEF_PLATFORM = SpritePlatform.NonIp;
     private static SpritePlatform _readPlatform = DEF_PLATFORM;
 
     public static SpritePlatform ReadPlatform

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Nordafen.Common.Communications;
 using Nordafen.Common.GUI;
 using Nordafen.Common.Utility;
-using Nordafen.Common.Utility.Sprite;
 using Nordafen.RadioLib.Mototrbo.Xcmp;
 using Nordafen.RadioLib.Mototrbo.Xnl;
 using Nordafen.SpriteLib.Protocol;
@@ -108,7 +107,7 @@ namespace SpriteConfigurator
                 4066, false));
 
             // Create the TCP stack.
-            _xcmpStack = new XcmpStack(new XnlConfiguration(XnlDeviceType.USB), 
+            _xcmpStack = new XcmpStack(new XnlConfiguration(XnlDeviceType.NonIpPeripheral), 
                 new Nordafen.Common.Communications.Tcp.TcpConfiguration(AppSettings.RadioIpAddress.ToString(), 8002, false));
             // Unsubscribed in OnClosing so a late disconnect does not finish an already closing
             // dialog.
@@ -339,6 +338,29 @@ namespace SpriteConfigurator
             // the destination.
             spriteMessage.RemoteAddress = _rawAddress;
             _spriteStack.Transmit(spriteMessage);
+        }
+
+        /// <summary>
+        /// Returns the first queued Sprite message of type T, dropping the others before it. With
+        /// a waitLimit (ms) it keeps polling until one arrives or the limit passes; without one it
+        /// does not block.
+        /// </summary>
+        protected T GetSpriteMessage<T>(int waitLimit = 0) where T : SpriteMessage
+        {
+            DateTime stop = DateTime.Now.AddMilliseconds(waitLimit);
+            do
+            {
+                while (_spriteStack.PendingReceives > 0)
+                {
+                    T message = _spriteStack.ReceiveCasted() as T;
+                    if (message != null)
+                        return message;
+                }
+                if (waitLimit > 0)
+                    System.Threading.Thread.Sleep(SleepIntervalMillis);
+            } while (DateTime.Now < stop);
+
+            return null;
         }
 
         /// <summary>

@@ -129,23 +129,23 @@ namespace SpriteConfigurator
                 // Convert the code into a message.
                 switch (response.Result)
                 {
-                    case CommissionResult.Success:
+                    case CommissionResult.SUCCESS:
                         NewDisplayMessage("The Sprite has been commissioned successfully.");
                         SetEnables(false, false);
                         break;
                     // Success, an already commissioned Sprite and a missing pending System ID keep
                     // the controls disabled, since repeating the write cannot help.
-                    case CommissionResult.AlreadyCommissioned:
+                    case CommissionResult.ALRDY_COMM:
                         NewDisplayMessage("The Sprite has already been commissioned.");
                         SetEnables(false, false);
                         break;
                     // Only a rejected key or an unknown result re-enables writing so a corrected
                     // key can be tried.
-                    case CommissionResult.InvalidAuthenticationKey:
+                    case CommissionResult.INV_AUTH_KEY:
                         NewDisplayMessage("Failed to commission the Sprite: The authentication key given is invalid.");
                         SetEnables(true, true);
                         break;
-                    case CommissionResult.NoPendingSystemID:
+                    case CommissionResult.NO_SYSTEM_ID:
                         NewDisplayMessage("Failed to commission the Sprite: There is no pending System ID.");
                         SetEnables(false, false);
                         break;

@@ -126,15 +126,15 @@ namespace SpriteConfigurator {
             get {
                 uint tid = 1;
                 if (IsNewVersion) {
-                    yield return new InfoGet(tid++, SprInfoType.FlashID);
-                    yield return new InfoGet(tid++, SprInfoType.AssignedLCN);
-                    yield return new InfoGet(tid++, SprInfoType.RadioSN);
+                    yield return new InfoGet(tid++, SprInfoType.FLASH_ID);
+                    yield return new InfoGet(tid++, SprInfoType.RADIO_ESN);
+                    yield return new InfoGet(tid++, SprInfoType.RADIO_SN);
                 }
-                yield return new InfoGet(tid++, SprInfoType.SystemId);
-                yield return new InfoGet(tid++, SprInfoType.Features);
-                yield return new InfoGet(tid++, SprInfoType.SystemId);
-                yield return new InfoGet(tid++, SprInfoType.SystemIdPending);
-                yield return new InfoGet(tid++, SprInfoType.AuthKey);
+                yield return new InfoGet(tid++, SprInfoType.SYSTEM_ID);
+                yield return new InfoGet(tid++, SprInfoType.FEATURES);
+                yield return new InfoGet(tid++, SprInfoType.SYSTEM_ID);
+                yield return new InfoGet(tid++, SprInfoType.SYSTEM_ID_PENDING);
+                yield return new InfoGet(tid++, SprInfoType.AUTH_KEY);
                 // The commission request's response sets IsCommissioned.
                 yield return new CommissionRequest(tid++, (byte)0, DateTime.Now.ToTimestamp(), null);
             }
@@ -143,7 +143,7 @@ namespace SpriteConfigurator {
             get {
                 // Older firmware gets the radio ESN from the radio through XCMP instead.
                 if (!IsNewVersion)
-                    yield return new RadioStatusRequest(XcmpRStatusCondition.AssignedLCN);
+                    yield return new RadioStatusRequest(XcmpRStatusCondition.ESN);
             }
         }
 
@@ -151,7 +151,7 @@ namespace SpriteConfigurator {
             if (msg is InfoGetResponse) {
                 InfoGetResponse igr = msg as InfoGetResponse;
                 switch (igr.Type) {
-                    case SprInfoType.AssignedLCN: { 
+                    case SprInfoType.RADIO_ESN: { 
                         // The radio ESN is always stored as 8 bytes: shorter data is zero padded
                         // and longer data is cut to 8.
                         if (igr.Data.Length > 0) {
@@ -160,14 +160,14 @@ namespace SpriteConfigurator {
                         }
                         _bits |= InfoBits.RadioESN; 
                         break; }
-                    case SprInfoType.RadioSN: RadioSN = igr.Data.Length > 0 ? igr.Data : null; _bits |= InfoBits.RadioSN; break;
-                    case SprInfoType.FlashID: FlashID = igr.Data.Length > 0 ? igr.Data : null; _bits |= InfoBits.FlashID; break;
+                    case SprInfoType.RADIO_SN: RadioSN = igr.Data.Length > 0 ? igr.Data : null; _bits |= InfoBits.RadioSN; break;
+                    case SprInfoType.FLASH_ID: FlashID = igr.Data.Length > 0 ? igr.Data : null; _bits |= InfoBits.FlashID; break;
                     // Fewer than 2 bytes leaves Features at its previous value but still marks it
                     // received.
-                    case SprInfoType.Features: if(igr.Data.Length >= 2) Features = NetworkBitConverter.ToUInt16(igr.Data, 0); _bits |= InfoBits.Features; break;
-                    case SprInfoType.SystemId: SystemId = igr.Data.Length > 0 ? igr.Data : null; _bits |= InfoBits.SystemId; break;
-                    case SprInfoType.SystemIdPending: SystemIdPending = igr.Data.Length > 0 ? igr.Data : null; _bits |= InfoBits.SystemIdPending; break;
-                    case SprInfoType.AuthKey: AuthKey = igr.Data.Length > 0 ? igr.Data : null; _bits |= InfoBits.AuthKey; break;
+                    case SprInfoType.FEATURES: if(igr.Data.Length >= 2) Features = NetworkBitConverter.ToUInt16(igr.Data, 0); _bits |= InfoBits.Features; break;
+                    case SprInfoType.SYSTEM_ID: SystemId = igr.Data.Length > 0 ? igr.Data : null; _bits |= InfoBits.SystemId; break;
+                    case SprInfoType.SYSTEM_ID_PENDING: SystemIdPending = igr.Data.Length > 0 ? igr.Data : null; _bits |= InfoBits.SystemIdPending; break;
+                    case SprInfoType.AUTH_KEY: AuthKey = igr.Data.Length > 0 ? igr.Data : null; _bits |= InfoBits.AuthKey; break;
                 }
             }
             if(msg is CommissionResponse){
@@ -178,7 +178,7 @@ namespace SpriteConfigurator {
         public void HandleMessage(XcmpMessage msg) {
             if(msg is RadioStatusReply){
                 RadioStatusReply rsr = msg as RadioStatusReply;
-                if(rsr.Condition == XcmpRStatusCondition.AssignedLCN){
+                if(rsr.Condition == XcmpRStatusCondition.ESN){
                     RadioESN = rsr.Value;
                     _bits |= InfoBits.RadioESN;
                 }

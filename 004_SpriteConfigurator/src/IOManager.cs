@@ -75,7 +75,7 @@ namespace SpriteConfigurator
         private IProcessMaster _processMaster;  // How we report back to the progress bar
         private ParameterSet _parameterSet;     // The set of parameters being read/written 
 
-        private SpriteFeature _lastFeatureSelected = SpriteFeature.Basic;
+        private SpriteFeature _lastFeatureSelected = SpriteFeatureSet.Telematics;
 
         private uint _nextTransactionId = 64;
 
@@ -97,16 +97,15 @@ namespace SpriteConfigurator
             int baudrate = AppSettings.Baudrate(platform);
             switch (platform)
             {
-                case SpritePlatform.MT400: return new GobComm(AppSettings.RadioIpAddress, 4066);
-                case SpritePlatform.KENT:
-                case SpritePlatform.KMTP: return new ZalnodorComm(AppSettings.ComPort, baudrate);
-                case SpritePlatform.BENT: return new NonIpComm(AppSettings.ComPort, baudrate);
-                case SpritePlatform.SPAC: return new NonIpComm(AppSettings.ComPort, baudrate);
-                case SpritePlatform.IEEA: return new Map27Comm(AppSettings.ComPort, baudrate);
+                case SpritePlatform.Gob: return new GobComm(AppSettings.RadioIpAddress, 4066);
+                case SpritePlatform.Nexedge:
+                case SpritePlatform.NexedgeAntenna: return new ZalnodorComm(AppSettings.ComPort, baudrate);
+                case SpritePlatform.NonIp: return new NonIpComm(AppSettings.ComPort, baudrate);
+                case SpritePlatform.TaitMpt: return new Map27Comm(AppSettings.ComPort, baudrate);
                 // This Map27 link is created with 4800 and 9600 passed as extra rates besides the
                 // configured baudrate.
-                case SpritePlatform.OEAD: return new Map27Comm(AppSettings.ComPort, baudrate, true, new int[] { 4800, 9600 });
-                case SpritePlatform.CETA: return new CasComm(AppSettings.ComPort, baudrate);
+                case SpritePlatform.TaitMptAntenna: return new Map27Comm(AppSettings.ComPort, baudrate, true, new int[] { 4800, 9600 });
+                case SpritePlatform.Cas: return new CasComm(AppSettings.ComPort, baudrate);
                 // An unknown platform throws a plain Exception, not CfgException. _WriteToSprite
                 // catches only CfgException, and this call happens before it starts.
                 default: throw new Exception("Platform unknown");
@@ -158,6 +157,8 @@ namespace SpriteConfigurator
         {
             Instance._processMaster = processMaster as IProcessMaster;
             Instance._parameterSet = MainForm.ParameterSet;
+            Instance._device = IOManager.GetDeviceComm(Instance._parameterSet.Platform);
+            Instance._device.NewDebugMessage += Instance.NewIOMessage;
             Instance._GetOrientation();
             Instance._parameterSet = null;
             Instance._processMaster = null;
@@ -267,7 +268,7 @@ namespace SpriteConfigurator
 
                 // TW5301 units are given 15 s instead of 5 s to bring up the link, to allow for
                 // their boot time.
-                var timeout = AppSettings.ReadPlatform == SpritePlatform.TW5301 ? TW5301_BOOT_TIMEOUT : DEFAULT_TIMEOUT;
+                var timeout = AppSettings.ReadPlatform == SpritePlatform.TaitMptAntenna ? TW5301_BOOT_TIMEOUT : DEFAULT_TIMEOUT;
                 if (!WaitForLinkConnected(timeout))
                 {
                     throw new CfgException("Could not communicate with the device");
@@ -283,11 +284,11 @@ namespace SpriteConfigurator
                 AddMessage(string.Format("Version read from the device: {0}", version));
 
                 // Determine the features to configure
-                SpriteFeature features = SpriteFeature.All;
+                SpriteFeature features = SpriteFeatureSet.All;
 
                 // Only MT400 units from GobWithFeatures onward report enabled features. Every
-                // other unit is configured with SpriteFeature.All.
-                if (AppSettings.ReadPlatform == SpritePlatform.MT400 && version >= SpriteVersion.GobWithFeatures)
+                // other unit is configured with SpriteFeatureSet.All.
+                if (AppSettings.ReadPlatform == SpritePlatform.Gob && version >= SpriteVersion.GobWithFeatures)
                 {
                     // Read the enabled features
                     if (!GetFeaturesFromSprite(out features))
@@ -301,7 +302,7 @@ namespace SpriteConfigurator
                     // Offer a choice only when the device has every feature its version supports
                     // enabled. Otherwise the enabled features read from the device are used as
                     // they are.
-                    if (AppSettings.ReadPlatform == SpritePlatform.MT400 && version >= SpriteVersion.GobWithFeatures && (features & available) == available)
+                    if (AppSettings.ReadPlatform == SpritePlatform.Gob && version >= SpriteVersion.GobWithFeatures && (features & available) == available)
                     {
                         // Ask the user which feature set to configure
                         ComboMessageBox<SpriteFeature> dialog = new ComboMessageBox<SpriteFeature>(
@@ -449,7 +450,7 @@ namespace SpriteConfigurator
                     string.Format("Connected to COM{0}", AppSettings.ComPort) :
                     string.Format("UDP port created on {0}:{1}", AppSettings.PcIpAddress, 4066));
 
-                var timeout = _parameterSet.Platform == SpritePlatform.TW5301 ? TW5301_BOOT_TIMEOUT : DEFAULT_TIMEOUT;
+                var timeout = _parameterSet.Platform == SpritePlatform.TaitMptAntenna ? TW5301_BOOT_TIMEOUT : DEFAULT_TIMEOUT;
                 if (!WaitForLinkConnected(timeout))
                 {
                     throw new CfgException("Could not communicate with the device");
@@ -574,7 +575,7 @@ namespace SpriteConfigurator
             ushort zoneId = 0;
             ushort chanId = 0;
 
-            XnlConfiguration xnlConfig = new XnlConfiguration(XnlDeviceType.Pc);
+            XnlConfiguration xnlConfig = new XnlConfiguration(XnlDeviceType.IpPeripheral);
             // MOTOTRBO XNL/XCMP traffic goes over TCP port 8002 on the radio's address.
             TcpConfiguration tcpConfig = new TcpConfiguration(new IPEndPoint(AppSettings.RadioIpAddress, 8002), false);
             XcmpStack stack = new XcmpStack(xnlConfig, tcpConfig);
@@ -594,12 +595,12 @@ namespace SpriteConfigurator
 
                 UpdateProgress(40, "Requesting Zone and Channel IDs");
 
-                ChannelZoneSelectionRequest request = new ChannelZoneSelectionRequest(ZoneChannelFunction.GetNames, 0, 0);
+                ChannelZoneSelectionRequest request = new ChannelZoneSelectionRequest(ZoneChannelFunction.QueryZoneAndChannel, 0, 0);
 
                 // The request is sent once and the wait ends on the first message with the reply
                 // opcode. The XCMP path does not match transaction IDs.
-                ChannelZoneSelectionReply reply = SendAndWaitXcmp(request, XcmpOpcode.ChannelZoneSelectionReply, DEFAULT_TIMEOUT, stack) as ChannelZoneSelectionReply;
-                if (reply == null || reply.Result != ZoneChannelResult.Ok)
+                ChannelZoneSelectionReply reply = SendAndWaitXcmp(request, XcmpOpcode.CHZNSELREP, DEFAULT_TIMEOUT, stack) as ChannelZoneSelectionReply;
+                if (reply == null || reply.Result != ZoneChannelResult.Success)
                 {
                     throw new CfgException("Could not read Zone and Channel IDs");
                 }
@@ -819,7 +820,7 @@ namespace SpriteConfigurator
         public static bool UsesComPort(SpritePlatform platform)
         {
             // Every platform except MT400 uses a serial port. MT400 uses UDP port 4066.
-            return platform != SpritePlatform.MT400;
+            return platform != SpritePlatform.Gob;
         }
 
         private bool WaitForXnlConnection(int milliseconds, XcmpStack stack)
@@ -905,7 +906,7 @@ namespace SpriteConfigurator
 
             ir = new ImmediateRequest(REPORT_FORM_VERSION, GetTransactionId(), false, false);
 
-            response = SendAndWait(ir, SprMsgType.ImmediateResponse, DEFAULT_TIMEOUT) as ImmediateResponse;
+            response = SendAndWait(ir, SprMsgType.IMMEDIATE_RESPONSE, DEFAULT_TIMEOUT) as ImmediateResponse;
             if (response != null && response.LocationReport.Has(ReportField.FirmwareVersion))
             {
                 version = SpriteVersion.Parse(response.LocationReport.FirmwareVersion);
@@ -954,12 +955,12 @@ namespace SpriteConfigurator
                     throw new CfgException("Could not create Configuration Get message");
                 }
 
-                ConfigurationGetResponse result = SendAndWait(request, SprMsgType.ConfigurationGetResponse, DEFAULT_TIMEOUT) as ConfigurationGetResponse;
+                ConfigurationGetResponse result = SendAndWait(request, SprMsgType.CONFIGURATION_GET_RESPONSE, DEFAULT_TIMEOUT) as ConfigurationGetResponse;
                 if (result == null)
                 {
                     throw new CfgException("Did not get Configuration Get response");
                 }
-                if (result.Result != ConfigResult.Ok)
+                if (result.Result != ConfigResult.Success)
                 {
                     throw new CfgException(string.Format("Configuration Get failed: {0}, {1}",
                         result.Result, result.ErrorParamId));
@@ -1030,12 +1031,12 @@ namespace SpriteConfigurator
                     throw new CfgException("Could not create Configuration Get message");
                 }
 
-                ConfigurationGetResponse result = SendAndWait(request, SprMsgType.ConfigurationGetResponse, DEFAULT_TIMEOUT) as ConfigurationGetResponse;
+                ConfigurationGetResponse result = SendAndWait(request, SprMsgType.CONFIGURATION_GET_RESPONSE, DEFAULT_TIMEOUT) as ConfigurationGetResponse;
                 if (result == null)
                 {
                     throw new CfgException("Did not get Configuration Get response");
                 }
-                if (result.Result != ConfigResult.Ok)
+                if (result.Result != ConfigResult.Success)
                 {
                     throw new CfgException(string.Format("Configuration Get failed: {0}, {1}",
                         result.Result, result.ErrorParamId));
@@ -1072,7 +1073,7 @@ namespace SpriteConfigurator
                     }
 
                     // Read the parameter value from the data
-                    if (!paramater.ParseValue(data, size, ref offset, ref value))
+                    if (!paramater.ParseValue(data, size, ref offset, out value))
                     {
                         throw new CfgException(string.Format("Value could not be parsed for parameter {0}", id));
                     }
@@ -1102,13 +1103,13 @@ namespace SpriteConfigurator
                         // anything is sent.
                         switch (form.SelectedAction)
                         {
-                            case WriteCheckActions.SkipParameter:
+                            case WriteCheckActions.Skip:
                                 break; // don't do the write, add the parameter to the skip list
 
-                            case WriteCheckActions.WriteValue:
+                            case WriteCheckActions.Overwrite:
                                 continue; // do the write, just proceed to the next parameter
 
-                            case WriteCheckActions.LeaveValueAndAbortWrite:
+                            case WriteCheckActions.Abort:
                             default:
                                 throw new CfgException("Write aborted by user.");
                         }
@@ -1129,34 +1130,31 @@ namespace SpriteConfigurator
         {
             switch (etype)
             {
-                case EType.ETYPE_BOOL:
+                case EType.BOOL_BOOL:
                     return du.Bool;
 
-                case EType.ETYPE_UINT8:
-                case EType.ETYPE_UINT16:
-                case EType.ETYPE_UINT32:
-                case EType.ETYPE_UINT64:
-                case EType.ETYPE_TPROT:
-                case EType.ETYPE_BOOL_PARMASK:
-                case EType.ETYPE_ENUM:
+                case EType.U8_U8:
+                case EType.U16_U16:
+                case EType.U32_U32:
+                case EType.UINTVAR_U32:
+                case EType.VARBITMASK_U32:
+                case EType.VALUEMASK_U32:
                     return du.UInt;
 
-                case EType.ETYPE_DOUBLE:
-                case EType.ETYPE_LAT_LON_RAD:
-                case EType.ETYPE_HEADING_RAD:
+                case EType.UINTVAR_DBLx10:
+                case EType.LAT_DBL:
+                case EType.LNG_DBL:
                     return du.Double;
-                
-                case EType.ETYPE_INT16:
-                    // For INT16 the DataUnion itself is returned rather than a field, unlike every
-                    // other type. Consumers of GetResult must handle that form.
-                    return du;
 
-                case EType.ETYPE_OPAQUE8:
+                case EType.CIRCLE:
+                    return du.DDU;
+
+                case EType.OPAQUE8:
                     return du.Opaque8;
-                case EType.ETYPE_GEOFORM_SEGMENT:
+                case EType.FORM:
                     return du.FormSegment;
 
-                case EType.ETYPE_POLYGON_SEGMENT:
+                case EType.POLYGON:
                     return du.PolygonSegment;
 
                 default:
@@ -1200,12 +1198,12 @@ namespace SpriteConfigurator
                     throw new CfgException("Could not create Configuration Set message");
                 }
 
-                response = SendAndWait(cfgs, SprMsgType.ConfigurationSetResponse, DEFAULT_TIMEOUT) as ConfigurationSetResponse;
+                response = SendAndWait(cfgs, SprMsgType.CONFIGURATION_SET_RESPONSE, DEFAULT_TIMEOUT) as ConfigurationSetResponse;
                 if (response == null)
                 {
                     throw new CfgException("Did not get Configuration Set response");
                 }
-                if (response.Result != ConfigResult.Ok)
+                if (response.Result != ConfigResult.Success)
                 {
                     throw new CfgException(string.Format("Configuration Set failed: {0}, {1}",
                         response.Result, response.ErrorParamId));
@@ -1223,12 +1221,12 @@ namespace SpriteConfigurator
                 throw new CfgException("Could not create Configuration Set message");
             }
 
-            response = SendAndWait(cfgs, SprMsgType.ConfigurationSetResponse, DEFAULT_TIMEOUT) as ConfigurationSetResponse;
+            response = SendAndWait(cfgs, SprMsgType.CONFIGURATION_SET_RESPONSE, DEFAULT_TIMEOUT) as ConfigurationSetResponse;
             if (response == null)
             {
                 throw new CfgException("Did not get Configuration Save response");
             }
-            if (response.Result != ConfigResult.Ok)
+            if (response.Result != ConfigResult.Success)
             {
                 throw new CfgException(string.Format("Configuration Save failed: {0}, {1}",
                     response.Result, response.ErrorParamId));
@@ -1243,8 +1241,8 @@ namespace SpriteConfigurator
 
             InfoGet ig = null;
             InfoGetResponse response = null;
-            ig = new InfoGet(GetTransactionId(), SprInfoType.Orientation);
-            response = SendAndWait(ig, SprMsgType.InfoGetResponse, DEFAULT_TIMEOUT) as InfoGetResponse;
+            ig = new InfoGet(GetTransactionId(), SprInfoType.ORIENTATION);
+            response = SendAndWait(ig, SprMsgType.INFO_GET_RESPONSE, DEFAULT_TIMEOUT) as InfoGetResponse;
 
             if (response == null)
             {
@@ -1252,22 +1250,22 @@ namespace SpriteConfigurator
             }
             switch (response.Result)
             {
-                case SprInfoResult.UnsupportedInfoType:
+                case SprInfoResult.INVALID_TYPE:
                     throw new CfgException("Error");
                     
-                case SprInfoResult.ErrorReadingOrientation:
+                case SprInfoResult.ERROR:
                     throw new CfgException("An error occured while asking for orienation.");
                     
-                case SprInfoResult.OrientationUnavailable:
+                case SprInfoResult.NOT_AVAILABLE:
                     throw new CfgException("Orientation could not be read, there may be a problem with the accelerometer.");
                     
                 // Out-of-range movement still accepts the reading. The warning is returned through
                 // errorMessage and becomes the success text.
-                case SprInfoResult.OrientationOOBMovementDetected:
+                case SprInfoResult.OUT_OF_RANGE:
                     errorMessage = string.Format("WARNING! Orientation has been read, but the values read from the accelerometer are outside of the tolerated range. Consider increasing the \"Accelerometer Tolerance\" parameter in Expert Mode.");
                     break;
 
-                case SprInfoResult.Ok:
+                case SprInfoResult.SUCCESS:
                     break;
             }
 
@@ -1297,7 +1295,7 @@ namespace SpriteConfigurator
             _data.UInt |= (uint)(byte)xAngle << 16;
 
             //These are the parameter IDs of the settings that need to be checked/changed.
-            ParameterId id = new ParameterId((ushort)ParameterIdGroups.HwState, (uint)HwState.TiltReference);
+            ParameterId id = new ParameterId((uint)PType.MD_TILT_REF, 0);
 
             // The tilt value is written only to the in-memory parameter and highlighted on the
             // form. Nothing is sent to the device.
@@ -1355,15 +1353,6 @@ namespace SpriteConfigurator
             {
                 foreach (Parameter p in parameters)
                 {
-                    // A FORM_POLYGON_STATIC_DATA parameter with the DefaultPolygonModeChange event
-                    // is left out of the outgoing set so it is never written to the device.
-                    if (p.Type == PType.FORM_POLYGON_STATIC_DATA &&
-                        p.EvtType == EvtType.DefaultPolygonModeChange)
-                    {
-                        // DefaultPolygonModeChange is not a true 64-byte parameter, so skip it.
-                        continue;
-                    }
-
                     if (!p.FormatId(buffer, size, ref offset))
                     {
                         return null;
@@ -1572,25 +1561,8 @@ namespace SpriteConfigurator
                     }
                 }
             }
-            // Defaults are applied only to values the file left unset. A file with zero parameters
-            // still returns false.
-            SetMissingDefaults(parameterSet);
+            // A file with zero parameters returns false.
             return parameters > 0;
-        }
-
-        private void SetMissingDefaults(ParameterSet parameterSet)
-        {
-            // Datahub radio serial number default is 60
-            ParameterId id = new ParameterId((ushort)ParameterIdGroups.SeedOptions, (uint)SeedOptions.DatahubRadioSerialNumber);
-            Parameter parameter = parameterSet.Get(id);
-            if (parameter != null && !parameter.HasValue)
-            {
-                Parameter p = parameter;
-                DataUnion value = new DataUnion();
-                // Files without this parameter get a Datahub radio serial number of 60.
-                value.UInt = 60;
-                p.Value = value;
-            }
         }
 
         /// <summary>

@@ -128,7 +128,7 @@ namespace SpriteConfigurator
                     }
 
                     // Wait for the Sprite link protocol to be established.
-                    stop = DateTime.Now.AddMilliseconds( AppSettings.ReadPlatform == SpritePlatform.PlatformTW5301
+                    stop = DateTime.Now.AddMilliseconds( AppSettings.ReadPlatform == SpritePlatform.TaitMptAntenna
                         ? LINK_CONNECT_TIMEOUT_TW5301
                         : LINK_CONNECT_TIMEOUT );
                     while ( DateTime.Now < stop && !comm.IsLinkConnected )
@@ -157,11 +157,11 @@ namespace SpriteConfigurator
                     vals.Add( string.Format( "Sprite Version: {0}", fw ) );
 
                     // Get ESN.
-                    InfoGet iget = new InfoGet( _nextSpriteId++, SprInfoType.ESN_ICCID_IMEI_IMSI );
+                    InfoGet iget = new InfoGet( _nextSpriteId++, SprInfoType.ESN );
                     InfoGetResponse iresp = GetResponse<InfoGetResponse>( comm, iget );
                     // Data must reach at least byte 38. Otherwise the ESN is left out of the label
                     // without an error.
-                    if ( iresp.Result == SprInfoResult.Success && iresp.Data.Length >= ESN_START_IX + 10 )
+                    if ( iresp.Result == SprInfoResult.SUCCESS && iresp.Data.Length >= ESN_START_IX + 10 )
                     {
                         string esn = Conversions.ToString( iresp.Data, ESN_START_IX, ESN_LENGTH );
                         vals.Add( string.Format( "ESN: {0}", esn ) );
@@ -181,6 +181,26 @@ namespace SpriteConfigurator
                     comm.Stop();
                 }
             }
+        }
+
+        /// <summary>
+        /// Sends the request and waits for the reply of type T with the same transaction ID.
+        /// Throws CfgException when none arrives within RESPONSE_TIMEOUT.
+        /// </summary>
+        private T GetResponse<T>( IDeviceComm comm, SpriteMessage request ) where T : SpriteMessage
+        {
+            comm.SendSpriteMessage( request );
+            DateTime stop = DateTime.Now.AddMilliseconds( RESPONSE_TIMEOUT );
+            while ( DateTime.Now < stop )
+            {
+                T response = comm.ReceiveSpriteMessage() as T;
+                if ( response != null && response.TransId == request.TransId )
+                {
+                    return response;
+                }
+                Thread.Sleep( 10 );
+            }
+            throw new CfgException( string.Format( "No response from Sprite to {0}", request.MsgType ) );
         }
 
         // Thread-safe wrapper to update the info label control.

@@ -12,7 +12,6 @@ using Nordafen.Common.Core;
 using Nordafen.Common.Utility;
 using Nordafen.SpriteLib.Config;
 using Nordafen.SpriteLib.Protocol;
-using Nordafen.SpriteLib.Key;
 using Nordafen.FormsLib;
 
 namespace SpriteConfigurator
@@ -239,7 +238,7 @@ namespace SpriteConfigurator
             _treeviewSplitContainer.Visible = enable;
 
             // Determine if various programming buttons should be shown.
-            bool showComProgramming = (enable && (_parameterSet.Platform == SpritePlatform.MDEVM_COM)) || (AppSettings.ReadPlatform == SpritePlatform.MDEVM_COM);
+            bool showComProgramming = (enable && (_parameterSet.Platform == SpritePlatform.Gob)) || (AppSettings.ReadPlatform == SpritePlatform.Gob);
 
             _commissionButton.Visible = showComProgramming;
             _systemIdButton.Visible = showComProgramming;
@@ -248,18 +247,18 @@ namespace SpriteConfigurator
             toolStripSeparator3.Visible = showComProgramming;
             toolStripSeparator4.Visible = showComProgramming;
 
-            bool showRadioChannelGet = enable && ((_parameterSet.Platform == SpritePlatform.MDEVM_COM) || (_parameterSet.Platform == SpritePlatform.MDEVM_RADIO));
+            bool showRadioChannelGet = enable && ((_parameterSet.Platform == SpritePlatform.Gob) || (_parameterSet.Platform == SpritePlatform.NonIp));
 
             _getChannelButton.Visible = showRadioChannelGet;
 
             // Determine if orientation get is supported.
-            ParameterId id = new ParameterId((uint)SpriteParameterKey.ORIENTATION, 0);
+            ParameterId id = new ParameterId((uint)PType.MD_TILT_REF, 0);
             // Orientation and polygon import are offered only when the loaded set defines that
             // parameter.
             _orientationButton.Visible = enable && (_parameterSet.Get(id) != null);
 
             // Determine if polygon import is supported.
-            id = new ParameterId((uint) SpriteParameterKey.POLYGON_SIGNATURE, 0);
+            id = new ParameterId((uint) PType.POLY_SIGNATURE, 0);
             _importPolygonsMenuItem.Visible = enable && (_parameterSet.Get(id) != null);
             _infoButton.Visible = true;
         }

@@ -38,12 +38,12 @@ namespace SpriteConfigurator
       _comPortWrapper.Control.Text = AppSettings.ComPort.ToString();
       _ipAddressWrapper.Control.Text = AppSettings.RadioIpAddress.ToString();
       _platformWrapper.Control.DisplayMember = "Description";
-      _platformWrapper.Control.Items.Add(new PlatformCB(SpritePlatform.MT_TW200, "Mototrbo (TW200)"));
-      _platformWrapper.Control.Items.Add(new PlatformCB(SpritePlatform.MT_TW25X, "Mototrbo (TW25X)"));
-      _platformWrapper.Control.Items.Add(new PlatformCB(SpritePlatform.TT_TW201, "Tait (TW201)"));
-      _platformWrapper.Control.Items.Add(new PlatformCB(SpritePlatform.TT_TW5300, "Tait (TW5300)"));
-      _platformWrapper.Control.Items.Add(new PlatformCB(SpritePlatform.XT_TW202, "Nexedge (TW202)"));
-      _platformWrapper.Control.Items.Add(new PlatformCB(SpritePlatform.XT_TW5300, "Nexedge (TW5300)"));
+      _platformWrapper.Control.Items.Add(new PlatformCB(SpritePlatform.NonIp, "Mototrbo (TW200)"));
+      _platformWrapper.Control.Items.Add(new PlatformCB(SpritePlatform.Gob, "Mototrbo (TW25X)"));
+      _platformWrapper.Control.Items.Add(new PlatformCB(SpritePlatform.TaitMpt, "Tait (TW201)"));
+      _platformWrapper.Control.Items.Add(new PlatformCB(SpritePlatform.TaitMptAntenna, "Tait (TW5300)"));
+      _platformWrapper.Control.Items.Add(new PlatformCB(SpritePlatform.Nexedge, "Nexedge (TW202)"));
+      _platformWrapper.Control.Items.Add(new PlatformCB(SpritePlatform.NexedgeAntenna, "Nexedge (TW5300)"));
       foreach ( object o in _platformWrapper.Control.Items )
       {
         // Preselects the stored platform. If it is not in the list, nothing is selected and OK
@@ -71,20 +71,20 @@ namespace SpriteConfigurator
     {
       switch ( platform )
       {
-          case  SpritePlatform.MT_TW25X:
+          case  SpritePlatform.Gob:
           _comPortWrapper.Visible = false;
           _ipAddressWrapper.Visible = true;
           break;
 
-          case  SpritePlatform.MT_TW200:
+          case  SpritePlatform.NonIp:
           _comPortWrapper.Visible = true;
           _ipAddressWrapper.Visible = true;
           break;
 
-          case SpritePlatform.XT_TW202:
-          case SpritePlatform.TT_TW201:
-          case SpritePlatform.TT_TW5300:
-          case SpritePlatform.XT_TW5300:
+          case SpritePlatform.Nexedge:
+          case SpritePlatform.TaitMpt:
+          case SpritePlatform.TaitMptAntenna:
+          case SpritePlatform.NexedgeAntenna:
           _comPortWrapper.Visible = true;
           _ipAddressWrapper.Visible = false;
           break;

@@ -60,7 +60,7 @@ namespace SpriteConfigurator {
         /// ID.
         /// </summary>
         private void OnBaseFinished(object sender, Nordafen.Common.Utility.EventArgs<CommissionError> e) {
-            if (e.Value != CommissionError.NOERROR) {
+            if (e.Value != CommissionError.None) {
                 NewDisplayMessage(GetErrorDescription(e.Value));
                 SetEnables(false, false);
                 return;
@@ -189,6 +189,6 @@ namespace SpriteConfigurator {
         /// <summary>
         /// Feature sets offered for a new System ID, in display order.
         /// </summary>
-        public static readonly List<SpriteFeature> FEATURE_SETS = new List<SpriteFeature>(new SpriteFeature[] { SpriteFeature.FeatsNone, SpriteFeature.Basic, SpriteFeature.BasicPlus, SpriteFeature.BasicAnyFreq, SpriteFeature.BasicPlusAnyFreq, SpriteFeature.BasicAnyFreq200Hz, SpriteFeature.BasicPlusAnyFreq200Hz });
+        public static readonly List<SpriteFeature> FEATURE_SETS = new List<SpriteFeature>(new SpriteFeature[] { SpriteFeatureSet.None, SpriteFeatureSet.Telematics, SpriteFeatureSet.ManDown, SpriteFeatureSet.RemoteIO, SpriteFeatureSet.ManDownAndTelematics, SpriteFeatureSet.Forms, SpriteFeatureSet.FormsAndTelematics, SpriteFeatureSet.Developer, SpriteFeatureSet.FormsLite });
     }
 }

@@ -1,0 +1,28 @@
+namespace SpriteConfigurator.Properties {
+
+    /// <summary>
+    /// Strongly-typed access to the project resources (Properties/Resources.resx).
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class Resources {
+
+        private static global::System.Resources.ResourceManager resourceMan;
+
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    resourceMan = new global::System.Resources.ResourceManager("SpriteConfigurator.Properties.Resources", typeof(Resources).Assembly);
+                }
+                return resourceMan;
+            }
+        }
+
+        internal static System.Drawing.Icon sc_icon {
+            get {
+                return ((System.Drawing.Icon)(ResourceManager.GetObject("sc_icon")));
+            }
+        }
+    }
+}
