@@ -600,7 +600,7 @@ namespace SpriteConfigurator
                     PolygonSegment segment = PolygonSegment.Empty();
                     segment.PolygonID = p.ID;
                     segment.Signature = p.Signature;
-                    segment.TotalLength = polygonBytes.Length;
+                    segment.TotalLength = (ushort)polygonBytes.Length;
                     segment.ValidSegmentMask = segment.MinimumValidSegmentMask;
 
                     // With one segment the slice is bytes 0-167, so a polygon longer than 168
