@@ -80,7 +80,7 @@ namespace SpriteConfigurator
       this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 13F);
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
       this.AutoSize = true;
-      this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+      this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowOnly;
       this.ClientSize = new System.Drawing.Size(466, 174);
       this.Controls.Add(this._okButton);
       this.Controls.Add(this._ipAddressWrapper);
