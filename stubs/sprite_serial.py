@@ -207,13 +207,18 @@ class Map27Link:
 
     def link_message(self, m):
         if m[0] == 0x01:        # Link Request: accept it with a Link Ack
-            self.vr, self.vs, self.acked, self.queue = 1, 1, 1, []
+            self.port.log('MAP27 link request')
+            self.connected, self.vr, self.vs, self.acked, self.queue = False, 1, 1, 1, []
             self.link_ack()
         elif m[0] == 0x02:      # Link Ack: N(R) and credits from the program
             if not self.connected:
                 self.port.log('MAP27 link established')
             self.connected = True
             self.acked, self.credit = m[1], m[2]
+            if (self.vs - self.acked) & 0xFF > 8:
+                # The program expects a number we never sent: its link restarted (a new session
+                # takes its numbers from our Link Ack), so continue from the number it expects.
+                self.vs = self.acked
             self.pump()
         elif m[0] == 0x04:      # Link Transfer
             if m[1] == self.vr:
@@ -270,6 +275,8 @@ class ZalnodorLink:
             text, self.rx = bytes(self.rx[s + 1:e]).decode('latin-1'), self.rx[e + 1:]
             m = self.DATA.match(text)
             if not m:
+                if not text[:1].isdigit():
+                    self.port.log('frame not understood: %r' % text[:60])
                 continue        # acknowledgements and other commands: never acknowledged
             self.write('0g%s%02d' % (m.group(4), self.next_seq()))
             try:

@@ -107,7 +107,7 @@ namespace SpriteConfigurator
                 4066, false));
 
             // Create the TCP stack.
-            _xcmpStack = new XcmpStack(new XnlConfiguration(XnlDeviceType.NonIpPeripheral), 
+            _xcmpStack = new XcmpStack(new XnlConfiguration(XnlDeviceType.USB), 
                 new Nordafen.Common.Communications.Tcp.TcpConfiguration(AppSettings.RadioIpAddress.ToString(), 8002, false));
             // Unsubscribed in OnClosing so a late disconnect does not finish an already closing
             // dialog.

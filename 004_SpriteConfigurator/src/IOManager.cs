@@ -575,7 +575,7 @@ namespace SpriteConfigurator
             ushort zoneId = 0;
             ushort chanId = 0;
 
-            XnlConfiguration xnlConfig = new XnlConfiguration(XnlDeviceType.IpPeripheral);
+            XnlConfiguration xnlConfig = new XnlConfiguration(XnlDeviceType.Pc);
             // MOTOTRBO XNL/XCMP traffic goes over TCP port 8002 on the radio's address.
             TcpConfiguration tcpConfig = new TcpConfiguration(new IPEndPoint(AppSettings.RadioIpAddress, 8002), false);
             XcmpStack stack = new XcmpStack(xnlConfig, tcpConfig);
