@@ -1,0 +1,117 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Nordafen.Common.Core;
+using Nordafen.Common.Utility;
+using SpriteConfigurator;
+using Xunit;
+
+namespace Nordafen.Tests.SpriteApp
+{
+    /// <summary>
+    /// SpriteConfigurator's static state (MainForm, IOManager, AppSettings) is shared, so its tests
+    /// run one at a time.
+    /// </summary>
+    [CollectionDefinition("SpriteApp", DisableParallelization = true)]
+    public class SpriteAppCollection { }
+
+    /// <summary>Stands in for ProgressDialog: records how the worker ended.</summary>
+    public class Master : IProcessMaster
+    {
+        public volatile bool Done;
+        public bool Result;
+        public string Message;
+        public bool KeepRunning { get { return true; } }
+        public int PercentageComplete { get { return 0; } }
+        public void UpdateDescription(string description) { }
+        public void UpdateProgress(int percentage, string description = null) { }
+        public void ProcessComplete(bool result, string endMessage) { Result = result; Message = endMessage; Done = true; }
+        public bool RequestConfirmation(string message) { return true; }
+    }
+
+    public static class Harness
+    {
+        public static readonly string Root = FindRoot();
+        public static string Data(string name) { return Path.Combine(Root, "tests", "Nordafen.Tests", "SpriteApp", "Data", name); }
+
+        static string FindRoot()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "stubs", "sprite_unit.py")))
+                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+            return dir;
+        }
+
+        static MainForm _form;
+
+        /// <summary>
+        /// The shown main window, as Program.Main starts it; one for all tests, as in the program
+        /// (ParameterSet caches the last set together with its controls).
+        /// </summary>
+        public static MainForm Start()
+        {
+            if (_form == null)
+            {
+                Nordafen.Common.Core.Core.Properties = new ApplicationProperties(false, "Sprite Configurator Tests");
+                Nordafen.Common.Core.Core.Settings = ArgSettings.Parse(new string[0]);
+                _form = new MainForm();
+                _form.Show();
+            }
+            Pump(() => false, 300);
+            return _form;
+        }
+
+        /// <summary>Runs the UI thread's queue until done() holds or the time is up.</summary>
+        public static bool Pump(Func<bool> done, int millis)
+        {
+            DateTime stop = DateTime.Now.AddMilliseconds(millis);
+            while (!done() && DateTime.Now < stop)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return done();
+        }
+
+        /// <summary>Runs an IOManager worker on its own thread, as ProgressDialog does.</summary>
+        public static Master Run(ParameterizedThreadStart job)
+        {
+            var master = new Master();
+            new Thread(job) { IsBackground = true }.Start(master);
+            Assert.True(Pump(() => master.Done, 120000), "worker did not finish");
+            Pump(() => false, 200);
+            return master;
+        }
+
+        /// <summary>Starts a stand-in from stubs/ and waits for its first log line.</summary>
+        public static Process StandIn(string script, string args)
+        {
+            var info = new ProcessStartInfo("python3", "\"" + Path.Combine(Root, "stubs", script) + "\" " + args)
+            { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true };
+            var p = Process.Start(info);
+            var first = script == "mototrbo_radio.py" ? p.StandardOutput.ReadLine() : p.StandardError.ReadLine();
+            Assert.NotNull(first);
+            return p;
+        }
+
+        public static void Stop(Process p)
+        {
+            if (!p.HasExited) p.Kill();
+            p.WaitForExit();
+            p.Dispose();
+        }
+
+        public static T OpenForm<T>() where T : Form
+        {
+            return Application.OpenForms.OfType<T>().FirstOrDefault();
+        }
+
+        public static Control Find(Control parent, string name)
+        {
+            return parent.Controls.Find(name, true).Single();
+        }
+    }
+}
