@@ -92,8 +92,9 @@ namespace Nordafen.Tests.SpriteApp
             var info = new ProcessStartInfo("python3", "\"" + Path.Combine(Root, "stubs", script) + "\" " + args)
             { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true };
             var p = Process.Start(info);
-            var first = script == "mototrbo_radio.py" ? p.StandardOutput.ReadLine() : p.StandardError.ReadLine();
-            Assert.NotNull(first);
+            var log = script == "mototrbo_radio.py" ? p.StandardOutput : p.StandardError;
+            Assert.NotNull(log.ReadLine());
+            new Thread(() => log.ReadToEnd()) { IsBackground = true }.Start();
             return p;
         }
 
