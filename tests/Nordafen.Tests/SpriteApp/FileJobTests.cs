@@ -63,6 +63,7 @@ namespace Nordafen.Tests.SpriteApp
             box.Text = "soon";
             Assert.False(IOManager.WriteToFile(Path.GetTempFileName(), out error));
             Assert.Equal("Could not validate control values", error);
+            Assert.Contains("Suspend Time", Harness.CloseWindow("Validation Error"));
             box.Text = "0";
         }
 

@@ -76,6 +76,32 @@ namespace Nordafen.Tests.SpriteApp
             return done();
         }
 
+        /// <summary>
+        /// Waits for the (modal) window with the given title, reads its text and closes it; a
+        /// timer does this, since the window's own loop runs inside the pump.
+        /// </summary>
+        public static string CloseWindow(string title)
+        {
+            string text = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Text == title);
+                if (f == null) return;
+                text = string.Join("\n", Texts(f));
+                f.Close();
+            };
+            timer.Start();
+            Pump(() => text != null, 10000);
+            timer.Dispose();
+            return text;
+        }
+
+        static System.Collections.Generic.IEnumerable<string> Texts(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => new[] { x.Text }.Concat(Texts(x))).Where(t => t.Length > 0);
+        }
+
         /// <summary>Runs an IOManager worker on its own thread, as ProgressDialog does.</summary>
         public static Master Run(ParameterizedThreadStart job)
         {
