@@ -77,23 +77,29 @@ namespace Nordafen.Tests.SpriteApp
         }
 
         /// <summary>
-        /// Waits for the (modal) window with the given title, reads its text and closes it; a
-        /// timer does this, since the window's own loop runs inside the pump.
+        /// Acts once on the window whose title starts with the given text when it shows; a timer
+        /// does this, since a modal window's own loop runs inside the pump.
         /// </summary>
-        public static string CloseWindow(string title)
+        public static System.Windows.Forms.Timer WhenShown(string title, Action<Form> act)
         {
-            string text = null;
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                var f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Text == title);
+                var f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && x.Text.StartsWith(title));
                 if (f == null) return;
-                text = string.Join("\n", Texts(f));
-                f.Close();
+                timer.Stop();
+                act(f);
             };
             timer.Start();
-            Pump(() => text != null, 10000);
-            timer.Dispose();
+            return timer;
+        }
+
+        /// <summary>Reads the texts of the window with that title and closes it.</summary>
+        public static string CloseWindow(string title)
+        {
+            string text = null;
+            using (WhenShown(title, f => { text = string.Join("\n", Texts(f)); f.Close(); }))
+                Pump(() => text != null, 10000);
             return text;
         }
 
@@ -106,7 +112,11 @@ namespace Nordafen.Tests.SpriteApp
         public static Master Run(ParameterizedThreadStart job)
         {
             var master = new Master();
-            new Thread(job) { IsBackground = true }.Start(master);
+            new Thread(m =>
+            {
+                try { job(m); }
+                catch (Exception e) { master.ProcessComplete(false, e.ToString()); }
+            }) { IsBackground = true }.Start(master);
             Assert.True(Pump(() => master.Done, 120000), "worker did not finish");
             Pump(() => false, 200);
             return master;
