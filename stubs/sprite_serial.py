@@ -335,7 +335,7 @@ def main():
     p.add_argument('--dir', default='.', help="folder of the link, the program's working folder")
     a = p.parse_args()
     log = su.make_log(a.quiet, 'sprite-' + a.link)
-    port = SerialPort(su.SpriteUnit(a.table, a.features, log), a.link, a.com, a.dir, log)
+    port = SerialPort(su.SpriteUnit(a.table, a.features, log, a.version), a.link, a.com, a.dir, log)
     log('Sprite %s %s on %s -> %s' % (port.unit.platform, port.unit.version, port.path, os.ttyname(port.slave)))
     port.run()
 

@@ -17,7 +17,7 @@ version: its platform, version and, per parameter ID, the encoding type and a st
 
 This file also runs the UDP side (option-board link): it listens on 127.0.0.1:4004 and answers
 each datagram to its sender. sprite_serial.py runs the same unit over the serial links.
-    python3 stubs/sprite_unit.py [--table FILE] [--features N] [--host H] [--port P]
+    python3 stubs/sprite_unit.py [--table FILE] [--features N] [--version V] [--host H] [--port P]
 """
 import argparse
 import os
@@ -191,8 +191,9 @@ def load_table(path):
 class SpriteUnit:
     """The unit's own state and its answers; handle() takes raw bytes and returns replies."""
 
-    def __init__(self, table=DEFAULT_TABLE, features=0x001F, log=None):
+    def __init__(self, table=DEFAULT_TABLE, features=0x001F, log=None, version=None):
         self.platform, self.version, self.params = load_table(table)
+        self.version = version or self.version
         self.saved = {k: v[1] for k, v in self.params.items()}
         self.features = features
         self.commissioned = False
@@ -322,6 +323,8 @@ def unit_args(description):
     p.add_argument('--table', default=DEFAULT_TABLE, help='parameter table of the firmware version')
     p.add_argument('--features', type=lambda s: int(s, 0), default=0x001F,
                    help='feature bits the unit reports (default 0x1F, all: demo mode)')
+    p.add_argument('--version', help='firmware version to report instead of the table\'s (e.g. 0.2.24 for '
+                   'the commissioning path of firmware before 0.2.29)')
     p.add_argument('--quiet', action='store_true')
     return p
 
@@ -340,7 +343,7 @@ def main():
     p.add_argument('--port', type=int, default=4004)
     a = p.parse_args()
     log = make_log(a.quiet, 'sprite-udp')
-    unit = SpriteUnit(a.table, a.features, log)
+    unit = SpriteUnit(a.table, a.features, log, a.version)
     sock = socket.socket(socket.AF_INET, socket.SOCK_DGRAM)
     sock.bind((a.host, a.port))
     log('Sprite %s %s on udp %s:%d' % (unit.platform, unit.version, a.host, a.port))
