@@ -28,8 +28,8 @@ namespace Nordafen.Tests.PointPerfect
         [Fact]
         public void SettingsWindowLoadsAndSavesAProfile()
         {
-            Core.Properties = new ApplicationProperties(false, "TruPrecisionTests", false);
-            Core.Settings = ArgSettings.Parse(new string[0]);
+            Nordafen.Common.Core.Core.Properties = new ApplicationProperties(false, "TruPrecisionTests", false);
+            Nordafen.Common.Core.Core.Settings = ArgSettings.Parse(new string[0]);
             var expected = BaseProfile();
             Directory.CreateDirectory(AC.ConfigurationFolder);
             CPU.ConfigFileName = AC.DefaultConfigFilename;
@@ -46,7 +46,7 @@ namespace Nordafen.Tests.PointPerfect
             }
             finally
             {
-                Directory.Delete(Core.UserDataFolder, true);
+                Directory.Delete(Nordafen.Common.Core.Core.UserDataFolder, true);
             }
         }
 
