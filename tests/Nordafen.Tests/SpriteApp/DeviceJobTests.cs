@@ -58,14 +58,13 @@ namespace Nordafen.Tests.SpriteApp
         public void InfoShowsVersionAndEsn()
         {
             var unit = Unit();
-            var info = new InfoDialog();
+            var info = Harness.Ui(() => { var d = new InfoDialog(); d.Show(); return d; });
             try
             {
-                info.Show();
-                Assert.True(Harness.Pump(() => info.Controls[0].Text != "Reading...", 10000));
-                Assert.Equal("Sprite Version: 0.2.35\nESN: 4001234567", info.Controls[0].Text);
+                Assert.True(Harness.Pump(() => Harness.Ui(() => info.Controls[0].Text) != "Reading...", 10000));
+                Assert.Equal("Sprite Version: 0.2.35\nESN: 4001234567", Harness.Ui(() => info.Controls[0].Text));
             }
-            finally { info.Close(); Harness.Stop(unit); }
+            finally { Harness.Ui(() => info.Close()); Harness.Stop(unit); }
         }
 
         [Fact]
@@ -74,8 +73,8 @@ namespace Nordafen.Tests.SpriteApp
             var unit = Unit();
             try
             {
-                string error;
-                Assert.True(IOManager.ReadFromFile(Harness.Data("unit.spr"), out error), error);
+                string error = null;
+                Assert.True(Harness.Ui(() => IOManager.ReadFromFile(Harness.Data("unit.spr"), out error)), error);
                 var m = Harness.Run(IOManager.GetOrientation);
                 Assert.True(m.Result, m.Message);
                 // x 10, y -10, roll 1 packed 0x00XXYYRR
@@ -92,38 +91,40 @@ namespace Nordafen.Tests.SpriteApp
             File.Delete(csv);
             try
             {
-                using (var sid = new SystemIdDialog())
+                var sid = Harness.Ui(() => { var d = new SystemIdDialog(); d.Show(); return d; });
+                var getNew = (Button)Harness.Ui(() => Harness.Find(sid, "_getNewButton"));
+                Assert.True(Harness.Pump(() => Harness.Ui(() => getNew.Enabled), 10000));
+                string pending = Harness.Ui(() =>
                 {
-                    sid.Show();
-                    var getNew = Harness.Find(sid, "_getNewButton");
-                    Assert.True(Harness.Pump(() => getNew.Enabled, 10000));
                     Harness.Find(sid, "_customerIdTextBox").Text = "1234";
                     ((ComboBox)Harness.Find(sid, "_featuresComboBox")).SelectedIndex = 4;
-                    ((Button)getNew).PerformClick();
-                    string pending = Harness.Find(sid, "_pendingSystemIdTextBox").Text;
-                    Assert.Equal(96, pending.Length);
-                    Assert.StartsWith("81", pending);
+                    getNew.PerformClick();
+                    string id = Harness.Find(sid, "_pendingSystemIdTextBox").Text;
                     Harness.Find(sid, "_keyRequestFileSelector").Text = csv;
                     ((Button)Harness.Find(sid, "_requestAuthKeyButton")).PerformClick();
-
-                    var rows = File.ReadAllLines(csv);
-                    Assert.Equal("Timestamp,Radio ESN,System ID,Authentication Key", rows[0]);
-                    var row = rows[1].Split(',');
-                    Assert.StartsWith("01", row[1]);
-                    Assert.Equal(pending, row[2]);
                     sid.Close();
-                }
-                using (var com = new CommissionDialog())
+                    return id;
+                });
+                Assert.Equal(96, pending.Length);
+                Assert.StartsWith("81", pending);
+                var rows = File.ReadAllLines(csv);
+                Assert.Equal("Timestamp,Radio ESN,System ID,Authentication Key", rows[0]);
+                var row = rows[1].Split(',');
+                Assert.StartsWith("01", row[1]);
+                Assert.Equal(pending, row[2]);
+
+                var com = Harness.Ui(() => { var d = new CommissionDialog(); d.Show(); return d; });
+                var write = (Button)Harness.Ui(() => Harness.Find(com, "_writeAuthKeyButton"));
+                Assert.True(Harness.Pump(() => Harness.Ui(() => write.Enabled), 10000));
+                string status = Harness.Ui(() =>
                 {
-                    com.Show();
-                    var write = Harness.Find(com, "_writeAuthKeyButton");
-                    Assert.True(Harness.Pump(() => write.Enabled, 10000));
                     Harness.Find(com, "_authKeyTextBox").Text = new string('5', 48);
-                    ((Button)write).PerformClick();
-                    Assert.Equal("Failed to commission the Sprite: The authentication key given is invalid.",
-                        Harness.Find(com, "_statusLabel").Text);
+                    write.PerformClick();
+                    string text = Harness.Find(com, "_statusLabel").Text;
                     com.Close();
-                }
+                    return text;
+                });
+                Assert.Equal("Failed to commission the Sprite: The authentication key given is invalid.", status);
             }
             finally { File.Delete(csv); Harness.Stop(unit); }
         }
@@ -146,8 +147,8 @@ namespace Nordafen.Tests.SpriteApp
         {
             Harness.Start();
             AppSettings.ReadPlatform = platform;
-            AppSettings.ComPort = 41;
-            var unit = Harness.StandIn("sprite_serial.py", string.Format("--link {0} --com 41 --dir \"{1}\" --table \"{2}\"",
+            AppSettings.ComPort = 47;
+            var unit = Harness.StandIn("sprite_serial.py", string.Format("--link {0} --com 47 --dir \"{1}\" --table \"{2}\"",
                 link, Environment.CurrentDirectory, Harness.Root + "/stubs/sprite_unit/" + table + ".txt"));
             try
             {
@@ -160,15 +161,14 @@ namespace Nordafen.Tests.SpriteApp
                 var address = platform == SpritePlatform.Cas ? MainForm.ParameterSet.Get(new ParameterId((uint)PType.STA_ADDRESS, 0)) : null;
                 if (address != null)
                     address.Value = new DataUnion { UInt = 100 };
-                using (Harness.WhenShown("Parameter Conflict Warning", f =>
+                var answer = Harness.WhenShown("Parameter Conflict Warning", f =>
                 {
                     asked = f.Text;
                     f.Controls.Find("_overwriteButton", true).Cast<Button>().Single().PerformClick();
-                }))
-                {
-                    Harness.Pump(() => false, 300);
-                    m = Harness.Run(IOManager.WriteToSprite);
-                }
+                });
+                Harness.Pump(() => false, 300);
+                m = Harness.Run(IOManager.WriteToSprite);
+                Harness.Ui(() => answer.Dispose());
                 Assert.True(m.Result, m.Message);
 
                 if (address != null)

@@ -20,15 +20,15 @@ namespace Nordafen.Tests.SpriteApp
         public void OpenThenSaveGivesTheSameFile()
         {
             Harness.Start();
-            string error, saved = Path.GetTempFileName();
+            string error = null, saved = Path.GetTempFileName();
             try
             {
-                Assert.True(IOManager.ReadFromFile(Harness.Data("unit.spr"), out error), error);
+                Assert.True(Harness.Ui(() => IOManager.ReadFromFile(Harness.Data("unit.spr"), out error)), error);
                 Harness.Pump(() => false, 500);
                 Assert.Equal(SpritePlatform.Gob, MainForm.ParameterSet.Platform);
                 Assert.Equal("0.2.35", MainForm.ParameterSet.Version.ToString());
 
-                Assert.True(IOManager.WriteToFile(saved, out error), error);
+                Assert.True(Harness.Ui(() => IOManager.WriteToFile(saved, out error)), error);
                 Assert.Equal(Body(Harness.Data("unit.spr")), Body(saved));
             }
             finally { File.Delete(saved); }
@@ -41,11 +41,11 @@ namespace Nordafen.Tests.SpriteApp
         public void WrongFileIsRefused(string from, string to, string message)
         {
             Harness.Start();
-            string error, file = Path.GetTempFileName();
+            string error = null, file = Path.GetTempFileName();
             try
             {
                 File.WriteAllText(file, File.ReadAllText(Harness.Data("unit.spr")).Replace(from, to));
-                Assert.False(IOManager.ReadFromFile(file, out error));
+                Assert.False(Harness.Ui(() => IOManager.ReadFromFile(file, out error)));
                 Assert.StartsWith(message, error);
             }
             finally { File.Delete(file); }
@@ -55,16 +55,16 @@ namespace Nordafen.Tests.SpriteApp
         public void SaveRefusesAnInvalidValue()
         {
             Harness.Start();
-            string error;
-            Assert.True(IOManager.ReadFromFile(Harness.Data("unit.spr"), out error), error);
+            string error = null;
+            Assert.True(Harness.Ui(() => IOManager.ReadFromFile(Harness.Data("unit.spr"), out error)), error);
             Harness.Pump(() => false, 500);
             // The user types a value that is no number into Suspend Time (PTT).
             var box = MainForm.ParameterSet.Get(new ParameterId(0x25, 2)).Control.Controls.OfType<TextBox>().First();
-            box.Text = "soon";
-            Assert.False(IOManager.WriteToFile(Path.GetTempFileName(), out error));
+            Harness.Ui(() => box.Text = "soon");
+            Assert.False(Harness.Ui(() => IOManager.WriteToFile(Path.GetTempFileName(), out error)));
             Assert.Equal("Could not validate control values", error);
             Assert.Contains("Suspend Time", Harness.CloseWindow("Validation Error"));
-            box.Text = "0";
+            Harness.Ui(() => box.Text = "0");
         }
 
         [Fact]

@@ -48,31 +48,39 @@ namespace Nordafen.Tests.SpriteApp
         static MainForm _form;
 
         /// <summary>
-        /// The shown main window, as Program.Main starts it; one for all tests, as in the program
-        /// (ParameterSet caches the last set together with its controls).
+        /// The shown main window on its own UI thread, as Program.Main runs it; one for all tests,
+        /// as in the program (ParameterSet caches the last set together with its controls).
         /// </summary>
         public static MainForm Start()
         {
             if (_form == null)
             {
-                Nordafen.Common.Core.Core.Properties = new ApplicationProperties(false, "Sprite Configurator Tests");
-                Nordafen.Common.Core.Core.Settings = ArgSettings.Parse(new string[0]);
-                _form = new MainForm();
-                _form.Show();
+                var shown = new ManualResetEvent(false);
+                var ui = new Thread(() =>
+                {
+                    Nordafen.Common.Core.Core.Properties = new ApplicationProperties(false, "Sprite Configurator Tests");
+                    Nordafen.Common.Core.Core.Settings = ArgSettings.Parse(new string[0]);
+                    var form = new MainForm();
+                    form.Shown += (s, e) => { _form = form; shown.Set(); };
+                    Application.Run(form);
+                }) { IsBackground = true };
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.Start();
+                Assert.True(shown.WaitOne(30000), "main window did not open");
             }
-            Pump(() => false, 300);
             return _form;
         }
 
-        /// <summary>Runs the UI thread's queue until done() holds or the time is up.</summary>
+        /// <summary>Runs code on the UI thread, as the program's event handlers run.</summary>
+        public static T Ui<T>(Func<T> f) { return (T)_form.Invoke(f); }
+        public static void Ui(Action a) { _form.Invoke(a); }
+
+        /// <summary>Waits until done() holds or the time is up; the UI thread runs meanwhile.</summary>
         public static bool Pump(Func<bool> done, int millis)
         {
             DateTime stop = DateTime.Now.AddMilliseconds(millis);
             while (!done() && DateTime.Now < stop)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
+                Thread.Sleep(20);
             return done();
         }
 
@@ -82,7 +90,7 @@ namespace Nordafen.Tests.SpriteApp
         /// </summary>
         public static System.Windows.Forms.Timer WhenShown(string title, Action<Form> act)
         {
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            var timer = Ui(() => new System.Windows.Forms.Timer { Interval = 50 });
             timer.Tick += (s, e) =>
             {
                 var f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && x.Text.StartsWith(title));
@@ -90,7 +98,7 @@ namespace Nordafen.Tests.SpriteApp
                 timer.Stop();
                 act(f);
             };
-            timer.Start();
+            Ui(() => timer.Start());
             return timer;
         }
 
@@ -98,8 +106,9 @@ namespace Nordafen.Tests.SpriteApp
         public static string CloseWindow(string title)
         {
             string text = null;
-            using (WhenShown(title, f => { text = string.Join("\n", Texts(f)); f.Close(); }))
-                Pump(() => text != null, 10000);
+            var timer = WhenShown(title, f => { text = string.Join("\n", Texts(f)); f.Close(); });
+            Pump(() => text != null, 10000);
+            Ui(() => timer.Dispose());
             return text;
         }
 
@@ -139,11 +148,6 @@ namespace Nordafen.Tests.SpriteApp
             if (!p.HasExited) p.Kill();
             p.WaitForExit();
             p.Dispose();
-        }
-
-        public static T OpenForm<T>() where T : Form
-        {
-            return Application.OpenForms.OfType<T>().FirstOrDefault();
         }
 
         public static Control Find(Control parent, string name)
