@@ -56,16 +56,25 @@ namespace Nordafen.Tests.SpriteApp
             if (_form == null)
             {
                 var shown = new ManualResetEvent(false);
-                var ui = new Thread(() =>
+                Action open = () =>
                 {
                     Nordafen.Common.Core.Core.Properties = new ApplicationProperties(false, "Sprite Configurator Tests");
                     Nordafen.Common.Core.Core.Settings = ArgSettings.Parse(new string[0]);
                     var form = new MainForm();
                     form.Shown += (s, e) => { _form = form; shown.Set(); };
-                    Application.Run(form);
-                }) { IsBackground = true };
-                ui.SetApartmentState(ApartmentState.STA);
-                ui.Start();
+                    form.Show();
+                };
+                // Mono's WinForms keeps to one UI thread per process: a window another test left
+                // open lends its thread.
+                var host = Application.OpenForms.Cast<Form>().FirstOrDefault();
+                if (host != null)
+                    host.BeginInvoke(open);
+                else
+                {
+                    var ui = new Thread(() => { open(); Application.Run(); }) { IsBackground = true };
+                    ui.SetApartmentState(ApartmentState.STA);
+                    ui.Start();
+                }
                 Assert.True(shown.WaitOne(30000), "main window did not open");
             }
             return _form;
