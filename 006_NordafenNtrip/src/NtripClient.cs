@@ -174,8 +174,9 @@ namespace Nordafen.Ntrip
         }
 
         /// <summary>
-        /// Throws when connecting fails or the server answers anything but 200 OK; a source table
-        /// reply means the mount point is unknown. Returns normally on cancellation.
+        /// Throws when connecting fails, the server answers anything but 200 OK or it closes the
+        /// connection; a source table reply means the mount point is unknown. Returns normally on
+        /// cancellation.
         /// </summary>
         public async Task ListenToMountPoint(string mountPointName, bool sendNmea, CancellationToken ct)
         {
@@ -255,9 +256,8 @@ namespace Nordafen.Ntrip
                         }
                         else
                         {
-                            // A zero-byte read usually means the server closed the connection. The
-                            // loop keeps polling every 100 ms until cancelled.
-                            await Task.Delay(100, ct);
+                            // A zero-byte read means the server closed the connection.
+                            throw new System.IO.IOException("The NTRIP server closed the connection.");
                         }
                     }
                 }
