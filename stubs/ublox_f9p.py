@@ -442,7 +442,7 @@ class F9Receiver(Receiver):
                 del self.rx[:total]
                 self.correction_received()
                 if self.config.get(RXM_SPARTN_KEY):
-                    self.send(RXM, RXM_SPARTN, struct.pack('<BBHHH', 1, 2 << 1, 0, 0, tf >> 24 & 0x7F))
+                    self.send(RXM, RXM_SPARTN, struct.pack('<BBHHH', 1, 2 << 1, 0, 0, tf >> 17 & 0x7F))
             else:
                 del self.rx[:1]
 
@@ -451,7 +451,7 @@ class F9Receiver(Receiver):
         if len(self.rx) < 10:
             return None
         tf = struct.unpack_from('>I', self.rx, 0)[0]  # preamble 8, type 7, length 10, EAF 1, CRC type 2, CRC 4
-        length, eaf, crc_type = tf >> 14 & 0x3FF, tf >> 13 & 1, tf >> 11 & 3
+        length, eaf, crc_type = tf >> 7 & 0x3FF, tf >> 6 & 1, tf >> 4 & 3
         header = 4 + (6 if self.rx[4] & 0x08 else 4)  # subtype 4, time tag type 1, time tag 16/32, ids 11
         auth = 0
         if eaf:
@@ -484,7 +484,7 @@ class F9Receiver(Receiver):
             polls = {MON_VER: self.mon_ver}
         if not p and (cls, mid) in polls:
             self.send(cls, mid, polls[(cls, mid)]())
-        elif (cls, mid) == (RXM, RXM_SPARTNKEY):
+        elif (cls, mid) == (RXM, RXM_SPARTNKEY) and not self.on_d9s:
             self.keys_received(p)
         elif (cls, mid) == (CFG, CFG_VALSET):
             self.valset(p)
