@@ -24,54 +24,83 @@ namespace Nordafen.Tests.PointPerfect
     public class DeviceJobsCollection { }
 
     /// <summary>
-    /// PointPerfectViewer's device jobs through its modules, against the serial stand-ins in stubs/
-    /// (the run needs stubs/ptyshim.so preloaded, as .ci/run does).
+    /// Starts the stand-ins in stubs/ and drives PointPerfectViewer's modules as its CPU does (the run
+    /// needs stubs/ptyshim.so preloaded, as .ci/run does).
     /// </summary>
-    [Collection("PointPerfect device jobs")]
-    public class DeviceJobTests : IDisposable
+    public abstract class DeviceJobs : IDisposable
     {
-        private Process _standIn;
-        private StatusMessage _last;
+        private readonly List<Process> _standIns = new List<Process>();
+        protected StatusMessage _last;
 
-        public DeviceJobTests()
+        protected DeviceJobs()
         {
             Core.Properties = new ApplicationProperties(false, "TruPrecisionDeviceTests", false);
             Core.Settings = ArgSettings.Parse(new string[0]);
             CPU.Instance.Modules.Get<StatusModule>().StatusUpdates += m => _last = m;
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             CPU.M<DeviceManager>().Stop();
-            _standIn?.Kill();
-            _standIn?.WaitForExit();
+            foreach (var standIn in _standIns.Where(p => !p.HasExited))
+            {
+                standIn.Kill();
+                standIn.WaitForExit();
+            }
+            // The program keeps its loggers for good: they go with their folder, as at a new start.
+            var loggers = (IDictionary)typeof(Logging).GetField("_dailyLoggers", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            lock (loggers)
+            {
+                foreach (IDisposable logger in loggers.Values)
+                    logger.Dispose();
+                loggers.Clear();
+            }
             Directory.Delete(Core.UserDataFolder, true);
         }
 
-        private void Start(string standIn, int port, AntennaModel model, string arguments)
+        /// <summary>
+        /// Starts a stand-in from stubs/ in the working folder, its output going to the file named.
+        /// </summary>
+        protected Process StandIn(string script, string arguments, string output)
         {
             var stubs = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(stubs, "stubs")))
                 stubs = Path.GetDirectoryName(stubs.TrimEnd('/'));
+            File.Delete(output);
+            _standIns.Add(Process.Start(new ProcessStartInfo("sh", $"-c 'exec python3 -u {Path.Combine(stubs, "stubs", script)} {arguments} > {output}'") { UseShellExecute = false }));
+            return _standIns.Last();
+        }
+
+        /// <summary>
+        /// Starts a serial stand-in linked as COM{port} and returns a profile for it.
+        /// </summary>
+        protected Configuration Receiver(string standIn, int port, AntennaModel model, string arguments)
+        {
             File.Delete("COM" + port); // a link left by a killed stand-in may point at another pty
-            _standIn = Process.Start(new ProcessStartInfo("sh", $"-c 'exec python3 -u {Path.Combine(stubs, "stubs", standIn)} {port} . {arguments} > COM{port}.out'") { UseShellExecute = false });
+            StandIn(standIn, $"{port} . {arguments}", $"COM{port}.out");
             ProcessUntil(() => File.Exists("COM" + port), 10);
-            CPU.C = new Configuration { AntennaModel = model, EnableLogging = true, EnableSerialLog = true, EnableUbxLog = true, EnableNmeaLog = true, EnableRinexLog = true };
-            CPU.C.Serial.ComPort = port;
+            var configuration = new Configuration { AntennaModel = model, EnableLogging = true, EnableSerialLog = true, EnableUbxLog = true, EnableNmeaLog = true, EnableRinexLog = true };
+            configuration.Serial.ComPort = port;
+            return configuration;
+        }
+
+        protected void Start(string standIn, int port, AntennaModel model, string arguments, Action<Configuration> configure = null)
+        {
+            CPU.C = Receiver(standIn, port, model, arguments);
+            configure?.Invoke(CPU.C);
             CPU.M<DeviceManager>().Start();
         }
 
         /// <summary>
         /// Processes the modules as CPU's timer does until the condition holds.
         /// </summary>
-        private void ProcessUntil(Func<bool> done, int seconds = 30)
+        protected void ProcessUntil(Func<bool> done, int seconds = 30)
         {
             var end = DateTime.Now.AddSeconds(seconds);
             while (!done())
             {
                 Assert.True(DateTime.Now < end, "Timed out; status: " + string.Join(" | ", Descriptions()));
-                CPU.M<DeviceManager>().Process();
-                CPU.M<StatusModule>().Process();
+                CPU.Instance.Modules.Process();
                 Thread.Sleep(50);
             }
         }
@@ -80,15 +109,22 @@ namespace Nordafen.Tests.PointPerfect
         /// Runs a test off the test framework's context, so the device's continuations run on the pool as
         /// they would on the program's pumped UI thread, and none runs on the serial reader's thread.
         /// </summary>
-        private static void OnPool(Action test) => Task.Run(test).GetAwaiter().GetResult();
+        protected static void OnPool(Action test) => Task.Run(test).GetAwaiter().GetResult();
 
-        private string[] Descriptions() => _last?.StatusItems.Select(i => i.Description).ToArray() ?? new string[0];
+        protected string[] Descriptions() => _last?.StatusItems.Select(i => i.Description).ToArray() ?? new string[0];
+    }
 
+    /// <summary>
+    /// PointPerfectViewer's device jobs through its modules, against the serial stand-ins.
+    /// </summary>
+    [Collection("PointPerfect device jobs")]
+    public class DeviceJobTests : DeviceJobs
+    {
         [Fact]
         public void UbloxReceiverConnectsAnswersAddonPollsAndItsLogBecomesARouteMap() => OnPool(() =>
         {
             Start("ublox_f9p.py", 71, AntennaModel.TW5386, "--module ZED-F9R --uptime 60");
-            ProcessUntil(() => Descriptions().SequenceEqual(new[] { "Communicating with antenna on COM71.", "Valid GNSS fix." }));
+            ProcessUntil(() => Descriptions().SequenceEqual(new[] { "Communicating with antenna on COM71.", "Valid GNSS fix." }) && _last.GPSSignal.Quality.Contains("\n")); // and NAV-PVT's fix mode
             Assert.StartsWith("Autonomous Gnss Fix\n(3D", _last.GPSSignal.Quality);
             Assert.Equal(59.9139, _last.GPSSignal.Latitude.Value, 2);
 
