@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using Nordafen.Common.Core;
 using Nordafen.Ntrip;
 using Nordafen.Ublox.PointPerfect;
@@ -32,7 +31,7 @@ namespace Nordafen.Tests.PointPerfect
             _trusted.ForEach(File.Delete);
             if (_baseDomain != null)
             {
-                _base.Stop();
+                _base?.Stop();
                 AppDomain.Unload(_baseDomain);
             }
             base.Dispose();
@@ -59,7 +58,8 @@ namespace Nordafen.Tests.PointPerfect
         [Fact]
         public void PointPerfectKeysAndCorrectionsReachTheReceiverAndLbandKeysAreKept() => OnPool(() =>
         {
-            // A CA, the broker's certificate and the client's, made now; Mono trusts the CA as the README says.
+            // A CA, the broker's certificate and the client's, made now; Mono trusts the CA as the README
+            // says (cert-sync --user), and what that adds to the user's store is taken out afterwards.
             var trustStores = new[] { ".mono/certs/Trust", ".mono/new-certs/Trust" }
                 .Select(d => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), d)).ToList();
             var before = trustStores.Where(Directory.Exists).SelectMany(Directory.GetFiles).ToList();
@@ -104,33 +104,30 @@ namespace Nordafen.Tests.PointPerfect
             _base.Start(Path.GetFullPath("base.json"));
 
             Start("ublox_f9p.py", 77, AntennaModel.TW5386, "--uptime 60", c => c.Rtk = new Configuration.RtkConfiguration { Mode = RtkMode.Rover, ChannelName = channel });
-            ProcessUntil(() => Descriptions().Any(d => d.StartsWith("Receiving corrections.")), 45);
+            ProcessUntil(() => { _base.Process(); return Descriptions().Any(d => d.StartsWith("Receiving corrections.")); }, 45);
         });
     }
 
     /// <summary>
-    /// A second PointPerfectViewer (its own CPU and modules) in another application domain, its modules
-    /// processed every 50 ms as CPU's timer does.
+    /// A second PointPerfectViewer (its own CPU and modules) in another application domain.
     /// </summary>
     public class SecondProgram : MarshalByRefObject
     {
-        private volatile bool _running = true;
-        private Thread _timer;
-
         public void Start(string profile)
         {
             Core.Properties = new ApplicationProperties(false, "TruPrecisionSecondProgramTests", false);
             Core.Settings = ArgSettings.Parse(new string[0]);
             CPU.C = Configuration.Load(profile);
             CPU.M<DeviceManager>().Start();
-            _timer = new Thread(() => { while (_running) { CPU.Instance.Modules.Process(); Thread.Sleep(50); } });
-            _timer.Start();
         }
+
+        /// <summary>
+        /// Processes the modules once, as CPU's timer does.
+        /// </summary>
+        public void Process() => CPU.Instance.Modules.Process();
 
         public void Stop()
         {
-            _running = false;
-            _timer.Join();
             CPU.M<DeviceManager>().Stop();
             Directory.Delete(Core.UserDataFolder, true);
         }
