@@ -65,7 +65,7 @@ namespace Nordafen.Tests.PointPerfect
             var before = trustStores.Where(Directory.Exists).SelectMany(Directory.GetFiles).ToList();
             Directory.CreateDirectory("pki");
             File.WriteAllText("pki/make.sh", string.Join("\n", "exec > make.out 2>&1", "set -e",
-                "openssl req -x509 -newkey rsa:2048 -nodes -keyout ca.key -out ca.crt -days 1 -subj /CN=StandInCA",
+                $"openssl req -x509 -newkey rsa:2048 -nodes -keyout ca.key -out ca.crt -days 1 -subj /CN=StandInCA{Guid.NewGuid():N}",
                 "openssl req -newkey rsa:2048 -nodes -keyout server.key -out server.csr -subj /CN=localhost",
                 "echo subjectAltName=DNS:localhost > san",
                 "openssl x509 -req -in server.csr -CA ca.crt -CAkey ca.key -CAcreateserial -out server.crt -days 1 -extfile san",
