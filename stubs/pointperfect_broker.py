@@ -4,7 +4,8 @@ PointPerfectViewer (003 PointPerfectClient).
 
 TLS asks for a client certificate and accepts only one signed by --ca; the MQTT client ID must be the
 certificate's common name (else CONNACK 5, not authorized). It handles CONNECT/CONNACK,
-SUBSCRIBE/SUBACK (QoS 0 granted), PUBLISH, PINGREQ/PINGRESP and DISCONNECT, and drops a client
+SUBSCRIBE/SUBACK (QoS 0 granted, 0x80 for a topic it does not serve), PUBLISH to subscribers,
+PINGREQ/PINGRESP and DISCONNECT, and drops a client
 silent for 1.5 keep-alive periods. Its own data:
 - the SPARTN keys of each source (ip, Lb): a current key valid from the start of this GPS week and
   the next one from the next week, random at start; a subscription to /pp/ubx/0236/<source> gets
