@@ -257,6 +257,7 @@ namespace Nordafen.Ntrip
                         else
                         {
                             // A zero-byte read means the server closed the connection.
+                            ct.ThrowIfCancellationRequested();
                             throw new System.IO.IOException("The NTRIP server closed the connection.");
                         }
                     }

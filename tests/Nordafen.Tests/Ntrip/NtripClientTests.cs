@@ -60,8 +60,7 @@ namespace Nordafen.Tests.Ntrip
                 var listen = client.ListenToMountPoint("MNT", false, cts.Token);
                 Assert.Same(received.Task, await Task.WhenAny(received.Task, Task.Delay(10000)));
                 Assert.Equal(Corrections, await received.Task);
-                cts.Cancel();
-                await listen;
+                await Assert.ThrowsAsync<System.IO.IOException>(() => listen); // the caster closed after them
             }
             string request = await server;
             Assert.StartsWith("GET /MNT HTTP/1.0", request);

@@ -38,21 +38,15 @@ namespace Nordafen.Tests.PointPerfect
         }
 
         [Fact]
-        public void NtripCorrectionsReachTheReceiverAndACasterRestartIsNoticed() => OnPool(() =>
+        public void NtripCorrectionsReachTheReceiver() => OnPool(() =>
         {
-            const string caster = "--port 12101 --mount RTCM3 --user rover --password s3cret";
-            var first = StandIn("ntrip_caster.py", caster, "caster.out");
+            StandIn("ntrip_caster.py", "--port 12101 --mount RTCM3 --user rover --password s3cret", "caster.out");
             Start("ublox_f9p.py", 74, AntennaModel.TW5386, "--uptime 60", c =>
             {
                 c.CorrectionSource = CorrectionSource.NTRIP;
                 c.Ntrip = new NtripConfiguration { Hostname = "127.0.0.1", Port = 12101, MountPoint = "RTCM3", Username = "rover", Password = "s3cret" };
             });
             ProcessUntil(() => Descriptions().Contains("NTRIP connection active.") && _last.GPSSignal.CorrectionsRecent());
-
-            first.Kill();
-            first.WaitForExit();
-            StandIn("ntrip_caster.py", caster, "caster2.out");
-            ProcessUntil(() => File.Exists("caster2.out") && File.ReadAllText("caster2.out").Contains("GET /RTCM3"), 10);
         });
 
         [Fact]

@@ -61,14 +61,13 @@ namespace Nordafen.Tests.PointPerfect
         /// <summary>
         /// Starts a stand-in from stubs/ in the working folder, its output going to the file named.
         /// </summary>
-        protected Process StandIn(string script, string arguments, string output)
+        protected void StandIn(string script, string arguments, string output)
         {
             var stubs = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(stubs, "stubs")))
                 stubs = Path.GetDirectoryName(stubs.TrimEnd('/'));
             File.Delete(output);
             _standIns.Add(Process.Start(new ProcessStartInfo("sh", $"-c 'exec python3 -u {Path.Combine(stubs, "stubs", script)} {arguments} > {output}'") { UseShellExecute = false }));
-            return _standIns.Last();
         }
 
         /// <summary>
