@@ -5,11 +5,12 @@ It serves one mount point fed by its own reference station: each second every cl
 gets RTCM3 frames built from the station's position (1005 with its ECEF coordinates, then the MSM4
 headers of 1074/1084/1094/1124, as ublox_f9p.py builds them). A request is answered as a caster does:
 `GET /` or an unknown mount gets the source table (SOURCETABLE 200 OK ... ENDSOURCETABLE), wrong Basic
-credentials get `HTTP/1.0 401 Unauthorized`, the mount gets `ICY 200 OK` and then the stream. Request
-lines may end in LF or CRLF. GGA sentences the clients send are printed.
+credentials get `HTTP/1.0 401 Unauthorized`, the mount gets `ICY 200 OK` and then the stream. With
+--file the stream is that file's bytes instead (recorded RTCM3), 1024 a second, starting over at its end.
+Request lines may end in LF or CRLF. GGA sentences the clients send are printed.
 
 Usage: python3 ntrip_caster.py [--port 2101] [--mount MSM5] [--user USER --password PASS]
-       [--lat 59.91] [--lon 10.75] [--height 80]
+       [--lat 59.91] [--lon 10.75] [--height 80] [--file RTCM3FILE]
 """
 import argparse
 import base64
@@ -30,6 +31,7 @@ class Caster:
     def __init__(self, args):
         self.args = args
         self.position = ecef(args.lat, args.lon, args.height)
+        self.recorded = open(args.file, 'rb').read() if args.file else b''
 
     def source_table(self):
         a = self.args
@@ -61,6 +63,7 @@ class Caster:
                     return
             conn.sendall(b'ICY 200 OK\r\n\r\n')
             conn.settimeout(0)
+            offset = 0
             while True:
                 try:
                     data = conn.recv(4096)
@@ -70,8 +73,13 @@ class Caster:
                         print('%s: %s' % (peer, sentence), flush=True)
                 except BlockingIOError:
                     pass
+                if self.recorded:
+                    chunk = self.recorded[offset:offset + 1024]
+                    offset = (offset + 1024) % len(self.recorded)
+                else:
+                    chunk = station_frames(self.position)
                 try:
-                    conn.sendall(station_frames(self.position))
+                    conn.sendall(chunk)
                 except OSError:
                     return
                 time.sleep(1)
@@ -96,6 +104,7 @@ def main():
     parser.add_argument('--lat', type=float, default=59.9139)
     parser.add_argument('--lon', type=float, default=10.7522)
     parser.add_argument('--height', type=float, default=80.0)
+    parser.add_argument('--file', help='RTCM3 bytes to stream instead of the station\'s')
     try:
         Caster(parser.parse_args()).run()
     except KeyboardInterrupt:

@@ -4,8 +4,9 @@ PointPerfectViewer (003 PointPerfectClient).
 
 TLS asks for a client certificate and accepts only one signed by --ca; the MQTT client ID must be the
 certificate's common name (else CONNACK 5, not authorized). It handles CONNECT/CONNACK,
-SUBSCRIBE/SUBACK (QoS 0 granted, 0x80 for a topic it does not serve), PUBLISH to subscribers,
-PINGREQ/PINGRESP and DISCONNECT, and drops a client
+SUBSCRIBE/SUBACK (QoS 0 granted, 0x80 for a topic it does not serve), PUBLISH to subscribers (what a
+client publishes is relayed; on a key topic it becomes the keys given at subscription), PINGREQ/PINGRESP
+and DISCONNECT, and drops a client
 silent for 1.5 keep-alive periods. Its own data:
 - the SPARTN keys of each source (ip, Lb): a current key valid from the start of this GPS week and
   the next one from the next week, random at start; a subscription to /pp/ubx/0236/<source> gets
@@ -91,9 +92,18 @@ class Broker:
             sequence += 1
             message = spartn_ocb(sequence)
             with self.lock:
-                targets = [(t, s) for t, sessions in self.subscribers.items() for s in sessions]
+                targets = [(t, s) for t, sessions in self.subscribers.items() if not t.startswith('/pp/ubx/')
+                           for s in sessions]
             for topic, session in targets:
                 session.publish(topic, message)
+
+    def relay(self, topic, payload):
+        with self.lock:
+            if topic.startswith('/pp/ubx/0236/') and topic.split('/')[-1] in SOURCES:
+                self.keys[topic.split('/')[-1]] = payload
+            targets = list(self.subscribers.get(topic, ()))
+        for session in targets:
+            session.publish(topic, payload)
 
     def serve(self, context, conn, peer):
         try:
@@ -177,6 +187,14 @@ class Session:
             kind = header >> 4
             if kind == 8:  # SUBSCRIBE
                 self.subscribe(body)
+            elif kind == 3:  # PUBLISH
+                length = struct.unpack_from('>H', body, 0)[0]
+                topic, payload = body[2:2 + length].decode(), body[2 + length:]
+                if header >> 1 & 3:  # QoS 1: a packet ID, acknowledged (QoS 2 is not served)
+                    self.send(0x40, payload[:2])
+                    payload = payload[2:]
+                print('%s: published %d bytes to %s' % (self.peer, len(payload), topic), flush=True)
+                self.broker.relay(topic, payload)
             elif kind == 12:  # PINGREQ
                 self.send(0xD0, b'')
             elif kind == 14:  # DISCONNECT
@@ -193,11 +211,11 @@ class Session:
         self.send(0x90, packet_id + bytes(granted))
         for topic, code in zip(topics, granted):
             print('%s: subscribed to %s%s' % (self.peer, topic, ' (refused)' if code else ''), flush=True)
-            if code == 0 and topic.startswith('/pp/ubx/0236/'):
-                self.publish(topic, self.broker.keys[topic.split('/')[-1]])
-            elif code == 0:
+            if code == 0:
                 with self.broker.lock:
                     self.broker.subscribers.setdefault(topic, set()).add(self)
+            if code == 0 and topic.startswith('/pp/ubx/0236/'):
+                self.publish(topic, self.broker.keys[topic.split('/')[-1]])
 
 
 def main():

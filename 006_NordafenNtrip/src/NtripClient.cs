@@ -199,8 +199,7 @@ namespace Nordafen.Ntrip
                 var bytesRead = await stream.ReadAsync(_readBuffer, 0, _readBuffer.Length, ct);
                 var rawResponse = Encoding.UTF8.GetString(_readBuffer, 0, bytesRead);
 
-                // The status is checked only in the first read, so any correction bytes that
-                // arrive with the header are dropped.
+                // The status is checked only in the first read.
                 if (rawResponse.Contains("SOURCETABLE") || rawResponse.Contains("404 Not Found"))
                 {
                     throw new Exception("Mount point does not exist");
@@ -219,6 +218,13 @@ namespace Nordafen.Ntrip
                 try
                 {
                     IsConnected = true;
+
+                    // Correction bytes that arrive with the reply's header are passed on. The
+                    // header is ASCII, so its character count is its byte count.
+                    var headerEnd = rawResponse.IndexOf("\r\n\r\n", StringComparison.Ordinal);
+                    var dataStart = headerEnd >= 0 ? headerEnd + 4 : rawResponse.IndexOf("\r\n", StringComparison.Ordinal) + 2;
+                    if (dataStart > 1 && dataStart < bytesRead)
+                        CorrectionMessage?.Invoke(_readBuffer.SubArray(dataStart, bytesRead - dataStart));
 
                     // Starting with the current time makes the first GGA go out on the first pass,
                     // once a position exists.

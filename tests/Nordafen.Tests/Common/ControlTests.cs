@@ -10,9 +10,23 @@ using Nordafen.Common.Controls;
 using Nordafen.Common.GUI;
 using Nordafen.Common.Utility;
 using Xunit;
+using Xunit.Abstractions;
+
+[assembly: TestCollectionOrderer("Nordafen.Tests.Common.WinFormsFirst", "Nordafen.Tests")]
 
 namespace Nordafen.Tests.Common
 {
+    /// <summary>
+    /// Runs the WinForms collection before the others: under Mono a modal dialog on the test thread
+    /// hangs once another thread (a program window's, as the SpriteConfigurator tests start) has run
+    /// a message loop.
+    /// </summary>
+    public class WinFormsFirst : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections) =>
+            collections.OrderBy(c => c.DisplayName == "WinForms" ? 0 : 1);
+    }
+
     [Flags]
     public enum Modes : uint { Gps = 1, Glonass = 2, Galileo = 4 }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -13,8 +14,8 @@ namespace Nordafen.Tests.Ntrip
     {
         private static readonly byte[] Corrections = { 0xD3, 0x00, 0x01, 0x42, 0x11, 0x22, 0x33 };
 
-        /// <summary>Caster on loopback: answers one request with the reply, then (for 200) the corrections once the client is in.</summary>
-        private static async Task<string> Serve(TcpListener listener, string reply, Task clientReady)
+        /// <summary>Caster on loopback: answers one request with the reply (and for 200 the corrections in the same write), then closes.</summary>
+        private static async Task<string> Serve(TcpListener listener, string reply)
         {
             using (var socket = await listener.AcceptTcpClientAsync())
             {
@@ -24,12 +25,9 @@ namespace Nordafen.Tests.Ntrip
                 while (!request.Replace("\r", "").Contains("\n\n"))
                     request += Encoding.ASCII.GetString(buffer, 0, await stream.ReadAsync(buffer, 0, buffer.Length));
                 var bytes = Encoding.ASCII.GetBytes(reply);
+                if (reply.Contains("200 OK"))
+                    bytes = bytes.Concat(Corrections).ToArray();
                 await stream.WriteAsync(bytes, 0, bytes.Length);
-                if (clientReady != null)
-                {
-                    await clientReady;
-                    await stream.WriteAsync(Corrections, 0, Corrections.Length);
-                }
                 return request;
             }
         }
@@ -47,21 +45,16 @@ namespace Nordafen.Tests.Ntrip
         }
 
         [Fact]
-        public async Task CorrectionBytesArriveAfter200()
+        public async Task CorrectionBytesThatComeWithThe200ArriveAndACasterCloseEndsTheSession()
         {
             var (client, listener) = Start();
-            var ready = new TaskCompletionSource<bool>();
             var received = new TaskCompletionSource<byte[]>();
-            client.DebugMessage += m => { if (m.StartsWith("Sucessfully connected")) ready.TrySetResult(true); };
             client.CorrectionMessage += b => received.TrySetResult(b);
-            var server = Serve(listener, "ICY 200 OK\r\n\r\n", ready.Task);
-            using (var cts = new CancellationTokenSource(10000))
-            {
-                var listen = client.ListenToMountPoint("MNT", false, cts.Token);
-                Assert.Same(received.Task, await Task.WhenAny(received.Task, Task.Delay(10000)));
-                Assert.Equal(Corrections, await received.Task);
-                await Assert.ThrowsAsync<System.IO.IOException>(() => listen); // the caster closed after them
-            }
+            var server = Serve(listener, "ICY 200 OK\r\n\r\n");
+            var listen = client.ListenToMountPoint("MNT", false, CancellationToken.None);
+            Assert.Same(received.Task, await Task.WhenAny(received.Task, Task.Delay(10000)));
+            Assert.Equal(Corrections, await received.Task);
+            await Assert.ThrowsAsync<System.IO.IOException>(() => listen);
             string request = await server;
             Assert.StartsWith("GET /MNT HTTP/1.0", request);
             Assert.Contains("Authorization: Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("user:pw")), request);
@@ -69,10 +62,28 @@ namespace Nordafen.Tests.Ntrip
         }
 
         [Fact]
+        public async Task TheClientReconnectsAfterTheCasterDrops()
+        {
+            var (client, listener) = Start();
+            int received = 0;
+            client.CorrectionMessage += b => Interlocked.Increment(ref received);
+            await client.Start();
+            await Serve(listener, "ICY 200 OK\r\n\r\n");
+            var second = listener.AcceptTcpClientAsync();
+            Assert.Same(second, await Task.WhenAny(second, Task.Delay(10000)));
+            Assert.False(client.IsConnected);
+            Assert.Equal("The NTRIP server closed the connection.", client.LastError);
+            Assert.Equal(1, received);
+            second.Result.Close();
+            await client.Stop();
+            listener.Stop();
+        }
+
+        [Fact]
         public async Task Unauthorized401Throws()
         {
             var (client, listener) = Start();
-            var server = Serve(listener, "HTTP/1.0 401 Unauthorized\r\n\r\n", null);
+            var server = Serve(listener, "HTTP/1.0 401 Unauthorized\r\n\r\n");
             var ex = await Assert.ThrowsAsync<Exception>(() => client.ListenToMountPoint("MNT", false, CancellationToken.None));
             Assert.Equal("Unauthorized request", ex.Message);
             await server;

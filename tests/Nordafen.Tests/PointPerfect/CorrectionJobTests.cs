@@ -65,6 +65,7 @@ namespace Nordafen.Tests.PointPerfect
                 "openssl x509 -req -in server.csr -CA ca.crt -CAkey ca.key -CAcreateserial -out server.crt -days 1 -extfile san",
                 "openssl req -newkey rsa:2048 -nodes -keyout client.key -out client.csr -subj /CN=TruPrecisionTest",
                 "openssl x509 -req -in client.csr -CA ca.crt -CAkey ca.key -CAcreateserial -out client.crt -days 1",
+                "openssl req -x509 -newkey rsa:2048 -nodes -keyout bad.key -out bad.crt -days 1 -subj /CN=TruPrecisionTest",
                 "cert-sync --user ca.crt"));
             using (var make = Process.Start(new ProcessStartInfo("sh", "make.sh") { UseShellExecute = false, WorkingDirectory = "pki" }))
                 Assert.True(make.WaitForExit(30000) && make.ExitCode == 0, File.ReadAllText("pki/make.out"));
@@ -83,6 +84,14 @@ namespace Nordafen.Tests.PointPerfect
             var kept = (UbxRxmSpartnKey)UbloxMessage.Parse(File.ReadAllBytes(AC.OfflineLbandKeysFilename));
             Assert.Equal(2, held.Keys.Count);
             Assert.Equal(kept.Keys.Select(k => Convert.ToBase64String(k.Data)), held.Keys.Select(k => Convert.ToBase64String(k.Data)));
+
+            // A certificate that the service's CA did not sign: the status tells of the failed authentication.
+            CPU.M<DeviceManager>().Stop();
+            File.Delete(AC.OfflineLbandKeysFilename);
+            CPU.C.PointPerfect.ClientCert = File.ReadAllText("pki/bad.crt");
+            CPU.C.PointPerfect.ClientKey = File.ReadAllText("pki/bad.key");
+            CPU.M<DeviceManager>().Start();
+            ProcessUntil(() => Descriptions().Contains("Failed to authenticate with PointPerfect server."), 40);
         });
 
         [Fact]
