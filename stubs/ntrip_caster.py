@@ -18,12 +18,12 @@ import socket
 import threading
 import time
 
-from ublox_f9p import ecef, rtcm_frame, rtcm_payload
+from ublox_f9p import ecef, gps_seconds, rtcm_frame, rtcm_payload
 
 
 def station_frames(position, station=7):
     """RTCM3 frames of one epoch of the reference station."""
-    tow_ms = int((time.time() - 315964800 + 18) * 1000) % 604800000  # GPS time of week
+    tow_ms = int(gps_seconds() * 1000) % 604800000  # GPS time of week
     return b''.join(rtcm_frame(rtcm_payload(n, station, position, tow_ms)) for n in (1005, 1074, 1084, 1094, 1124))
 
 

@@ -26,21 +26,16 @@ import struct
 import threading
 import time
 
-from ublox_f9p import crc24q
+from ublox_f9p import crc24q, gps_seconds, spartn_key_payload
 from ublox_m8 import frame
 
 SOURCES, REGIONS = ('ip', 'Lb'), ('us', 'eu', 'au', 'kr')
 WEEK = 604800
 
 
-def gps_seconds():
-    return time.time() - 315964800 + 18
-
-
 def key_frame(keys):
     """UBX RXM-SPARTNKEY (02 36) with (valid-from week, time of week, key) entries."""
-    infos = b''.join(struct.pack('<BBHI', 0, len(k), week, tow) for week, tow, k in keys)
-    return frame(0x02, 0x36, struct.pack('<BB2s', 1, len(keys), b'') + infos + b''.join(k for _, _, k in keys))
+    return frame(0x02, 0x36, spartn_key_payload(keys))
 
 
 def spartn_ocb(sequence):

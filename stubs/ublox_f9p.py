@@ -65,6 +65,17 @@ def key_size(key):
     return {1: 1, 2: 1, 3: 2, 4: 4, 5: 8}[key >> 28 & 7]
 
 
+def gps_seconds(now=None):
+    """Seconds since the GPS epoch, in GPS time (UTC plus the leap seconds)."""
+    return ((now or datetime.now(timezone.utc)) - GPS_EPOCH).total_seconds() + LEAP_SECONDS
+
+
+def spartn_key_payload(keys):
+    """UBX RXM-SPARTNKEY payload with (valid-from week, time of week, key) entries."""
+    infos = b''.join(struct.pack('<BBHI', 0, len(k), week, tow) for week, tow, k in keys)
+    return struct.pack('<BB2s', 1, len(keys), b'') + infos + b''.join(k for _, _, k in keys)
+
+
 def ecef(lat, lon, height):
     la, lo = math.radians(lat), math.radians(lon)
     n = WGS84_A / math.sqrt(1 - WGS84_E2 * math.sin(la) ** 2)
@@ -199,7 +210,7 @@ class F9Receiver(Receiver):
 
     def gps_time(self):
         now = datetime.now(timezone.utc)
-        seconds = (now - GPS_EPOCH).total_seconds() + LEAP_SECONDS
+        seconds = gps_seconds(now)
         return now, int(seconds // 604800), seconds % 604800
 
     def itow(self):
@@ -385,9 +396,7 @@ class F9Receiver(Receiver):
                            len(sensors)) + body
 
     def spartn_keys(self):
-        head = struct.pack('<BB2s', 1, len(self.keys), b'')
-        infos = b''.join(struct.pack('<BBHI', 0, len(k), week, tow) for week, tow, k in self.keys)
-        return head + infos + b''.join(k for _, _, k in self.keys)
+        return spartn_key_payload(self.keys)
 
     def rawx(self):
         _, week, tow = self.gps_time()
