@@ -253,7 +253,7 @@ namespace UbloxConfigurator
                 }
                 catch (Exception e)
                 {
-                    MyMessageBox.Show("Invalid Values", gc.Title + "\n\n" + e.Message, false, "OK", "Cancel", false, null, MyMessageBox.Image.Warning, false);
+                    MyMessageBox.Show("Invalid Values", gc.Title + "\n\n" + e.Message, false, "OK", "Cancel", false, null, MyMessageBox.Image.ExclamationTriangle, false);
                     return false;
                 }
             }
@@ -278,7 +278,7 @@ namespace UbloxConfigurator
                 }
                 catch (Exception e1)
                 {
-                    MyMessageBox.Show("Configuration Error", "The configuration failed to load from the file: " + e1.Message, false, "OK", "Cancel", false, null, MyMessageBox.Image.Warning, false);
+                    MyMessageBox.Show("Configuration Error", "The configuration failed to load from the file: " + e1.Message, false, "OK", "Cancel", false, null, MyMessageBox.Image.ExclamationTriangle, false);
                 }
             }
         }
@@ -301,7 +301,7 @@ namespace UbloxConfigurator
                 }
                 catch (Exception e1)
                 {
-                    MyMessageBox.Show("Configuration Error", "The configuration could not be saved: " + e1.Message, false, "OK", "Cancel", false, null, MyMessageBox.Image.Warning, false);
+                    MyMessageBox.Show("Configuration Error", "The configuration could not be saved: " + e1.Message, false, "OK", "Cancel", false, null, MyMessageBox.Image.ExclamationTriangle, false);
                 }
             }
         }

@@ -119,7 +119,7 @@ namespace SpriteConfigurator {
         }
         /// <summary>
         /// Transaction IDs count up from 1 each time the sequence is enumerated. With newer
-        /// firmware the radio ESN comes through the Sprite as AssignedLCN; older firmware gets it
+        /// firmware the radio ESN is asked of the Sprite as RADIO_ESN; older firmware gets it
         /// over XCMP instead.
         /// </summary>
         public IEnumerable<SpriteMessage> SpriteRequests {

@@ -32,4 +32,4 @@ private void OnShutdown() { Modules.Shutdown(false); _settings.HasRunOnce = true
 /// </summary>
 public static void Invoke(Action action) { if (Form != null && Form.InvokeRequired) Form.BeginInvoke(action); else action(); }
 public static void DisplayError(string message) { MyMessageBox.Show("", message, false, "OK", "Cancel", false, null, MyMessageBox.Image.Error, true); }
-public static void DisplayInfo(string message, bool error = false) { MyMessageBox.Show("", message, false, "OK", "Cancel", false, null, error ? MyMessageBox.Image.Error : MyMessageBox.Image.Info, true); } } }
+public static void DisplayInfo(string message, bool error = false) { MyMessageBox.Show("", message, false, "OK", "Cancel", false, null, error ? MyMessageBox.Image.Error : MyMessageBox.Image.Information, true); } } }

@@ -17,7 +17,7 @@ namespace Nordafen.Common.Controls
       : base(displayName, description, "")
     {
       _segmentLabel.Location = new System.Drawing.Point(345, 11);
-      _segmentLabel.Size = new System.Drawing.Size(180, 13);
+      _segmentLabel.AutoSize = true;
       Controls.Add(_segmentLabel);
       _value = empty;
       ShowSegment();

@@ -33,7 +33,7 @@ namespace Nordafen.Common.ParseFormat
                     {
                         buffer.Append('"'); // append a single quote char
                     }
-                    wasQuote = true;
+                    wasQuote = !wasQuote;
                 }
                 else if (inQuote)
                 {

@@ -138,8 +138,8 @@ namespace Nordafen.Ublox.Protocol
             RelativeEastPosition = PayloadReader.ReadS32(buffer, ref ix) * 0.01;
             RelativeDownPosition = PayloadReader.ReadS32(buffer, ref ix) * 0.01;
             RelativePositionLength = PayloadReader.ReadS32(buffer, ref ix) * 0.01;
-            // Heading is stored as the raw integer with no scaling applied.
-            RelativePositionHeading = PayloadReader.ReadS32(buffer, ref ix);
+            // Heading is in 1e-5 degrees. A raw value of 4930205 gives 49.30205 deg.
+            RelativePositionHeading = PayloadReader.ReadS32(buffer, ref ix) * 1e-5;
 
             PayloadReader.Reserved(buffer, ref ix, 4);
 

@@ -103,7 +103,7 @@ public partial class AnalysisForm : Form {
 					if(t.Exception != null) {
 						// Failures come wrapped in an AggregateException; the innermost message is
 						// shown and the dialog is reset for another try.
-						MyMessageBox.Show("Error", MyExt.InnerMostException(t.Exception).Message, false, "OK", "Cancel", false, null, MyMessageBox.Image.Warning);
+						MyMessageBox.Show("Error", MyExt.InnerMostException(t.Exception).Message, false, "OK", "Cancel", false, null, MyMessageBox.Image.Exclamation);
 						_okButton.Enabled = true;
 						_progressBar.Value = 0;
 					}
@@ -117,7 +117,7 @@ public partial class AnalysisForm : Form {
 
 		}
 		catch(Exception ex) {
-			MyMessageBox.Show("Error", ex.Message, false, "OK", "Cancel", false, null, MyMessageBox.Image.Warning);
+			MyMessageBox.Show("Error", ex.Message, false, "OK", "Cancel", false, null, MyMessageBox.Image.Exclamation);
 		}
 	}
 

@@ -77,6 +77,7 @@ namespace Nordafen.Tests.Common
 
             Assert.Equal(new[] { "a,b", "c\"d", "" }, CSVFormat.Split("\"a,b\",\"c\"\"d\","));
             Assert.Equal(new[] { "a,b", "c\"d", "e" }, CSVFormat.Split(CSVFormat.Join("a,b", "c\"d", "e")));
+            Assert.Equal(new[] { "say \"hi\"" }, CSVFormat.Split("\"say \"\"hi\"\"\""));
 
             Assert.Equal("00017F80FF102030", data.ToHexString());
             Assert.Equal(data, "00017f80ff102030".ToBytesFromHex());

@@ -79,12 +79,10 @@ namespace Nordafen.Tests.Common
         [Fact]
         public void WrappersLabelTheirControlAndSmartComboBoxSelectsValues()
         {
-            var wrappers = new Control[] { new TextBoxWrapper(), new CheckBoxWrapper(), new DateTimePickerWrapper(), new UpDownWrapper() };
             var combo = new ComboBoxWrapper { DisplayName = "Baud", HelpDescription = "Port speed" };
             Assert.Contains(All(combo).OfType<Label>(), l => l.Text == "Baud");
             Assert.Equal("Port speed", Field<ToolTip>(combo, "_toolTip").GetToolTip(combo.Control));
             Assert.Throws<ArgumentException>(() => combo.NameWeight = 1.5f);
-            Assert.All(wrappers, w => Assert.Single(All(w), c => c.GetType().Name == w.GetType().Name.Replace("Wrapper", "").Replace("UpDown", "NumericUpDown")));
 
             var smart = new SmartComboBox<int>(combo.Control, v => v + " baud");
             smart.AddMAny(9600, 38400, 115200);

@@ -108,6 +108,8 @@ namespace Nordafen.Tests.PointPerfect
 
             Start("ublox_f9p.py", 77, AntennaModel.TW5386, "--uptime 60", c => c.Rtk = new Configuration.RtkConfiguration { Mode = RtkMode.Rover, ChannelName = channel });
             ProcessUntil(() => { _base.Process(); return Descriptions().Any(d => d.StartsWith("Receiving corrections.")); }, 45);
+            var rover = _last.RtkStatus.RoverRTKStatus; // Signal Status shows its heading in degrees
+            Assert.InRange(rover.RelativeHeading.Value - (Math.Atan2(rover.RelativeEast.Value, rover.RelativeNorth.Value) * 180 / Math.PI + 360) % 360, -0.1, 0.1);
         });
     }
 

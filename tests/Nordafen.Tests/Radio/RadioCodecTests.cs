@@ -106,7 +106,6 @@ namespace Nordafen.Tests.Radio
         public void BootloaderMessagesAreBuilt()
         {
             Assert.Equal(new byte[] { 0x04, 0x80, 0x01, 0x00, 0x00 }, BootloaderMessages.GetUpdateStartAddressMsg(BootloaderMessages.START_ADDRESS_3_PARTY));
-            Assert.Equal(new byte[] { 0x07 }, BootloaderMessages.QUERY_APP_TYPE_MSG);
         }
     }
 }

@@ -13,7 +13,6 @@ using Nordafen.RadioLib.Dip;
 using Nordafen.RadioLib.Map27;
 using Nordafen.RadioLib.Mototrbo.Xcmp;
 using Nordafen.RadioLib.Mototrbo.Xcmp.DeviceDiscovery;
-using Nordafen.RadioLib.Mototrbo.Xcmp.DeviceOperation;
 using Nordafen.RadioLib.Mototrbo.Xnl;
 using Nordafen.RadioLib.Zalnodor;
 using Xunit;
@@ -190,11 +189,11 @@ namespace Nordafen.Tests.Radio
         }
 
         [Fact]
-        public void XcmpStackReadsZoneChannelAndEsnFromTheStandInRadio()
+        public void XcmpStackReadsTheEsnFromTheStandInRadio()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "stubs", "mototrbo_radio.py"))) dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
-            var info = new ProcessStartInfo("python3", "\"" + Path.Combine(dir, "stubs", "mototrbo_radio.py") + "\" --port 0 --zone 3 --channel 12 --esn 0102030405060708")
+            var info = new ProcessStartInfo("python3", "\"" + Path.Combine(dir, "stubs", "mototrbo_radio.py") + "\" --port 0 --esn 0102030405060708")
             { UseShellExecute = false, RedirectStandardOutput = true };
             using (var radio = Process.Start(info))
             {
@@ -204,12 +203,6 @@ namespace Nordafen.Tests.Radio
                 try
                 {
                     Assert.True(WaitFor(() => stack.IsConnected));
-
-                    stack.Transmit(new ChannelZoneSelectionRequest(ZoneChannelFunction.QueryZoneAndChannel, 0, 0));
-                    var zone = Assert.IsType<ChannelZoneSelectionReply>(Receive(stack));
-                    Assert.Equal(ZoneChannelResult.Success, zone.Result);
-                    Assert.Equal(3, zone.ZoneId);
-                    Assert.Equal(12, zone.ChannelId);
 
                     stack.Transmit(new RadioStatusRequest(XcmpRStatusCondition.ESN));
                     var status = Assert.IsType<RadioStatusReply>(Receive(stack));

@@ -86,7 +86,7 @@ namespace PointPerfectViewer.Addons.Gnss
 
         public double? Heading
         {
-            set { _heading.Text = value.HasValue ? $"{value}m" : NoValue; }
+            set { _heading.Text = value.HasValue ? $"{value}°" : NoValue; }
         }
 
         public double? Length
