@@ -255,7 +255,10 @@ namespace Nordafen.Tests.Common
         [Fact]
         public void FileSelectorPutsChosenFileInTextAndPopupFormClosesOnEscape()
         {
-            var file = Path.GetTempFileName();
+            // The dialog lists the file's folder: a folder of its own, since Mono's dialog can deadlock on
+            // Open while it still makes thumbnails of the images in a shared folder.
+            var file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName, "chosen.txt");
+            File.WriteAllText(file, "");
             using (var form = new PopupForm())
             {
                 var selector = new FileSelector { Opening = true, Wildcard = "All|*.*", DefaultFilename = file };
