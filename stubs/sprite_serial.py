@@ -93,6 +93,19 @@ def base95_parse(text):
     return bytes(out)
 
 
+def stx_etx_frames(rx):
+    """Takes each complete STX ... ETX frame out of the buffer rx; an unfinished one stays."""
+    while True:
+        s = rx.find(bytes([STX]))
+        e = rx.find(bytes([ETX]), s + 1)
+        if s < 0 or e < 0:
+            if s < 0:
+                rx.clear()
+            return
+        frame = bytes(rx[s + 1:e])
+        del rx[:e + 1]
+        yield frame
+
 class PacketLink:
     """PacketLayer framing (002 Packets/PacketLayer.cs) with the 4-byte TinyHeader."""
 
@@ -101,14 +114,7 @@ class PacketLink:
 
     def feed(self, data):
         self.rx += data
-        while True:
-            s = self.rx.find(bytes([STX]))
-            e = self.rx.find(bytes([ETX]), s + 1)
-            if s < 0 or e < 0:
-                if s < 0:
-                    self.rx.clear()
-                return
-            frame, self.rx = bytes(self.rx[s + 1:e]), self.rx[e + 1:]
+        for frame in stx_etx_frames(self.rx):
             if len(frame) < 2 or not frame[0] & frame[1] & 0x80:
                 continue
             length = ((frame[0] & 0x7F) << 7) | (frame[1] & 0x7F)
@@ -265,14 +271,8 @@ class ZalnodorLink:
 
     def feed(self, data):
         self.rx += data
-        while True:
-            s = self.rx.find(bytes([STX]))
-            e = self.rx.find(bytes([ETX]), s + 1)
-            if s < 0 or e < 0:
-                if s < 0:
-                    self.rx.clear()
-                return
-            text, self.rx = bytes(self.rx[s + 1:e]).decode('latin-1'), self.rx[e + 1:]
+        for frame in stx_etx_frames(self.rx):
+            text = frame.decode('latin-1')
             m = self.DATA.match(text)
             if not m:
                 if not text[:1].isdigit():
