@@ -26,26 +26,30 @@ namespace UbloxConfigurator.Exchanges
             var otherCfgs = ParamSet.Blocks.Select(x => x.Values).Where(x => !(x is UbxCfgPrt)).ToList();
 
             DisableNmeaOutput(portConfig.BaudRate);
-
-            for (int i = 0; i < otherCfgs.Count; i++)
+            try
             {
-                // Divides by the full block count, including the port block. With 22 blocks the
-                // last write shows 30 + 20 * 60 / 22 = 84.
-                _pm.UpdateProgress(30 + (int)(i * 60.0 / ParamSet.Blocks.Count), "Writing configuration...");
-                UbloxMessage cfg = otherCfgs[i];
-
-                var response = SendAndReceive(cfg, rsp => rsp.ClassID == UBClassID.ACK_ACK || rsp.ClassID == UBClassID.ACK_NAK);
-
-                // A NAK stops the write at that block and later blocks are not sent. A missing
-                // response is passed over.
-                if (response?.ClassID == UBClassID.ACK_NAK)
+                for (int i = 0; i < otherCfgs.Count; i++)
                 {
-                    throw new Exception($"Failed to set values for message type {cfg.ClassID}.");
+                    // Divides by the full block count, including the port block. With 22 blocks the
+                    // last write shows 30 + 20 * 60 / 22 = 84.
+                    _pm.UpdateProgress(30 + (int)(i * 60.0 / ParamSet.Blocks.Count), "Writing configuration...");
+                    UbloxMessage cfg = otherCfgs[i];
+
+                    var response = SendAndReceive(cfg, rsp => rsp.ClassID == UBClassID.ACK_ACK || rsp.ClassID == UBClassID.ACK_NAK);
+
+                    // A NAK stops the write at that block and later blocks are not sent. A missing
+                    // response is passed over.
+                    if (response?.ClassID == UBClassID.ACK_NAK)
+                    {
+                        throw new Exception($"Failed to set values for message type {cfg.ClassID}.");
+                    }
+
                 }
-
             }
-
-            EnableNmeaOutput();
+            finally
+            {
+                EnableNmeaOutput();
+            }
             // Saving on the device happens only after every block was written without a NAK and
             // output was re-enabled.
             if (Save)

@@ -1,11 +1,13 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Ports;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Nordafen.Common.GUI;
+using Nordafen.Ublox.Protocol;
 using Nordafen.Ublox.Protocol.Messages;
 using UbloxConfigurator;
 using Xunit;
@@ -184,6 +186,30 @@ namespace Nordafen.Tests.Ublox
             var ps = Shown();
             Assert.Equal((115200u, (ushort)250), (ps.GetValues<UbxCfgPrt>().BaudRate, ps.GetValues<UbxCfgRate>().NmeaRate));
             Assert.Equal(32, ps.GetValues<UbxCfgGnss>().NumTrackedChannelsUsed);
+        }
+
+        [Fact]
+        public void RefusedWriteTurnsNmeaOutputBackOn()
+        {
+            RunJob("_readButton");
+            var ps = Shown();
+            ps.GetValues<UbxCfgTp5>().TimePulseID = 2; // the receiver has pulses 0 and 1: ACK-NAK
+            Ui(() => { _form.SetConfiguration(ps); return 0; });
+            Assert.StartsWith("Failed to set values", RunJob("_writeButton"));
+
+            using (var port = new SerialPort(Link, 9600) { ReadTimeout = 5000 })
+            {
+                port.Open();
+                var parser = new UbloxParser();
+                UbxCfgPrt prt = null;
+                parser.UbloxMessageFound += m => { if (m.Item1 == UBClassID.CFG_PRT) prt = (UbxCfgPrt)UbloxMessage.Parse(m.Item1, m.Item2); };
+                var poll = new UbxPoll(UBClassID.CFG_PRT).Format();
+                port.Write(poll, 0, poll.Length);
+                var buffer = new byte[256];
+                while (prt == null)
+                    parser.Feed(buffer.Take(port.Read(buffer, 0, buffer.Length)).ToArray());
+                Assert.Equal(3, prt.OutProtoMask);
+            }
         }
 
         [Fact]
