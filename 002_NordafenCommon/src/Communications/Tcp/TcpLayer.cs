@@ -277,6 +277,7 @@ namespace Nordafen.Common.Communications.Tcp {
                         DebugMessage("-> " + (Configuration.IsAscii ? buffer.ToString(0) : buffer.ToHexString(0, true)));
                         return TransmitResult.Success;
                     } else {
+                        IsConnected = false;
                         return TransmitResult.NotConnected;
                     }
                 } catch(SocketException e) {
