@@ -98,7 +98,10 @@ namespace Nordafen.Common.Controls
             }
             set
             {
+                _tableLayoutPanel.Controls.Remove(_control);
                 _control = value;
+                if (_control != null)
+                    _tableLayoutPanel.Controls.Add(_control, 1, 0);
             }
         }
 
