@@ -36,6 +36,9 @@ namespace Nordafen.Common.Controls
       : base("", "", "")
     {
       InitializeComponent();
+      _smartAddressType = new SmartComboBox<AddressType>(_typeComboBox, (x) => { return x.ToString();  });
+      _smartAddressType.AddMAny(AddressType.Individual, AddressType.Group);
+      _smartAddressType.SetSelection(AddressType.Individual);
     }
 
     public ParameterControlNexedgeId(string displayName, string description, bool enableAddressType)
