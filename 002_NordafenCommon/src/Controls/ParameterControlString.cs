@@ -68,9 +68,9 @@ namespace Nordafen.Common.Controls
     public override bool ValidateValue(DataUnion value, out String errorMsg)
     {
       if (_valueTextBox.Text.Length == 0)
-        errorMsg = "Cannot be empty";
+      { errorMsg = "Cannot be empty"; return false; }
       if (_valueTextBox.Text.Length > 8)
-        errorMsg = "Cannot be longer than 8 characters";
+      { errorMsg = "Cannot be longer than 8 characters"; return false; }
 
       errorMsg = "";
       return true;
