@@ -115,7 +115,11 @@ namespace Nordafen.Common.Controls
 			if (tab.PopState == PopState.Selected)
 				SelectedTab = _tabs.FirstOrDefault(x => x.PopState == PopState.Hidden);
 			else if (tab.PopState == PopState.Popped)
+			{
+				PopTabPage selected = SelectedTab;
 				UnPopTabPage(tab);
+				SelectedTab = selected;
+			}
 
 			_tabs.Remove(tab);
 			_headerPanel.Controls.Remove(tab.Label);
