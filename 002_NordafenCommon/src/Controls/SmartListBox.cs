@@ -41,7 +41,7 @@ namespace Nordafen.Common.Controls
         {
             // The checked values are read before clearing so they can be checked again afterwards;
             // values that are no longer present are dropped.
-            var selected = SelectedItems;
+            var selected = SelectedItems.ToList();
 
             Box.Items.Clear();
             foreach (var v in values)
