@@ -132,16 +132,25 @@ namespace Nordafen.Common.Controls
 			_arrow.Click += OnClicked;
 		}
 
+		private Control _resizeParent;
+
 		private void OnParentChanged(object sender, EventArgs e)
 		{
 			GenerateText();
 			UpdatePosition();
 
+			if (_resizeParent != null)
+				_resizeParent.Resize -= OnParentResize;
+			_resizeParent = Parent;
+
 			// Keeps the label pinned to the parent's edge when the parent resizes.
-			Parent.Resize += (s, evt) =>
-			{
-				UpdatePosition();
-			};
+			if (_resizeParent != null)
+				_resizeParent.Resize += OnParentResize;
+		}
+
+		private void OnParentResize(object sender, EventArgs e)
+		{
+			UpdatePosition();
 		}
 
 		private void OnClicked(object sender, EventArgs e)
@@ -250,7 +259,7 @@ namespace Nordafen.Common.Controls
 			graphics.DrawLine(pen, 0, Height - 1, Width, Height - 1);
 
 			if (_leftSide)
-				graphics.DrawLine(pen, 0, Width - 1, Height, Width - 1);
+				graphics.DrawLine(pen, Width - 1, 0, Width - 1, Height);
 			else
 				graphics.DrawLine(pen, 0, 0, 0, Height);
 		}
