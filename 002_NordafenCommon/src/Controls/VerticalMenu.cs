@@ -682,6 +682,8 @@ namespace Nordafen.Common.Controls
         }
         public void RemoveMenuItem(VerticalMenuItem item)
         {
+            foreach (var child in item.Children.ToList())
+                RemoveMenuItem(child);
             item.Menu = null;
             item.RemoveFromParent();
             Controls.Remove(item);
