@@ -273,7 +273,11 @@ namespace Nordafen.Common.Controls
 			if (tab.PopState == PopState.Selected)
 				SelectedTab = _tabs.FirstOrDefault(x => x.PopState == PopState.Hidden);
 			else if (tab.PopState == PopState.Popped)
+			{
+				VTab previous = SelectedTab;
 				UnpopTab(tab);
+				SelectedTab = previous;
+			}
 
 			_tabs.Remove(tab);
 			Container.Controls.Remove(tab.Control);
