@@ -126,11 +126,15 @@ namespace Nordafen.Common.Database
         /// </summary>
         public void Process()
         {
-            // Enumerated without the lock that AddClient and RemoveClient use.
-            foreach (IQueryClient client in _clients)
+            // Snapshot taken under the lock that AddClient and RemoveClient use.
+            List<IQueryClient> snapshot;
+            lock (_clients)
+                snapshot = _clients.ToList();
+            foreach (IQueryClient client in snapshot)
                 client.ProcessResults();
 
-            _clients.RemoveAll(x => x.DoneQuerying);
+            lock (_clients)
+                _clients.RemoveAll(x => x.DoneQuerying);
         }
 
         #endregion
