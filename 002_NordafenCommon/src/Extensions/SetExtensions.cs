@@ -102,8 +102,8 @@ namespace Nordafen.Common.Extensions
         }
 
         /// <summary>
-        /// Needs equal length as well as equal items. A sub longer than col passes the loop and
-        /// still returns true.
+        /// Needs equal length as well as equal items. A sub longer than col returns false once the
+        /// loop ends.
         /// </summary>
         public static bool Match<T>(this IEnumerable<T> col, IEnumerable<T> sub)
         {
@@ -114,7 +114,7 @@ namespace Nordafen.Common.Extensions
                     if (!subEnum.MoveNext() || !subEnum.Current.Equals(v))
                         return false;
                 }
-                return true;
+                return !subEnum.MoveNext();
             }
         }
 
