@@ -190,6 +190,8 @@ namespace Nordafen.Common.Extensions
             while ( (slice = str.GetElement(start, end, suffix, ref idx)) != null )
             {
                 list.Add(slice);
+                if (string.IsNullOrEmpty(end))
+                    break;
             }
             ((List<string>) list).Clamp<string>(); // limit to what we used
             return list;
@@ -202,6 +204,8 @@ namespace Nordafen.Common.Extensions
             while ( (work = GetElement(str, start, end, suffix, ref pos)) != null )
             {
                 yield return work;
+                if (string.IsNullOrEmpty(end))
+                    yield break;
             }
         }
 
@@ -213,6 +217,8 @@ namespace Nordafen.Common.Extensions
             while ( (slice = str.GetElement(start, end, suffix, ref idx)) != null )
             {
                 list.Add(slice);
+                if (end == null)
+                    break;
             }
             ((List<Element>) list).Clamp<Element>();  // limit to what we used
             return list;
@@ -225,6 +231,8 @@ namespace Nordafen.Common.Extensions
             while ( (work = GetElement(str, start, end, suffix, ref pos)) != null )
             {
                 yield return work;
+                if (end == null)
+                    yield break;
             }
         }
 
