@@ -14,7 +14,7 @@ namespace Nordafen.Common.Extensions
             if (col.Count == col.Capacity)
                 col.Capacity = (int)(col.Capacity * 1.4142135623730951) + 1;
 
-            ((IList<T>)col).Add(val);
+            ((IList)col).Add(val);
         }
 
         public static void AddExpand<T>(this List<T> col, T val)
@@ -74,9 +74,9 @@ namespace Nordafen.Common.Extensions
             {
                 if (index[n] < n)
                 {
-                    // Heap's rule: odd n swaps with position 0, even n with index[n]. Indices are
+                    // Heap's rule: even n swaps with position 0, odd n with index[n]. Indices are
                     // always distinct here, so the self-swap check is skipped.
-                    alphabet.UnsafeSwap(((n & 1) == 1 ? 0 : index[n]), n);
+                    alphabet.UnsafeSwap(((n & 1) == 0 ? 0 : index[n]), n);
                     yield return alphabet;
                     ++index[n];
                     n = 0;
