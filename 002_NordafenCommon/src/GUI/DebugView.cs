@@ -198,7 +198,8 @@ namespace Nordafen.Common.GUI
     }
 
     /// <summary>
-    /// Guarded by _disposed, so repeated calls do nothing. Only the DailyLogger is released here.
+    /// Guarded by _disposed, so repeated calls do nothing. The DailyLogger and the simple log file
+    /// are released here.
     /// </summary>
     private void Dispose(bool disposing)
     {
@@ -210,6 +211,11 @@ namespace Nordafen.Common.GUI
           if (_dailyLogger != null)
           {
             _dailyLogger.Dispose();
+          }
+          if (_simpleLogger != null)
+          {
+            _simpleLogger.Dispose();
+            _simpleLogger = null;
           }
         }
 
