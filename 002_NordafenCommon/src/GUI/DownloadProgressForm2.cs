@@ -182,28 +182,32 @@ namespace Nordafen.Common.GUI
 			{
 				BeginInvoke(new Action(() => lblStatus.Text = "Connecting..."));
 
-				var request = WebRequest.Create(mirror);
-				request.Timeout = 5000;
-				if (DownloadMirrorStart != null) DownloadMirrorStart(mirror);
-				using (WebResponse response = request.GetResponse())
+				try
 				{
-					var size = GetResponseSize(response);
-					if (!size.HasValue) BeginInvoke(new Action(() => prgStatus.Style = ProgressBarStyle.Marquee));
-					// StreamToDisk returns normally when cancelled, so success also requires that
-					// _done is still false.
-					try { StreamToDisk(response, info, size); _success = !_done; break; }
-					catch (Exception e)
+					var request = WebRequest.Create(mirror);
+					request.Timeout = 5000;
+					if (DownloadMirrorStart != null) DownloadMirrorStart(mirror);
+					using (WebResponse response = request.GetResponse())
 					{
-						if (MessageBox.Show(string.Format("Download could not be completed: {0}\r\nAttempt download via another mirror?", e.Message), "Download Failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) != DialogResult.Yes) break; // Ask the user if they still want to download from another mirror - if not, exit the loop
-						continue; // Retry via other mirrors
+						var size = GetResponseSize(response);
+						if (!size.HasValue) BeginInvoke(new Action(() => prgStatus.Style = ProgressBarStyle.Marquee));
+						// StreamToDisk returns normally when cancelled, so success also requires that
+						// _done is still false.
+						StreamToDisk(response, info, size); _success = !_done; break;
 					}
+				}
+				catch (Exception e)
+				{
+					if (MessageBox.Show(string.Format("Download could not be completed: {0}\r\nAttempt download via another mirror?", e.Message), "Download Failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) != DialogResult.Yes) break; // Ask the user if they still want to download from another mirror - if not, exit the loop
+					continue; // Retry via other mirrors
 				}
 			}
 
 			_done = true;
 			if (DownloadFinished != null) DownloadFinished(_success);
 			lock (_cleanupLock) _completionHandle.Set();
-			BeginInvoke(new Action(() => Hide()));
+			lock (this) _running = false;
+			try { BeginInvoke(new Action(() => Hide())); } catch (InvalidOperationException) { } // The form may already be closed and disposed
 		}
 
 		public void StartDownload(string[] mirrors, string file, int bufSize = 512, Form parent = null)
@@ -218,6 +222,7 @@ namespace Nordafen.Common.GUI
 				lock (_cleanupLock)
 				{
 					_running = true;
+					_done = _success = false;
 					_completionHandle = new EventWaitHandle(false, EventResetMode.ManualReset);
 					try
 					{
