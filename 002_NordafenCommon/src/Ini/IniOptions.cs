@@ -18,7 +18,7 @@ namespace Nordafen.Common.Ini
         /// The first bracketed text on the line is the section name; anything after the closing
         /// bracket is ignored.
         /// </summary>
-        private const string _sectionRegex = @"^\s*\[\s*(.+)\s*\]";
+        private const string _sectionRegex = @"^\s*\[\s*(.+?)\s*\]";
         /// <summary>
         /// The option name ends at the first '='; the value is the rest of the line and may contain
         /// further '=' characters.
