@@ -96,17 +96,19 @@ namespace Nordafen.Common.Mail
 
             smtp.SendCompleted += OnSendComplete;
 
-            // Any exception thrown synchronously by SendAsync is swallowed here, so it is neither
-            // logged nor rethrown.
+            // Any exception thrown synchronously by SendAsync is logged here and not rethrown.
             try
             {
                 // The message is passed as user state so the completion handler can report its
                 // subject and recipients.
                 smtp.SendAsync(message, message);
             }
-            catch
+            catch (Exception ex)
             { 
                 // Email was invalid
+                Log(String.Format("Email \"{0}\" to {1} failed: {2}", message.Subject, String.Join(", ", GetRecipients(message).ToArray()), ex.Message));
+                message.Dispose();
+                smtp.Dispose();
             }
         }
         
@@ -130,6 +132,7 @@ namespace Nordafen.Common.Mail
                 Log(String.Format("Email \"{0}\" was sent to {1}", message.Subject, String.Join(", ", GetRecipients(message).ToArray())));
             }
 
+            message.Dispose();
             (sender as SmtpClient).Dispose();
         }
 
