@@ -17,7 +17,7 @@ namespace Nordafen.Common.Mail
             "ddd, d MMM yyyy HH:mm:ss zzz"
         };
 
-        private const string AddressMatch = "^\"?(.*?)\"?[ \\t]*<?([A-Z0-9._%+-]+@[A-Z0-9.-]+\\.[A-Z]{2,4})>?";
+        private const string AddressMatch = "^\"?(.*?)\"?[ \\t]*<?([A-Z0-9._%+-]+@[A-Z0-9.-]+\\.[A-Z]{2,})>?";
 
         public static DateTime ParseDate(string s)
         {
