@@ -289,9 +289,15 @@ namespace Nordafen.Common.Mail
             // Polls every 10 ms against the wall clock until a line is available or the deadline
             // passes.
             while (DateTime.Now < end) {
-                if (!_reader.EndOfStream) {
-                    String line = _reader.ReadLine();
-                    return line;
+                _tcpClient.ReceiveTimeout = Math.Max(1, (int)(end - DateTime.Now).TotalMilliseconds);
+                try {
+                    if (!_reader.EndOfStream) {
+                        String line = _reader.ReadLine();
+                        return line;
+                    }
+                }
+                catch (IOException) {
+                    return null;
                 }
                 System.Threading.Thread.Sleep(10);
             }
