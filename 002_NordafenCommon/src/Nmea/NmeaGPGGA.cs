@@ -159,19 +159,19 @@ namespace Nordafen.Common.Nmea
 			// Casting a null quality to int throws; the outgoing constructor always sets one.
 			l.Add(String.Format("{0:D1}",(int)_quality));
 			l.Add(String.Format("{0:D2}",_satellitesInView));
-			l.Add(String.Format("{0:F1}",_hdop));
-			l.Add(String.Format("{0:F1}",_altitude));
+			l.Add(String.Format(CultureInfo.InvariantCulture, "{0:F1}",_hdop));
+			l.Add(String.Format(CultureInfo.InvariantCulture, "{0:F1}",_altitude));
 			l.Add(((char?)_altitudeUnits).ToString());
 			if (_geoidalSeparation != null)      // these two fields are formatted together
 			{
-				l.Add(String.Format("{0:F1}",_geoidalSeparation));
+				l.Add(String.Format(CultureInfo.InvariantCulture, "{0:F1}",_geoidalSeparation));
 				l.Add(((char?)_geoidalSeparationUnits).ToString());
 			}
 			else
 				l.Add(",");
 			if (_correctionAge != null)          // these two fields are formatted together
 			{
-				l.Add(String.Format("{0:F1}",_correctionAge));
+				l.Add(String.Format(CultureInfo.InvariantCulture, "{0:F1}",_correctionAge));
 				l.Add(String.Format("{0:D4}",_referenceStation));
 			}
 			else
