@@ -116,9 +116,10 @@ namespace Nordafen.Common.ParseFormat
                 for(int i = 0; i < len; i++)
                 {
                     v <<= 4;
-                    // An invalid character adds -1 instead of failing, and the method still
-                    // returns true.
-                    v += HexByte2Int(buffer[startIndex+i]);
+                    // An invalid character makes the method return false with value 0.
+                    int d = HexByte2Int(buffer[startIndex+i]);
+                    if (d < 0) { value = 0; return false; }
+                    v += d;
                 }
                 value = v;
                 return true;
