@@ -35,12 +35,13 @@ namespace Nordafen.Common.ParseFormat
 
         /// <summary>
         /// Frame state persists between calls, so a frame split across several reads is completed
-        /// by a later call. Every byte of the array is scanned; ix and len are not used.
+        /// by a later call. Only the len bytes starting at ix are scanned.
         /// </summary>
         public IEnumerable<byte[]> Feed(byte[] bytes, int ix, int len)
         {
-            foreach (byte b in bytes)
+            for (int i = ix; i < ix + len; i++)
             {
+                byte b = bytes[i];
                 _frameState = HandleByte(b);
                 if (_frameState == FrameState.Ding)
                 {
