@@ -26,13 +26,11 @@ namespace Nordafen.Common.ParseFormat
         }
 
         /// <summary>
-        /// BitConverter gives two bytes for a char, and both are copied, but ix advances by only
-        /// one. The high byte overwrites the next position, which the next write then replaces. The
-        /// buffer therefore needs one spare byte past the field.
+        /// Only the low byte of the char is written, and ix advances by one.
         /// </summary>
         public static void Char(byte[] buffer, ref int ix, char value)
         {
-            BitConverter.GetBytes(value).CopyTo(buffer, ix);
+            buffer[ix] = (byte)value;
             ix++;
         }
 
