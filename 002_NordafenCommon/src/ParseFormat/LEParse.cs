@@ -28,22 +28,21 @@ namespace Nordafen.Common.ParseFormat
         }
 
         /// <summary>
-        /// Needs two readable bytes even though the cursor moves by one.
+        /// Reads the single byte at ix as a char, as LEFormat.Char writes it, and ix advances by one.
         /// </summary>
         public static char Char(byte[] buffer, ref int ix)
         {
-            char val = BitConverter.ToChar(buffer, ix);
+            char val = (char)buffer[ix];
             ix += 1;
             return val;
         }
 
         /// <summary>
-        /// Reads through ToChar, which needs two bytes to be present, but only the low byte is kept
-        /// and ix advances by one. A byte at the very end of the buffer therefore throws.
+        /// Reads the single byte at ix, and ix advances by one.
         /// </summary>
         public static byte Byte(byte[] buffer, ref int ix)
         {
-            byte val = (byte)BitConverter.ToChar(buffer, ix);
+            byte val = buffer[ix];
             ix += 1;
             return val;
         }
