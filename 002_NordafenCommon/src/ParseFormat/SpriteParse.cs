@@ -95,7 +95,11 @@ namespace Nordafen.Common.ParseFormat
         {
             uint ix = ix_p;
             int collector = 0;
-            // The first octet is read before any bound check, so an empty range at ix_p is not
+            if (ix >= max_len)
+            {
+                return false;
+            }
+            // The first octet is read only after the check above, so an empty range at ix_p is
             // caught by max_len.
             byte current_byte = buf[ix++];
             bool S = ((current_byte & 0x40) > 0); // S is the sign byte, 0 for positive integers, 1 for negative integers.
@@ -116,6 +120,11 @@ namespace Nordafen.Common.ParseFormat
                     ix_p = ix;
 
                     return true;
+                }
+
+                if (ix >= max_len)
+                {
+                    break;
                 }
 
                 current_byte = buf[ix++];
