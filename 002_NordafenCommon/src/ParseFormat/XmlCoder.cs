@@ -166,7 +166,7 @@ namespace Nordafen.Common.ParseFormat
         {
             DateTime d;
             // hopefully, this format will parse all date/times
-            return DateTime.TryParseExact(date, "s", null, System.Globalization.DateTimeStyles.AssumeUniversal, out d) ? new BasicDataStatus<DateTime>(d.ToLocalTime())
+            return DateTime.TryParseExact(date, "yyyy'-'MM'-'dd'T'HH':'mm':'ss.FFFFFFFK", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeUniversal, out d) ? new BasicDataStatus<DateTime>(d.ToLocalTime())
                 : new BasicDataStatus<DateTime>(new BasicError(0, 0, "Failed to parse DateTime", "XmlCodec.DecodeDateTime", null, date));
         }
 
