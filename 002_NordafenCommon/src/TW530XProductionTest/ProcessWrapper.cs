@@ -100,6 +100,10 @@ namespace TW530XProductionTest
 	  _readThread.Name = "Process reader";
 	  _readThread.IsBackground = true;
 	  _readThread.Start();
+	  string errText = null;
+	  Thread errThread = new Thread(() => { try { errText = _process.StandardError.ReadToEnd(); } catch (Exception) { } });
+	  errThread.IsBackground = true;
+	  errThread.Start();
 
 	  // here we wait until the process pipe is closed
 	  // that means the process has exited
@@ -114,8 +118,9 @@ namespace TW530XProductionTest
 		  if (_process.HasExited)
 		  {
 			// Flushes the partial line still in the buffer before reading what remains in the
-			// pipes. Standard error is read only here, after exit, so its lines come after all
-			// standard output.
+			// pipes. Standard error is collected on its own thread and passed on only here, after
+			// exit, so its lines come after all standard output.
+			_readThread.Join();
 			StdOutputRead(new string(_readBuffer, 0, _readIx));
 			// Can't use an event handler because we want to set all the overlapped I/O for 
 			// both streams before processes are completed. If we use an event handler for 
@@ -126,8 +131,8 @@ namespace TW530XProductionTest
 			// output, particularly when it gets really spammy.
 			rest = _process.StandardOutput.ReadToEnd();
 			StdOutputRead(rest);
-			rest = _process.StandardError.ReadToEnd();
-			StdOutputRead(rest);
+			errThread.Join();
+			StdOutputRead(errText);
 			return _process.ExitCode;
 		  }
 		}
@@ -149,7 +154,7 @@ namespace TW530XProductionTest
 		  // arrives. Any exception ends the thread without a message.
 		  int nRead = _process.StandardOutput.Read(buf, 0, buf.Length);
           if (nRead > 0) StdOutputChar(buf[0]);
-		  else Thread.Sleep(10);
+		  else break;
 		}
 	  }
 	  catch (ThreadAbortException)
