@@ -297,10 +297,10 @@ namespace Nordafen.Common.Utility
                         if (time - item.LastAccess < _lifeSpan && extra == 0) break;
                         else if (item.ReferenceCount == 0)
                         {
-                            CacheEntry<K, V> remove;
+                            CacheEntry<K, V> remove = item;
                             // The entry is removed from the lookup before it is disposed, so no
                             // new GetValue can find it.
-                            if (_lookup.TryRemove(item.Key, out remove))
+                            if (((ICollection<KeyValuePair<K, CacheEntry<K, V>>>)_lookup).Remove(new KeyValuePair<K, CacheEntry<K, V>>(item.Key, remove)))
                             {
                                 if (extra > 0) --extra;
                                 try { remove.Dispose(); } catch { }
@@ -329,25 +329,40 @@ namespace Nordafen.Common.Utility
             // However, because we guarantee that we don't throw here unless the item is newly constructed (and hence the newly constructed item was never referenced),
             // every "read" operation here does what it says as if it were atomic.  There's no need to worry about race conditions from, for example, modifying
             // the queue.
-            var value = _lookup.GetOrAdd(key, k =>
+            IWrapper<V> value = null;
+            while (value == null)
+            {
+                CacheEntry<K, V> created = null;
+                var entry = _lookup.GetOrAdd(key, k =>
+                    {
+                        // The factory runs outside any cache lock. GetOrAdd may call it more than once
+                        // for the same key under contention.
+                        var val = _getValue(k);
+                        try
+                        {
+                            var item = new CacheEntry<K, V>(this, k, val);
+                            lock (_queue) { item.LinkNode(_queue.AddLast(item)); }
+                            created = item;
+                            return item;
+                        }
+                        catch
+                        {
+                            // If the entry cannot be queued, the new value is disposed here, because
+                            // nothing else owns it.
+                            if (val is IDisposable) ((IDisposable)val).Dispose();
+                            throw;
+                        }
+                    });
+                lock (_queue)
                 {
-                    // The factory runs outside any cache lock. GetOrAdd may call it more than once
-                    // for the same key under contention.
-                    var val = _getValue(k);
-                    try
+                    if (created != null && created != entry && created._node.List != null)
                     {
-                        var item = new CacheEntry<K, V>(this, k, val);
-                        lock (_queue) { item.LinkNode(_queue.AddLast(item)); }
-                        return item;
+                        _queue.Remove(created._node);
+                        try { created.Dispose(); } catch { }
                     }
-                    catch
-                    {
-                        // If the entry cannot be queued, the new value is disposed here, because
-                        // nothing else owns it.
-                        if (val is IDisposable) ((IDisposable)val).Dispose();
-                        throw;
-                    }
-                }).Value;
+                    if (entry._node.List != null) value = entry.Value;
+                }
+            }
             
             try
             {
