@@ -68,7 +68,7 @@ namespace Nordafen.Common.Utility
         {
             // AssumeUniversal parses the text as UTC but returns local time, so the result is the
             // round trip of ToFileString.
-            return DateTime.ParseExact(s, SortableFormat, null, DateTimeStyles.AssumeUniversal);
+            return DateTime.ParseExact(s, SortableFormat, CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal);
         }
 
         public static string StringifyRange(DateTime start, DateTime end, bool seconds = false)
