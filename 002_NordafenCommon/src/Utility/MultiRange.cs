@@ -186,7 +186,10 @@ namespace Nordafen.Common.Utility
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            int hash = 17;
+            foreach (var r in _ranges)
+                hash = unchecked((hash * 31 + r.L) * 31 + r.H);
+            return hash;
         }
 
         #endregion OBJECT
