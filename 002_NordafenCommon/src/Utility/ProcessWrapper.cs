@@ -19,6 +19,7 @@ namespace Nordafen.Common.Utility
 
         char[]               _readBuffer;
         int                  _readIx;
+        int                  _activeReaders;
 
         ProcessMessageDelegate MessageCallback = null;
 
@@ -86,7 +87,7 @@ namespace Nordafen.Common.Utility
                 // each stream.
                 lock (this)
                 {
-                    if (_process.HasExited)
+                    if (_process.HasExited && _activeReaders == 0)
                     {
                         ReportOutput(new string(_readBuffer, 0, _readIx));
 
@@ -112,6 +113,10 @@ namespace Nordafen.Common.Utility
             Thread thread = new Thread(()=>ReadStreamEntry(stream));
             thread.Name = "Process reader (" + name + ")";
             thread.IsBackground = true;
+            lock (this)
+            {
+                _activeReaders++;
+            }
             thread.Start();
         }
 
@@ -129,11 +134,18 @@ namespace Nordafen.Common.Utility
                         HandleChar(charBuffer[0]);
                     }
                     else
-                        Thread.Sleep(10);
+                        break;
                 }
             }
             catch(ThreadAbortException){}
             catch(Exception){}
+            finally
+            {
+                lock (this)
+                {
+                    _activeReaders--;
+                }
+            }
         }
 
         /// <summary>
@@ -142,11 +154,14 @@ namespace Nordafen.Common.Utility
         /// </summary>
         void HandleChar(char c)
         {
-            _readBuffer[_readIx++] = c;
-            if (_readIx >= _readBuffer.Length || c == NewLine)
+            lock (this)
             {
-                ReportOutput(new string(_readBuffer, 0, _readIx));
-                _readIx = 0;
+                _readBuffer[_readIx++] = c;
+                if (_readIx >= _readBuffer.Length || c == NewLine)
+                {
+                    ReportOutput(new string(_readBuffer, 0, _readIx));
+                    _readIx = 0;
+                }
             }
         }
 
