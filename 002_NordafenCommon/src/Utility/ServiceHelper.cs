@@ -85,7 +85,8 @@ namespace Nordafen.Common.Utility
         {
             // Only the stop waits, for up to 30 s, so the start is not issued while the service is
             // still stopping. The start itself does not wait.
-            return ChangeServiceStatus(serviceName, ServiceProcess.ServiceControllerStatus.Stopped, 30000)
+            return (GetServiceStatus(serviceName) == ServiceProcess.ServiceControllerStatus.Stopped
+                    || ChangeServiceStatus(serviceName, ServiceProcess.ServiceControllerStatus.Stopped, 30000))
                 && ChangeServiceStatus(serviceName, ServiceProcess.ServiceControllerStatus.Running);
         }
 
