@@ -92,7 +92,7 @@ namespace Nordafen.Ublox.Communication
                 // Clearing _running ends the reader loop within about one 50 ms sleep or one read;
                 // Join then waits for it before the port is closed under it.
                 _running = false;
-                if (_thread != null && _thread.IsAlive)
+                if (_thread != null && _thread.IsAlive && _thread != Thread.CurrentThread)
                 {
                     _thread.Join();
                 }
