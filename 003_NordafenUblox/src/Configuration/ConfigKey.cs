@@ -77,10 +77,10 @@ namespace Nordafen.Ublox.Configuration
 
         public const uint HwAntCfgVoltCtrl = 0x10A3002E;
         /// <summary>
-        /// Shares its value with HwAntCfgVoltCtrl, so a reverse lookup returns only one of the two
-        /// names.
+        /// Has its own value, distinct from HwAntCfgVoltCtrl, so a reverse lookup returns its own
+        /// name.
         /// </summary>
-        public const uint HwAntCfgPwrDown = 0x10A3002E;
+        public const uint HwAntCfgPwrDown = 0x10A30033;
         public const uint HwAntCfgPwrDownPol = 0x10A30034;
 
         public const uint SbasUseRanging = 0x10360003;
@@ -90,9 +90,9 @@ namespace Nordafen.Ublox.Configuration
 
         public const uint SignalGpsEnable = 0x1031001F;
         /// <summary>
-        /// Same value as SignalGpsEnable; duplicate values map to a single name in ReverseLookup.
+        /// CFG-SIGNAL-GPS_L1CA_ENA, distinct from SignalGpsEnable (CFG-SIGNAL-GPS_ENA).
         /// </summary>
-        public const uint SignalGpsL1CAEnable = 0x1031001F;
+        public const uint SignalGpsL1CAEnable = 0x10310001;
         public const uint SignalGpsL2CEnable = 0x10310003;
         public const uint SignalSbasEnable = 0x10310020;
         public const uint SignalSbasL1CAEnable = 0x10310005;
