@@ -143,7 +143,7 @@ namespace Nordafen.Tests.PointPerfect
             var map = new MapGenerator(serialLog);
             Record.Exception(() => map.Run()); // the page is opened with the desktop's handler, if there is one
             Assert.True(map.Points.Count >= 2);
-            Assert.Contains("\"3D/DGNSS\"],", File.ReadAllText(Path.Combine(Core.UserDataFolder, Path.GetFileNameWithoutExtension(serialLog) + ".html")));
+            Assert.Contains("\"3D\"],", File.ReadAllText(Path.Combine(Core.UserDataFolder, Path.GetFileNameWithoutExtension(serialLog) + ".html")));
             Assert.NotEmpty(Directory.GetFiles(Logging.LogFolder, "Rinex_*.ubx"));
         });
 

@@ -34,5 +34,16 @@ namespace Nordafen.Tests.Ublox
             Assert.Equal((200, 2, 0), (rate.NmeaRate, rate.NavRate, rate.TimeRef));
             Assert.Equal(ubx, UbloxMessage.Parse(ubx).Format());
         }
+
+        [Fact]
+        public void NavPvtBeforeAFixHasNoDateAndReadsTheHeadingAtItsOffset()
+        {
+            var payload = new byte[92]; // year and month 0: no fix yet
+            BitConverter.GetBytes(12345).CopyTo(payload, 84);
+            BitConverter.GetBytes((short)-7).CopyTo(payload, 88);
+            var pvt = Assert.IsType<UbxNavPvt>(UbloxMessage.Parse(UBClassID.NAV_PVT, payload));
+            Assert.Null(pvt.DateTime);
+            Assert.Equal((12345, (short)-7), (pvt.HeadVeh, pvt.MagDec));
+        }
     }
 }

@@ -222,9 +222,16 @@ namespace Nordafen.Ublox.Protocol.Messages
             ITow = PayloadReader.ReadU32(buffer, ref ix);
             // Arguments are evaluated left to right, which keeps year, month, day, hour, minute
             // and second in wire order. A zero or out-of-range field, such as month 0 before a
-            // fix, makes the DateTime constructor throw.
-            DateTime = new DateTime(PayloadReader.ReadU16(buffer, ref ix), PayloadReader.ReadU8(buffer, ref ix), PayloadReader.ReadU8(buffer, ref ix),
-                PayloadReader.ReadU8(buffer, ref ix), PayloadReader.ReadU8(buffer, ref ix), PayloadReader.ReadU8(buffer, ref ix));
+            // fix, makes the DateTime constructor throw, which leaves DateTime null.
+            try
+            {
+                DateTime = new DateTime(PayloadReader.ReadU16(buffer, ref ix), PayloadReader.ReadU8(buffer, ref ix), PayloadReader.ReadU8(buffer, ref ix),
+                    PayloadReader.ReadU8(buffer, ref ix), PayloadReader.ReadU8(buffer, ref ix), PayloadReader.ReadU8(buffer, ref ix));
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                DateTime = null;
+            }
             byte flags = PayloadReader.ReadU8(buffer, ref ix);
             // ConvertBitsToInt takes the starting bit and the number of bits, so (flags, 2, 3)
             // reads bits 2 to 4.
@@ -271,8 +278,8 @@ namespace Nordafen.Ublox.Protocol.Messages
             InvalidLlh = (PayloadReader.ConvertBitsToInt(flags, 0, 1) == 1);
             // The stored value is the raw 4-bit code, 0 to 15, not a count of seconds.
             LastCorrectionAge = PayloadReader.ConvertBitsToInt(flags, 1, 4);
-            // Four reserved bytes are skipped so that HeadVeh is read at its fixed offset.
-            PayloadReader.Reserved(buffer, ref ix, 4);
+            // Five reserved bytes are skipped so that HeadVeh is read at its fixed offset.
+            PayloadReader.Reserved(buffer, ref ix, 5);
             HeadVeh = PayloadReader.ReadS32(buffer, ref ix);
             MagDec = PayloadReader.ReadS16(buffer, ref ix);
         }
@@ -281,7 +288,7 @@ namespace Nordafen.Ublox.Protocol.Messages
         {
             // Builds text such as a fix type followed by "/DGNSS" and a carrier-phase suffix,
             // omitting the suffix when the status is None.
-            return UbloxUtility.GetDescription(GnssFix) + (GnssValidFix ? "/DGNSS" : "") +
+            return UbloxUtility.GetDescription(GnssFix) + (DifferentialSolution ? "/DGNSS" : "") +
                 (CarrierPhaseSolution != CarrierPhaseSolutionStatus.NoCarrierPhaseRange ? "/" + UbloxUtility.GetDescription(CarrierPhaseSolution) : "");
         }
     }
