@@ -219,9 +219,11 @@ namespace Nordafen.Ublox.Protocol.Messages
                 si.AlmanacAvailable = (StripBits(1) != 0);
                 si.AssistNowOfflineAvailable = (StripBits(1) != 0);
                 si.AssistNowAutonomousAvailable = (StripBits(1) != 0);
+                StripBits(1); // bit 15 reserved
                 si.SbasCorrectionsUsed = (StripBits(1) != 0);
                 si.RtcmCorrectionsUsed = (StripBits(1) != 0);
                 si.SlasCorrectionsUsed = (StripBits(1) != 0);
+                StripBits(1); // bit 19 reserved
                 si.PseudorangeCorrectionsUsed = (StripBits(1) != 0);
                 si.CarrierRangeCorrectionsUsed = (StripBits(1) != 0);
                 si.RangeRateCorrectionsUsed = (StripBits(1) != 0);
