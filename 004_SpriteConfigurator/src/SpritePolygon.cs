@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.IO;
+using System.Globalization;
 using Nordafen.Common.ParseFormat;
 using Nordafen.Common.Utility;
 using Conv = Nordafen.SpriteLib.Protocol.SpriteConversions;
@@ -110,7 +111,7 @@ namespace SpriteConfigurator
             {
                 double lat;
                 double lon;
-                if ( !double.TryParse( match.Groups[1].Value, out lat ) )
+                if ( !double.TryParse( match.Groups[1].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out lat ) )
                 {
                     throw new Exception( "Invalid latitude." );
                 }
@@ -118,7 +119,7 @@ namespace SpriteConfigurator
                 {
                     throw new Exception( "Invalid latitude, must be from -90 to +90." );
                 }
-                if ( !double.TryParse( match.Groups[2].Value, out lon ) )
+                if ( !double.TryParse( match.Groups[2].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out lon ) )
                 {
                     throw new Exception( "Invalid longitude" );
                 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using SpriteConfigurator;
@@ -80,6 +81,18 @@ namespace Nordafen.Tests.SpriteApp
             byte[] b = polygons[1].ToBytes();
             Assert.Equal(4 + 4 * 8 + 4, b.Length);
             Assert.Equal(new byte[] { 0, 2, 4, 0 }, b.Take(4));
+
+            // A user whose culture writes decimal commas reads the same points from the file.
+            var culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("nb-NO");
+                Assert.Equal(polygons[1].Points.Select(p => (p.Value1, p.Value2)), SpritePolygon.Parse(Harness.Data("fences.sprpoly")).ToList()[1].Points.Select(p => (p.Value1, p.Value2)));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
     }
 }
