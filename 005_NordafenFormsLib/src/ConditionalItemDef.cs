@@ -89,11 +89,11 @@ namespace Nordafen.FormsLib
         }
 
         /// <summary>
-        /// This constructor leaves the attributes at NONE, so IsConditionalItem reads false until
-        /// CONDITIONAL is set.
+        /// This constructor sets the CONDITIONAL attribute, so IsConditionalItem reads true.
         /// </summary>
         public ConditionalItemDef(uint minValue, uint maxValue)
         {
+            _commonAttributes = FDCommonAttribute.CONDITIONAL;
             _minValue = minValue;
             _maxValue = maxValue;
             _inputRule = FDInputRule.COND_MIN_MAX;
