@@ -112,7 +112,7 @@ namespace Nordafen.FormsLib
                 }
                 else
                 {
-                    itemsEcf[i] = CreateFieldEcfItem(itemDef as FieldItemDef, fr, ref fdIx);
+                    itemsEcf[i] = CreateFieldEcfItem(itemDef as FieldItemDef, fr, ref fdIx, (byte)i);
                 }
             }
 
@@ -344,16 +344,16 @@ namespace Nordafen.FormsLib
         /// Builds one editable entry, reading its value from the report only if its mask bit is
         /// set; otherwise defaults are left uninitialized.
         /// </summary>
-        private static EcfItem CreateFieldEcfItem(FieldItemDef fi, FormReport fr, ref uint ix)
+        private static EcfItem CreateFieldEcfItem(FieldItemDef fi, FormReport fr, ref uint ix, byte position)
         {
             bool isPresent = false;
             uint dataSize = 0;
 
             if (fr != null)
             {
-                // Here the mask bit is tested by item ID, while FormDataView tests by position;
-                // the two agree only when IDs equal positions.
-                isPresent = IsVariableBitSet(fi.ID, fr.FieldMask, 0);
+                // Here the mask bit is tested by position in the definition, as FormDataView
+                // and FormatFieldData do.
+                isPresent = IsVariableBitSet(position, fr.FieldMask, 0);
                 dataSize = (uint)fr.FieldData.Length;
             }
 
