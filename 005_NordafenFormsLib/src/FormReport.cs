@@ -171,7 +171,7 @@ namespace Nordafen.FormsLib
             startIx += u32;
 
             // make sure length didn't exceed
-            if (startIx > start + length)
+            if (startIx > ptr + length)
             {
                 throw new Exception("invalid length");
             }
