@@ -63,111 +63,117 @@ namespace Nordafen.EvlaLio.Protocol
         /// </summary>
         public void Feed(byte[] data)
         {
-            try
+            int pos = 0;
+            while (pos < data.Length)
             {
-                foreach (var b in data)
+                try
                 {
-                    // Sanity-check the buffer index before writing to the input buffer
-                    if (_ix >= _buffer.Length)
+                    for (; pos < data.Length; pos++)
                     {
-                        Reset();
-                        continue;
-                    }
+                        var b = data[pos];
+                        // Sanity-check the buffer index before writing to the input buffer
+                        if (_ix >= _buffer.Length)
+                        {
+                            Reset();
+                            continue;
+                        }
 
-                    switch (_state)
-                    {
-                        case State.Idle:
-                            if (b == 0x2E)  // '.'
-                            {
-                                _buffer[_ix++] = b;
-                                _state = State.EvlaLioSyncByte;
-                                continue;
-                            }
-                            else if (b == 0x24)  // '$'
-                            {
-                                // The '$' is not stored; it is put back in front when the sentence
-                                // is raised.
-                                _state = State.NmeaReading;
-                                continue;
-                            }
-                            break;
-
-                        case State.EvlaLioSyncByte:
-                            if (b == 0x31)  // '1'
-                            {
-                                _buffer[_ix++] = b;
-                                _state = State.EvlaLioReading;
-                                continue;
-                            }
-                            else
-                            {
-                                Reset();
-                                continue;
-                            }
-
-                        case State.EvlaLioReading:
-                            _buffer[_ix++] = b;
-                            // Once 20 header bytes are in, the payload length is read from offset
-                            // 16 as a little-endian U32.
-                            if (_ix == 20)  // header length
-                            {
-                                int ix = 16;  // payload length offset
-                                uint payloadLength = Prs.U32(_buffer, ref ix);
-                                // The limit keeps a full message (24 + payload) within the buffer:
-                                // 24 + 1000 = 1024. A larger length is treated as corrupt and
-                                // dropped.
-                                if (payloadLength <= 1000)
+                        switch (_state)
+                        {
+                            case State.Idle:
+                                if (b == 0x2E)  // '.'
                                 {
-                                    // 24 is the header plus 4 more bytes; e.g. a 100-byte payload
-                                    // gives a 124-byte message.
-                                    _p1MessageLength = 24 + (int)payloadLength;
+                                    _buffer[_ix++] = b;
+                                    _state = State.EvlaLioSyncByte;
+                                    continue;
+                                }
+                                else if (b == 0x24)  // '$'
+                                {
+                                    // The '$' is not stored; it is put back in front when the sentence
+                                    // is raised.
+                                    _state = State.NmeaReading;
+                                    continue;
+                                }
+                                break;
+
+                            case State.EvlaLioSyncByte:
+                                if (b == 0x31)  // '1'
+                                {
+                                    _buffer[_ix++] = b;
+                                    _state = State.EvlaLioReading;
+                                    continue;
                                 }
                                 else
                                 {
                                     Reset();
-                                }
-                            }
-
-                            // Before the header is complete _p1MessageLength is null, so this test
-                            // is false until the length is known.
-                            if (_p1MessageLength == _ix)
-                            {
-                                P1Message message = P1Message.Parse(_buffer);
-                                P1MessageFound?.Invoke(message);
-                                Reset();
-                            }
-                            continue;
-
-                        case State.NmeaReading:
-                            // The sentence ends at '*'; the checksum after it is never read, and
-                            // those bytes go back to idle scanning.
-                            if (b == 0x2A)  // '*'
-                            {
-                                if (_ix > 0)
-                                {
-                                    var nmea = Encoding.Default.GetString(_buffer, 0, _ix);
-                                    NmeaMessageFound?.Invoke("$" + nmea);
+                                    continue;
                                 }
 
-                                Reset();
-                            }
-                            else if (char.IsControl((char)b))
-                            {
-                                Reset();
-                            }
-                            else
-                            {
+                            case State.EvlaLioReading:
                                 _buffer[_ix++] = b;
-                            }
-                            break;
+                                // Once 20 header bytes are in, the payload length is read from offset
+                                // 16 as a little-endian U32.
+                                if (_ix == 20)  // header length
+                                {
+                                    int ix = 16;  // payload length offset
+                                    uint payloadLength = Prs.U32(_buffer, ref ix);
+                                    // The limit keeps a full message (24 + payload) within the buffer:
+                                    // 24 + 1000 = 1024. A larger length is treated as corrupt and
+                                    // dropped.
+                                    if (payloadLength <= 1000)
+                                    {
+                                        // 24 is the header plus 4 more bytes; e.g. a 100-byte payload
+                                        // gives a 124-byte message.
+                                        _p1MessageLength = 24 + (int)payloadLength;
+                                    }
+                                    else
+                                    {
+                                        Reset();
+                                    }
+                                }
+
+                                // Before the header is complete _p1MessageLength is null, so this test
+                                // is false until the length is known.
+                                if (_p1MessageLength == _ix)
+                                {
+                                    P1Message message = P1Message.Parse(_buffer);
+                                    P1MessageFound?.Invoke(message);
+                                    Reset();
+                                }
+                                continue;
+
+                            case State.NmeaReading:
+                                // The sentence ends at '*'; the checksum after it is never read, and
+                                // those bytes go back to idle scanning.
+                                if (b == 0x2A)  // '*'
+                                {
+                                    if (_ix > 0)
+                                    {
+                                        var nmea = Encoding.Default.GetString(_buffer, 0, _ix);
+                                        NmeaMessageFound?.Invoke("$" + nmea);
+                                    }
+
+                                    Reset();
+                                }
+                                else if (char.IsControl((char)b))
+                                {
+                                    Reset();
+                                }
+                                else
+                                {
+                                    _buffer[_ix++] = b;
+                                }
+                                break;
+                        }
                     }
                 }
-            }
-            catch
-            {
-                // A throw from parsing or from a subscriber throws away everything held so far,
-                // and the rest of this chunk is scanned from idle.
-                Reset();
+                catch
+                {
+                    // A throw from parsing or from a subscriber throws away everything held so far,
+                    // and the rest of this chunk is scanned from idle.
+                    Reset();
+                    pos++;
+                }
             }
         }
     }
