@@ -360,6 +360,10 @@ namespace Nordafen.RadioLib.Map27
 					_maxLength = Math.Min(_readBuffer[1], _maxLength);
 					_windowSize = Math.Min(_readBuffer[2], _windowSize);
 					_protocolVersion = _readBuffer[3];
+
+					// A Link Request (re)starts the link: answer with a Link Ack carrying N(R)=1 and our window.
+					LinkEstablished();
+					TransmitLinkAckMessage();
 					break;
 
 				case LINK_ACK:
@@ -544,8 +548,9 @@ namespace Nordafen.RadioLib.Map27
 			buffer[3] = 0x00;	// From radio ID unimportant, i.e., allstar/nonspecific.
 			Array.Copy(message, 0, buffer, 4, message.Length);
 
-			// Spend a credit for the message we're about to send.
+			// Spend a credit for the message we're about to send, and advance the send sequence.
 			_SK--;
+			_VS++;
 
 			return TransmitLinkMessage(buffer);
 		}
