@@ -50,6 +50,11 @@ namespace Nordafen.RadioLib.Mototrbo.Lrrp
                 return 0x7FFF_FFFF;
             }
 
+            if (dbl == -90.0)
+            {
+                return 0xFFFF_FFFF;
+            }
+
             if (dbl >= 0)
             {
                 return (uint)(dbl * LAT_SCALE_FACTOR);
