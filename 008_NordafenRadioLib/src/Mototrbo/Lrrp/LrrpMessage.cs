@@ -113,7 +113,7 @@ namespace Nordafen.RadioLib.Mototrbo.Lrrp
                         }
 
                         // Only a 4-byte opaque id is stored; for any other length the opaque bytes
-                        // are not consumed, so the next token read starts inside them.
+                        // are skipped.
                         if (u8 == 4)
                         {
                             if (!SpriteParse.U32(ref package, buf, max_len, ref ix))
@@ -122,6 +122,15 @@ namespace Nordafen.RadioLib.Mototrbo.Lrrp
                             }
 
                             msg.RequestId = package;
+                        }
+                        else
+                        {
+                            if (ix > max_len || u8 > max_len - ix)
+                            {
+                                throw new LocalException("invalid opaque length (too big)");
+                            }
+
+                            ix += u8;
                         }
 
                         break;
@@ -138,12 +147,16 @@ namespace Nordafen.RadioLib.Mototrbo.Lrrp
                         break;
 
                     case LrrpReportToken.REQUEST_ID_24:
-                        // Only the length is read here; any opaque bytes that follow are not
-                        // skipped.
+                        // The opaque id bytes that follow the length are skipped.
                         if (!SpriteParse.uintvar(ref package, buf, max_len, ref ix))
                         {
                             throw new LocalException("could not parse opaque legnth");
                         }
+                        if (ix > max_len || package > max_len - ix)
+                        {
+                            throw new LocalException("invalid opaque length (too big)");
+                        }
+                        ix += package;
                         break;
 
                     case LrrpReportToken.CIRCLE_2D:
@@ -522,8 +535,8 @@ namespace Nordafen.RadioLib.Mototrbo.Lrrp
             {
                 throw new Exception("Parse error");
             }
-            // Unlike Parse2, the raw byte is stored with no 2-degree scaling.
-            msg.Bearing = u8;
+            // As in Parse2, the wire value is in 2-degree steps.
+            msg.Bearing = u8 * 2;
 
             if (!SpriteParse.U8(ref u8, buf, max_len, ref ix))
             {
@@ -556,6 +569,8 @@ namespace Nordafen.RadioLib.Mototrbo.Lrrp
                 throw new Exception("Parse error");
             }
             msg.Confidence = u8;
+
+            ix_p = ix;
 
             // Validity is never set on this path, so it stays zero even though all fields were
             // read.
