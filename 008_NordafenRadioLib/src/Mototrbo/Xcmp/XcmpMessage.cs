@@ -119,9 +119,8 @@ namespace Nordafen.RadioLib.Mototrbo.Xcmp
                 return false;
             }
             
-            // The local index moves, but the ref offset parameter is never written, so callers see
-            // their offset unchanged.
-            ix += length + 2;
+            // The ref offset is moved past the type byte, the length byte and the address body.
+            offset += length + 2;
             
             return true;
 		}
