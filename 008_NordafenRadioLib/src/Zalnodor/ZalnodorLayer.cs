@@ -325,7 +325,7 @@ namespace Nordafen.RadioLib.Zalnodor
 				// Special case for long or short data messages, which immediately respond with an ack, but follow
 				// that up with an over-the-air response at a later(?) time.  If this is an OTA-solicting
 				// command, _waitingForResponse is only cleared when we see the second response.
-				if (((response.IsFirst) && (response.Code != ResponseCode.Ack)) || (!response.IsFirst))
+				if ((!_responseIsOta) || ((response.IsFirst) && (response.Code != ResponseCode.Ack)) || (!response.IsFirst))
 				{
 					_waitingForResponse = false;
 				}
