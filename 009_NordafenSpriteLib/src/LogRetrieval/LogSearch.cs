@@ -331,7 +331,7 @@ namespace Nordafen.SpriteLib.LogRetrieval {
 		public void HandleLogRetrievalReport(LogRetrievalReport logRetrievalReport) {
 			// Reports whose transaction id does not match the latest request are ignored, so late
 			// replies to superseded requests change nothing.
-			if (LastRequest != null && LastRequest.TransId == logRetrievalReport.TransId) {
+			if (ExpectingResponse && LastRequest != null && LastRequest.TransId == logRetrievalReport.TransId) {
 				_retrievalReports.Add(logRetrievalReport);
 
 				foreach (LocationReport locationReport in logRetrievalReport.LocationReports) {
