@@ -399,7 +399,8 @@ namespace Nordafen.SpriteLib.LogRetrieval
                                        _radiusWrapper.Control, 
                                        _eventWrapper.Control, 
                                        _sparseWrapper.Control, 
-                                       _reportFormSelector 
+                                       _reportFormSelector, 
+                                       _logStatusSelector 
                                    } );
                         
             _eventWrapper.Control.DisplayMember = "Name";
@@ -567,10 +568,8 @@ namespace Nordafen.SpriteLib.LogRetrieval
             {
                 uint reportForm = _reportFormSelector.GetReportForm();
              
-                // The returned-fields mask always has bit 2 forced on here, so the zero check
-                // below can never fail on this path; any user-chosen mask is widened before it is
-                // stored on the search.
-                reportForm |= 2u;
+                // The returned-fields mask is stored exactly as the user chose it; an empty
+                // selection is refused below.
                                 
                 if( reportForm == 0 )
                 {
