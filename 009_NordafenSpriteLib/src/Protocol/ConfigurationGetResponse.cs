@@ -17,7 +17,7 @@ namespace Nordafen.SpriteLib.Protocol
         public byte[] ParamStream
         {
             // Hands out a copy so callers cannot alter the parsed stream.
-            get { return (byte[])_paramStream.Clone(); }
+            get { return _paramStream == null ? new byte[0] : (byte[])_paramStream.Clone(); }
         }
 
         public ConfigResult Result
@@ -63,8 +63,8 @@ namespace Nordafen.SpriteLib.Protocol
 
             _errorParamId.Secondary = uintv;
 
-            // With nothing left after the id the stream stays unset and the getter cannot clone
-            // it.
+            // With nothing left after the id the stream stays unset and the getter hands out an
+            // empty one.
             if (max_len > local_ix)
             {
                 _paramStream = new byte[max_len - (int)local_ix];
