@@ -49,11 +49,10 @@ namespace Nordafen.SpriteLib.Protocol {
 			uint ix = ix_p;
 
 			while (ix < max_len) {
-				thisMessage = Parse(buf, max_len, ref ix);
-				// Parse throws instead of returning null, so a malformed message ends the loop by
-				// an exception that reaches the caller, and the messages collected so far are
-				// lost.
-				if (thisMessage == null) {
+				string errorMessage;
+				// A malformed message ends the loop; the messages collected so far are kept and
+				// ix is left after the last good one.
+				if (!TryParse(buf, max_len, ref ix, out thisMessage, out errorMessage) || thisMessage == null) {
 					break;
 				}
 
