@@ -285,8 +285,10 @@ namespace Nordafen.Communications {
 						DebugMessage( $"Could not transmit message, not connected" );
 						return;
 					case TransmitResult.InvalidStack:
-						// This exception escapes the worker loop and ends the worker thread.
-						throw new CommunicationException( "Failed to transmit because the communication stack is invalid" );
+						// An invalid stack ends the worker loop, and the layers still get OnFinish.
+						DebugMessage( "Failed to transmit because the communication stack is invalid" );
+						ShouldRun = false;
+						return;
 				}
 
 			} while( DateTime.Now < stopTime );
