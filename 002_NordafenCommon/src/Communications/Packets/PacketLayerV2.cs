@@ -182,7 +182,7 @@ namespace Nordafen.Common.Communications.Packets
 
         public override TransmitResult TransmitMessage(byte[] message)
         {
-            if (message == null)
+            if (message == null || message.Length > MAX_LENGTH)
             {
                 return TransmitResult.InvalidMessage;
             }
@@ -190,8 +190,8 @@ namespace Nordafen.Common.Communications.Packets
             // Count is start byte, 2 bytes for length, plus payload, plus 2 bytes for CRC, each possibly escaped
             int outIx = 0;
             ushort crc = 0xFFFF;
-            // The cast truncates lengths above 65535; the receiver rejects anything over
-            // MAX_LENGTH.
+            // Lengths over MAX_LENGTH are refused above, so the cast cannot truncate; the
+            // receiver rejects anything over MAX_LENGTH.
             ushort length = (ushort)message.Length;
             ushort pad = 0;
             byte[] tempBuffer = new byte[(length + 4) * 2];
