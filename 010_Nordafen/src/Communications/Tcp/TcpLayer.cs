@@ -379,7 +379,7 @@ namespace Nordafen.Communications.Tcp
 
 				try
 				{
-					// A short send is reported as NotConnected without clearing IsConnected.
+					// A short send leaves the stream in an unknown state, so the connection is dropped.
 					if (_socket.Send(buffer) == buffer.Length)
 					{
 						DebugMessage("-> " + (Configuration.IsAscii ? buffer.ToStringDirect() : buffer.ToHexString()));
@@ -387,6 +387,8 @@ namespace Nordafen.Communications.Tcp
 					}
 					else
 					{
+						DebugMessage("Partial send to socket, dropping connection");
+						IsConnected = false;
 						return TransmitResult.NotConnected;
 					}
 				}
