@@ -33,7 +33,7 @@ namespace Nordafen.Extensions {
 
 		private static List< Tuple < string, Func< TimeSpan, int>>> TimeUnits = new List < Tuple < string, Func <TimeSpan, int>>>() {
 				Tuple.Create("y"  , (Func < TimeSpan, int>)( ts => ts.Days / 365 )),
-				Tuple.Create("mo" , (Func < TimeSpan, int>)( ts => ( ts.Days / 31 ) % 12 )),
+				Tuple.Create("mo" , (Func < TimeSpan, int>)( ts => ( ts.Days % 365 ) / 31 )),
 				Tuple.Create("wk" , (Func < TimeSpan, int>)( ts => ( ts.Days % 31 ) / 7 )),
 				Tuple.Create("d"  , (Func < TimeSpan, int>)( ts => ts.Days % 7 )),
 				Tuple.Create("h"  , (Func < TimeSpan, int>)( ts => ts.Hours )),
