@@ -19,8 +19,7 @@ namespace Nordafen.Serialization
                 return (int)(b - 55);
             else if (b >= (byte)'a' && b <= (byte)'f')
                 return (int)(b - 87);
-            // Callers that add this result without checking, as ToInt does, fold -1 into their
-            // value.
+            // Callers that add this result without checking fold -1 into their value.
             return -1;
         }
 
@@ -163,8 +162,7 @@ namespace Nordafen.Serialization
         public static bool ToInt(byte[] buffer, int startIndex, out int value, int len)
         {
             int outValue = 0;
-            // Only the bounds are checked here; characters are not validated before being
-            // accumulated.
+            // Bounds are checked here; each character is validated as it is accumulated.
             if (startIndex + len > buffer.Length || startIndex < 0 || len < 1)
             {
                 value = outValue;
@@ -174,7 +172,13 @@ namespace Nordafen.Serialization
             {
                 // Each digit shifts the total one nibble left, so "01a3" yields 0x1A3.
                 outValue <<= 4;
-                outValue += HexByte2Int(buffer[startIndex + i]);
+                int nibble = HexByte2Int(buffer[startIndex + i]);
+                if (nibble < 0)
+                {
+                    value = 0;
+                    return false;
+                }
+                outValue += nibble;
             }
             value = outValue;
             return true;
