@@ -34,7 +34,7 @@ namespace Nordafen.Serialization
                 if ('"' == curChar)
                 {
                     bQuote = !bQuote;
-                    if (bEscape)
+                    if (bEscape && bQuote)
                         curString.Append('"');
                     // Set after every quote so the next character can tell whether it directly
                     // follows one.
