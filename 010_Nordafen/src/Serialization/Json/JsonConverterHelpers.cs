@@ -25,6 +25,10 @@ namespace Nordafen.Serialization.Json
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
         {
             // A JSON null gives a null string, which IPAddress.Parse does not accept.
+            if (reader.TokenType == JsonToken.Null)
+            {
+                return null;
+            }
             return IPAddress.Parse((string)reader.Value);
         }
     }
@@ -50,6 +54,10 @@ namespace Nordafen.Serialization.Json
 
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
         {
+            if (reader.TokenType == JsonToken.Null)
+            {
+                return null;
+            }
             JObject joe = JObject.Load(reader);
             IPAddress address = joe["Address"].ToObject<IPAddress>(serializer);
             var port = (int)joe["Port"];
