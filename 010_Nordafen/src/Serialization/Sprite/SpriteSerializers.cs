@@ -344,8 +344,8 @@ namespace Nordafen.Serialization.Sprite
             var start = ix_p;
             double x = x_p;
 
-            // Can't handle negative
-            if (x < 0) return false;
+            // Can't handle negative values above -1, as a whole part of 0 cannot carry the sign
+            if (x < 0 && x > -1) return false;
 
             int whole = (int)x;
             if (!sintvar(ref whole, buf, max_len, ref start))
