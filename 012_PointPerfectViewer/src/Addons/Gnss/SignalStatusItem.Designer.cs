@@ -141,6 +141,7 @@ namespace PointPerfectViewer.Addons.Gnss
             Time = null;
             Quality = null;
             TwoDimentionalAccuracy = ThreeDimentionalAccuracy = null;
+            Heading = Length = null;
         }
 
         /// <summary>
