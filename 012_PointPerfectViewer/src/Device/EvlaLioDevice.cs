@@ -188,10 +188,10 @@ namespace PointPerfectViewer.Device
                     return Tuple.Create(StatusItemState.Bad, "Calibration not started.");
                 if (phase == 255)
                     return Tuple.Create(StatusItemState.Good, "Calibration successful.");
-                // Appending "00" scales the gyro field, e.g. "0.5" becomes "0.500"? No: "5"
-                // becomes "500" and "0.5" becomes "0.500", so the result depends on whether the
-                // field has a decimal point.
-                string gyroProgress = GetPercentageString(nmeaParts[3] + "00");
+                // The gyro field is a fraction, so it is scaled by 100 to give a percentage.
+                string gyroProgress = decimal.TryParse(nmeaParts[3], NumberStyles.Any, CultureInfo.InvariantCulture, out decimal gyroValue)
+                    ? $"{(int)(gyroValue * 100)}%"
+                    : "unknown";
                 string accelProgress = GetPercentageString(nmeaParts[4]);
                 string angleProgress = GetPercentageString(nmeaParts[5]);
                 return Tuple.Create(StatusItemState.Info,
