@@ -900,12 +900,12 @@ namespace PointPerfectViewer.Device
                         var fixBaseMessage = new UbxCfgValSet(UbxCfgLayerFlags.RAM)
                             .Add(0x20030001u, 2) // Set fixed mode and provide a fixed ECEF position.
                             .Add(0x20030002u, 0) // Position is in ECEF format
-                            .Add(0x40030003u, (ulong)(svin.EcefX * 100)) // ECEF X component (cm)
-                            .Add(0x40030004u, (ulong)(svin.EcefY * 100)) // ECEF Y component (cm)
-                            .Add(0x40030005u, (ulong)(svin.EcefZ * 100)) // ECEF Z component (cm)
-                            .Add(0x20030006u, (ulong)(svin.EcefXHp * 1000 * 10)) // High precision ECEF X (0.1 mm)
-                            .Add(0x20030007u, (ulong)(svin.EcefYHp * 1000 * 10)) // High precision ECEF Y (0.1 mm)
-                            .Add(0x20030008u, (ulong)(svin.EcefZHp * 1000 * 10)) // High precision ECEF Z (0.1 mm)
+                            .Add(0x40030003u, (ulong)(long)(svin.EcefX * 100)) // ECEF X component (cm)
+                            .Add(0x40030004u, (ulong)(long)(svin.EcefY * 100)) // ECEF Y component (cm)
+                            .Add(0x40030005u, (ulong)(long)(svin.EcefZ * 100)) // ECEF Z component (cm)
+                            .Add(0x20030006u, (ulong)(long)(svin.EcefXHp * 1000 * 10)) // High precision ECEF X (0.1 mm)
+                            .Add(0x20030007u, (ulong)(long)(svin.EcefYHp * 1000 * 10)) // High precision ECEF Y (0.1 mm)
+                            .Add(0x20030008u, (ulong)(long)(svin.EcefZHp * 1000 * 10)) // High precision ECEF Z (0.1 mm)
                             .Add(0x4003000Fu, (ulong)(svin.PositionAccuracyEstimate * 1000 * 10)); // Fixed position accuracy, in 0.1mm
 
                         await _serial.GetResponse<UbxAckAck>(fixBaseMessage);

@@ -49,11 +49,12 @@ namespace Nordafen.Tests.PointPerfect
             ProcessUntil(() => Descriptions().Contains("NTRIP connection active.") && _last.GPSSignal.CorrectionsRecent());
         });
 
-        [Fact]
-        public void PointPerfectKeysAndCorrectionsReachTheReceiverAndLbandKeysAreKept() => OnPool(() =>
+        /// <summary>
+        /// A CA, the broker's certificate and the client's, made now; Mono trusts the CA as the README
+        /// says (cert-sync --user), and what that adds to the user's store is taken out afterwards.
+        /// </summary>
+        private void MakeCertificates()
         {
-            // A CA, the broker's certificate and the client's, made now; Mono trusts the CA as the README
-            // says (cert-sync --user), and what that adds to the user's store is taken out afterwards.
             var trustStores = new[] { ".mono/certs/Trust", ".mono/new-certs/Trust" }
                 .Select(d => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), d)).ToList();
             var before = trustStores.Where(Directory.Exists).SelectMany(Directory.GetFiles).ToList();
@@ -70,6 +71,12 @@ namespace Nordafen.Tests.PointPerfect
             using (var make = Process.Start(new ProcessStartInfo("sh", "make.sh") { UseShellExecute = false, WorkingDirectory = "pki" }))
                 Assert.True(make.WaitForExit(30000) && make.ExitCode == 0, File.ReadAllText("pki/make.out"));
             _trusted.AddRange(trustStores.SelectMany(Directory.GetFiles).Except(before));
+        }
+
+        [Fact]
+        public void PointPerfectKeysAndCorrectionsReachTheReceiverAndLbandKeysAreKept() => OnPool(() =>
+        {
+            MakeCertificates();
 
             StandIn("pointperfect_broker.py", "--port 18883 --cert pki/server.crt --key pki/server.key --ca pki/ca.crt", "broker.out");
             Start("ublox_f9p.py", 75, AntennaModel.TW5390, "--uptime 60 --d9s", c =>
@@ -92,6 +99,24 @@ namespace Nordafen.Tests.PointPerfect
             CPU.C.PointPerfect.ClientKey = File.ReadAllText("pki/bad.key");
             CPU.M<DeviceManager>().Start();
             ProcessUntil(() => Descriptions().Contains("Failed to authenticate with PointPerfect server."), 40);
+        });
+
+        [Fact]
+        public void PointPerfectBaseIsFixedWhereItSurveyedWestOfGreenwich() => OnPool(() =>
+        {
+            MakeCertificates();
+            StandIn("pointperfect_broker.py", "--port 18884 --cert pki/server.crt --key pki/server.key --ca pki/ca.crt", "broker.out");
+            Start("ublox_f9p.py", 78, AntennaModel.TW5386, "--uptime 60 --lon -10.75", c =>
+            {
+                c.CorrectionSource = CorrectionSource.PointPerfect;
+                c.Region = "eu";
+                c.PointPerfect = new PointPerfectConfiguration { Hostname = "localhost:18884", ClientID = "TruPrecisionTest", ClientCert = File.ReadAllText("pki/client.crt"), ClientKey = File.ReadAllText("pki/client.key"), CorrectionsSource = "ip" };
+                c.Rtk = new Configuration.RtkConfiguration { Mode = RtkMode.Base, ChannelName = "Rtk" + Guid.NewGuid().ToString("N"), SurveyInAccLimitMillimeters = 1500 };
+            });
+            ProcessUntil(() => Descriptions().Any(d => d.StartsWith("Survey-In in progress.")), 40);
+            ProcessUntil(() => Descriptions().Any(d => d.StartsWith("Survey-In completed.")), 40);
+            var fixedBase = (UbxNavHpposecef)UbloxMessage.Parse(CPU.M<DeviceManager>().Messages.Poll(UBClassID.NAV_HPPOSECEF).Result);
+            Assert.InRange(fixedBase.EcefY, -700000, -500000);
         });
 
         [Fact]
