@@ -55,7 +55,10 @@ namespace PointPerfectViewer
                 // A rover counts as connected only if it has pinged within the last 30 seconds.
                 // Rover pings go out every 15 seconds, so one missed ping is tolerated before the
                 // rover drops out of the count.
-                return _roversConnected.Where(r => (DateTime.Now - r.Value).TotalSeconds < 30).Count();
+                lock (_roversConnected)
+                {
+                    return _roversConnected.Where(r => (DateTime.Now - r.Value).TotalSeconds < 30).Count();
+                }
             }
         }
 
@@ -232,7 +235,10 @@ namespace PointPerfectViewer
 
                     case RoverPingMessageName:
                         var guid = message.Data.ToString();
-                        _roversConnected[guid] = DateTime.Now;
+                        lock (_roversConnected)
+                        {
+                            _roversConnected[guid] = DateTime.Now;
+                        }
                         break;
                     default:
                         break;
