@@ -20,16 +20,22 @@ namespace UbloxConfigurator.Exchanges
             // NMEA output is paused while polling so that replies are not mixed with periodic
             // sentences. It is turned back on after the last block.
             DisableNmeaOutput();
-            for (int i=0;i<ParamSet.Blocks.Count; i++)
+            try
             {
-                // Progress runs from 30 to just under 90. With 22 blocks, block 11 shows 30 + 11 *
-                // 60 / 22 = 60.
-                _pm.UpdateProgress(30 + (int)(i * 60.0 / ParamSet.Blocks.Count), "Reading configuration...");
-                var cb = ParamSet.Blocks[i];
-                var values = SendAndReceive(cb.PollMessage, cb.MatchMessage);                
-                cb.Values = values;
+                for (int i=0;i<ParamSet.Blocks.Count; i++)
+                {
+                    // Progress runs from 30 to just under 90. With 22 blocks, block 11 shows 30 + 11 *
+                    // 60 / 22 = 60.
+                    _pm.UpdateProgress(30 + (int)(i * 60.0 / ParamSet.Blocks.Count), "Reading configuration...");
+                    var cb = ParamSet.Blocks[i];
+                    var values = SendAndReceive(cb.PollMessage, cb.MatchMessage);                
+                    cb.Values = values;
+                }
             }
-            EnableNmeaOutput();
+            finally
+            {
+                EnableNmeaOutput();
+            }
 
             // The form is updated on its UI thread. Completion is reported without waiting for
             // that update.
