@@ -184,7 +184,7 @@ namespace Nordafen.Common.Nmea
             minute = (int)(seconds / 60);
             seconds -= minute * 60;
 
-            return String.Format("{0:D2}{1:D2}{2:00.000}", hour, minute, seconds);
+            return String.Format(CultureInfo.InvariantCulture, "{0:D2}{1:D2}{2:00.000}", hour, minute, seconds);
         }
 
         public String FormatTime(DateTime? dt)
@@ -192,7 +192,7 @@ namespace Nordafen.Common.Nmea
             if (!dt.HasValue)
                 return "";
 
-            return String.Format("{0:D2}{1:D2}{2:00.000}",
+            return String.Format(CultureInfo.InvariantCulture, "{0:D2}{1:D2}{2:00.000}",
                                 dt.Value.Hour,
                                 dt.Value.Minute,
                                 dt.Value.Second);
