@@ -128,7 +128,7 @@ namespace Nordafen.EvlaLio.Communication
                 // The loop checks this flag between reads, so Join returns at most about one 50 ms
                 // sleep or one read later.
                 _running = false;
-                if (_thread != null && _thread.IsAlive)
+                if (_thread != null && _thread.IsAlive && _thread != Thread.CurrentThread)
                 {
                     _thread.Join();
                 }
