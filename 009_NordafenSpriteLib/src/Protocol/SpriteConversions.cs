@@ -56,6 +56,10 @@ namespace Nordafen.SpriteLib.Protocol
             {
                 return 0x7FFFFFFF;
             }
+            else if (dbl == -90.0)
+            {
+                return 0xFFFFFFFF;
+            }
             else if (dbl >= 0)
             {
                 return (uint)(dbl * LAT_SCALE_FACTOR);
