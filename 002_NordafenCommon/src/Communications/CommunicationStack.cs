@@ -260,8 +260,10 @@ namespace Nordafen.Common.Communications {
                             return;
                         }
                     case TransmitResult.InvalidStack: {
-                            //Can't transmit because stack is invalid, so just stop trying...
-                            throw new CommunicationException("Failed to transmit because the communication stack is invalid");
+                            //Can't transmit because stack is invalid, so just stop trying; the layers still get OnFinish...
+                            DebugMessage("Failed to transmit because the communication stack is invalid");
+                            ShouldRun = false;
+                            return;
                         }
                 }
             } while(DateTime.Now < end);
