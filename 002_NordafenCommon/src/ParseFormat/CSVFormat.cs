@@ -29,11 +29,11 @@ namespace Nordafen.Common.ParseFormat
                 if (cur == '"')
                 {
                     inQuote = !inQuote; // entering or exiting quoted column
-                    if (wasQuote)
+                    if (wasQuote && inQuote)
                     {
                         buffer.Append('"'); // append a single quote char
                     }
-                    wasQuote = !wasQuote;
+                    wasQuote = true;
                 }
                 else if (inQuote)
                 {
