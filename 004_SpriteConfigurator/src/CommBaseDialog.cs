@@ -100,15 +100,15 @@ namespace SpriteConfigurator
         private void InitializeStacks()
         {
             // Create IP end point.
-            _rawAddress = new System.Net.IPEndPoint(AppSettings.RadioIpAddress, 4004);
+            _rawAddress = new System.Net.IPEndPoint(AppSettings.RadioIpAddress, AC.RADIO_RAW_PORT);
 
             // Create the UDP stack.
             _spriteStack = new SpriteStack(new Nordafen.Common.Communications.Udp.UdpConfiguration(AppSettings.PcIpAddress.ToString(),
-                4066, false));
+                AC.PC_RAW_PORT, false));
 
             // Create the TCP stack.
             _xcmpStack = new XcmpStack(new XnlConfiguration(XnlDeviceType.USB), 
-                new Nordafen.Common.Communications.Tcp.TcpConfiguration(AppSettings.RadioIpAddress.ToString(), 8002, false));
+                new Nordafen.Common.Communications.Tcp.TcpConfiguration(AppSettings.RadioIpAddress.ToString(), AC.RADIO_XNL_PORT, false));
             // Unsubscribed in OnClosing so a late disconnect does not finish an already closing
             // dialog.
             _xcmpStack.Disconnected += OnXcmpDisconnected;

@@ -97,7 +97,7 @@ namespace SpriteConfigurator
             int baudrate = AppSettings.Baudrate(platform);
             switch (platform)
             {
-                case SpritePlatform.Gob: return new GobComm(AppSettings.RadioIpAddress, 4066);
+                case SpritePlatform.Gob: return new GobComm(AppSettings.RadioIpAddress, AC.PC_RAW_PORT);
                 case SpritePlatform.Nexedge:
                 case SpritePlatform.NexedgeAntenna: return new ZalnodorComm(AppSettings.ComPort, baudrate);
                 case SpritePlatform.NonIp: return new NonIpComm(AppSettings.ComPort, baudrate);
@@ -264,7 +264,7 @@ namespace SpriteConfigurator
                 AddMessage(
                     UsesComPort(AppSettings.ReadPlatform) ?
                     string.Format("Connected to COM{0}", AppSettings.ComPort) :
-                    string.Format("UDP port created on {0}:{1}", AppSettings.PcIpAddress, 4066));
+                    string.Format("UDP port created on {0}:{1}", AppSettings.PcIpAddress, AC.PC_RAW_PORT));
 
                 // TW5301 units are given 15 s instead of 5 s to bring up the link, to allow for
                 // their boot time.
@@ -448,7 +448,7 @@ namespace SpriteConfigurator
                 AddMessage(
                     UsesComPort(_parameterSet.Platform) ?
                     string.Format("Connected to COM{0}", AppSettings.ComPort) :
-                    string.Format("UDP port created on {0}:{1}", AppSettings.PcIpAddress, 4066));
+                    string.Format("UDP port created on {0}:{1}", AppSettings.PcIpAddress, AC.PC_RAW_PORT));
 
                 var timeout = _parameterSet.Platform == SpritePlatform.TaitMptAntenna ? TW5301_BOOT_TIMEOUT : DEFAULT_TIMEOUT;
                 if (!WaitForLinkConnected(timeout))
@@ -532,7 +532,7 @@ namespace SpriteConfigurator
                 AddMessage(
                     UsesComPort(_parameterSet.Platform) ?
                     string.Format("Connected to COM{0}", AppSettings.ComPort) :
-                    string.Format("UDP port created on {0}:{1}", AppSettings.PcIpAddress, 4066));
+                    string.Format("UDP port created on {0}:{1}", AppSettings.PcIpAddress, AC.PC_RAW_PORT));
 
                 if (!WaitForLinkConnected(DEFAULT_TIMEOUT))
                 {
@@ -577,7 +577,7 @@ namespace SpriteConfigurator
 
             XnlConfiguration xnlConfig = new XnlConfiguration(XnlDeviceType.Pc);
             // MOTOTRBO XNL/XCMP traffic goes over TCP port 8002 on the radio's address.
-            TcpConfiguration tcpConfig = new TcpConfiguration(new IPEndPoint(AppSettings.RadioIpAddress, 8002), false);
+            TcpConfiguration tcpConfig = new TcpConfiguration(new IPEndPoint(AppSettings.RadioIpAddress, AC.RADIO_XNL_PORT), false);
             XcmpStack stack = new XcmpStack(xnlConfig, tcpConfig);
             stack.Start();
             stack.XnlLayer.NewDebugMessage += Instance.NewIOMessage;
@@ -1592,7 +1592,7 @@ namespace SpriteConfigurator
             space[spaceChars] = '\0';
 
             // Write some important data about the config file itself
-            _writer.WriteLine(string.Format("{0}={1}", APP_VERSION_INDICATOR, "0.2.54"));
+            _writer.WriteLine(string.Format("{0}={1}", APP_VERSION_INDICATOR, AC.APP_VERSION));
             _writer.WriteLine(string.Format("{0}={1}", FW_VERSION_INDICATOR, parameterSet.Version));
             _writer.WriteLine(string.Format("{0}={1}", FW_PLATFORM_INDICATOR, parameterSet.Platform));
             // Features are written as a decimal ushort, so any flag above bit 15 is lost in the

@@ -66,8 +66,8 @@ namespace SpriteConfigurator
         {
             InitializeComponent();
 
-            this.Text = "Nordafen Sprite Configurator";
-            this.Name = "Nordafen Sprite Configurator";
+            this.Text = AC.APP_NAME;
+            this.Name = AC.APP_NAME;
             this.Icon = Opt.GetIcon();
 
             this.Load += new EventHandler(OnLoad);
@@ -412,7 +412,7 @@ namespace SpriteConfigurator
         public static string GetDocumentsFolder(string folderName)
         {
             string docsFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            docsFolder = Path.Combine(docsFolder, "Nordafen Sprite");
+            docsFolder = Path.Combine(docsFolder, AC.ROOT_FOLDER);
 
             if (!Directory.Exists(docsFolder))
                 Directory.CreateDirectory(docsFolder);
@@ -514,7 +514,7 @@ namespace SpriteConfigurator
         private void ImportPolygons()
         {
             OpenFileDialog ofd = new OpenFileDialog();
-            ofd.Filter = "Sprite Polygons (*.sprpoly)|*.sprpoly";
+            ofd.Filter = SpritePolygon.FileFilter;
 
             if (ofd.ShowDialog() != DialogResult.OK)
                 return;
@@ -705,7 +705,7 @@ namespace SpriteConfigurator
                 return;
 
             SaveFileDialog saveFileDialog = new SaveFileDialog();
-            saveFileDialog.Filter = "Sprite configurations (*.spr)|*.spr|All files (*.*)|*.*";
+            saveFileDialog.Filter = AC.FILE_FILTER;
 
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
                 this.WriteToFileEntry(saveFileDialog.FileName);
@@ -717,7 +717,7 @@ namespace SpriteConfigurator
                 return;
 
             OpenFileDialog openFileDialog = new OpenFileDialog();
-            openFileDialog.Filter = "Sprite configurations (*.spr)|*.spr|All files (*.*)|*.*";
+            openFileDialog.Filter = AC.FILE_FILTER;
 
             if (openFileDialog.ShowDialog() == DialogResult.OK)
                 this.ReadFromFileEntry(openFileDialog.FileName);
@@ -820,7 +820,7 @@ namespace SpriteConfigurator
 
         private void OnAboutClicked(object sender, EventArgs e)
         {
-            NordafenAboutBox aboutBox = new NordafenAboutBox("Nordafen Sprite Configurator", "0.2.54", 2010);
+            NordafenAboutBox aboutBox = new NordafenAboutBox(AC.APP_NAME, AC.APP_VERSION, AC.APP_YEAR);
             aboutBox.ShowDialog();
         }
 

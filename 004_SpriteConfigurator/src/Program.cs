@@ -13,7 +13,7 @@ namespace SpriteConfigurator {
         /// </summary>
         [STAThread]
         static void Main(string[] args) {
-            Core.Properties = new ApplicationProperties(false, "Sprite Configurator");
+            Core.Properties = new ApplicationProperties(false, AC.APP_FOLDER_NAME);
             Core.Settings = ArgSettings.Parse(args);
             // The elevate flag stops a relaunched process from requesting elevation again; the
             // relaunch is only attempted on Vista or newer.
@@ -32,7 +32,7 @@ namespace SpriteConfigurator {
         /// copies.
         /// </summary>
         static private void MigrateFiles() {
-            Core.MigrateFile("appsettings", true);
+            Core.MigrateFile(AppSettings.SETTINGS_FILENAME, true);
             Core.MigrateFile("Debug_log.txt", true);
             Core.MigrateFile("Comm Layer_log.txt", true);
             Core.MigrateFile("UDP Layer_log.txt", true);
