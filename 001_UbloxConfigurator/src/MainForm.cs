@@ -87,7 +87,7 @@ namespace UbloxConfigurator
 
         private void OnAbout(object sender, EventArgs e)
         {
-            new NordafenAboutBox("TW5X5X Configurator", "0.9", 2021).ShowDialog();
+            new NordafenAboutBox(AC.AppName, AC.AppVersion, AC.AppYear).ShowDialog();
         }
 
         private void OnExit(object sender, EventArgs e)
@@ -264,7 +264,7 @@ namespace UbloxConfigurator
         private void OnOpen(object sender, EventArgs e)
         {
             var ofd = new OpenFileDialog();
-            ofd.Filter = "Mirera TW5X5X Configuration (*.tub)|*.tub|All files (*.*)|*.*";
+            ofd.Filter = AC.ConfigFileFilter;
             if (ofd.ShowDialog() == DialogResult.OK)
             {
                 try
@@ -291,7 +291,7 @@ namespace UbloxConfigurator
                 return;
 
             var sfd = new SaveFileDialog();
-            sfd.Filter = "Mirera TW5X5X Configuration (*.tub)|*.tub|All files (*.*)|*.*";
+            sfd.Filter = AC.ConfigFileFilter;
             if (sfd.ShowDialog() == DialogResult.OK)
             {
                 try

@@ -14,7 +14,7 @@ namespace PointPerfectViewer {
             // form or module starts.
             Core.Properties = new Nordafen.Common.Core.ApplicationProperties(
                 false,
-                "TruPrecision",
+                AC.AppName,
                 false
             );
 
