@@ -64,17 +64,16 @@ namespace Nordafen.Common.Utility
 
         private static double HaversineDistance(double lat1, double lon1, double lat2, double lon2)
         {
-            double φ1 = Math.Sin(ToRadians(lat1));
-            double φ2 = Math.Sin(ToRadians(lat2));
-            double φ3 = Math.Cos(ToRadians(lat1));
-            double φ4 = Math.Cos(ToRadians(lat2));
-            double γ = Math.Cos(ToRadians(lon1) - ToRadians(lon2));
-            double ε = φ1 * φ2 + φ3 * φ4 * γ;
-            // Rounding can push ε slightly above 1, and Acos then returns NaN for identical
+            double sinLat1 = Math.Sin(ToRadians(lat1));
+            double sinLat2 = Math.Sin(ToRadians(lat2));
+            double cosLat1 = Math.Cos(ToRadians(lat1));
+            double cosLat2 = Math.Cos(ToRadians(lat2));
+            double cosDeltaLon = Math.Cos(ToRadians(lon1) - ToRadians(lon2));
+            double cosAngle = sinLat1 * sinLat2 + cosLat1 * cosLat2 * cosDeltaLon;
+            // Rounding can push cosAngle slightly above 1, and Acos then returns NaN for identical
             // points.
-            double ε2 = Math.Acos(ε);
-            double st = ε2 * 6371e3;
-            return st;
+            double angle = Math.Acos(cosAngle);
+            return angle * 6371e3;
         }
 
         private static double ToRadians(double value)

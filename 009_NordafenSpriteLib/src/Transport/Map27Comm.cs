@@ -197,10 +197,10 @@ namespace Nordafen.SpriteLib.Transport
 
             // The length field is one byte, so rawMessage must be under 256 bytes or the length
             // wraps. The header takes 3 bytes ahead of the payload.
-            var tineHeader = new TinyHeader(1, 1, TinyProtocol.Raw, (byte)rawMessage.Length);
+            var tinyHeader = new TinyHeader(1, 1, TinyProtocol.Raw, (byte)rawMessage.Length);
             var data = new byte[rawMessage.Length + 3];
 
-            tineHeader.TaitFormat(data, 0);
+            tinyHeader.TaitFormat(data, 0);
             rawMessage.CopyTo(data, 3);
 
             M27Data m27 = new M27Data(_address, data);

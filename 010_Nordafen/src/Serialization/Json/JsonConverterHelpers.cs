@@ -48,8 +48,8 @@ namespace Nordafen.Serialization.Json
             IPEndPoint endpoint = (IPEndPoint)value;
             // The address goes through the serializer, so it uses IPAddressConverter only if that
             // converter is registered on the serializer.
-            JObject joe = new JObject { { "Address", JToken.FromObject(endpoint.Address, serializer) }, { "Port", endpoint.Port } };
-            joe.WriteTo(writer);
+            JObject jsonObject = new JObject { { "Address", JToken.FromObject(endpoint.Address, serializer) }, { "Port", endpoint.Port } };
+            jsonObject.WriteTo(writer);
         }
 
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
@@ -58,15 +58,15 @@ namespace Nordafen.Serialization.Json
             {
                 return null;
             }
-            JObject joe = JObject.Load(reader);
-            IPAddress address = joe["Address"].ToObject<IPAddress>(serializer);
-            var port = (int)joe["Port"];
+            JObject jsonObject = JObject.Load(reader);
+            IPAddress address = jsonObject["Address"].ToObject<IPAddress>(serializer);
+            var port = (int)jsonObject["Port"];
             return new IPEndPoint(address, port);
         }
     }
 
     /// <summary>
-    /// Helper class to parse a string Enum value if IEnumConvertible to IEnum else IEnum default value.
+    /// Helper class to parse a string Enum value if the string converts to T, else T's default value.
     /// </summary>
     public class StringEnumConverterWithDefault<T> : StringEnumConverter where T : struct
     {
