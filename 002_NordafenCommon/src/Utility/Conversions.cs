@@ -89,7 +89,7 @@ namespace Nordafen.Common.Utility
         }
 
         /// <summary>
-        /// Odd trailing characters are ignored, and any non-hex pair makes the whole result null.
+        /// An odd length or any non-hex pair makes the whole result null.
         /// </summary>
         public static byte[] ToBytesFromHex(this string hexString)
         {

@@ -80,12 +80,12 @@ namespace Nordafen.Ublox.Protocol.Messages
         public bool EphemerisAvailable { get; set; }
 
         /// <summary>
-        /// Set if Aclamac data is available.
+        /// Set if Almanac data is available.
         /// </summary>
         public bool AlmanacAvailable { get; set; }
 
         /// <summary>
-        /// Set if AssisNowOffline data is available for this SV.
+        /// Set if AssistNow Offline data is available for this SV.
         /// </summary>
         public bool AssistNowOfflineAvailable { get; set; }
 
