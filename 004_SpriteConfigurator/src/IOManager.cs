@@ -1345,7 +1345,7 @@ namespace SpriteConfigurator
 
         private ConfigurationSet MakeConfigurationSetMessage(Parameter[] parameters, bool save)
         {
-            byte doSave = (byte)(save ? (byte)1 : (byte)0);
+            byte doSave = save ? (byte)1 : (byte)0;
             byte[] buffer = new byte[400];
             uint offset = 0;
             uint size = (uint)buffer.Length;

@@ -208,7 +208,7 @@ namespace Nordafen.FormsLib
                 throw new Exception("invalid file format");
             }
 
-            var ptr = (uint)0;
+            uint ptr = 0;
             var ff = FormDef.Parse(bytes, ref ptr);
             // Metadata is optional, so files without it still open.
             if (metadata != null)

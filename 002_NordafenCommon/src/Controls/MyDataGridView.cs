@@ -108,7 +108,7 @@ namespace Nordafen.Common.Controls
             ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.None;
             columnHeaderStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
             columnHeaderStyle.BackColor = SystemColors.Control;
-            columnHeaderStyle.Font = new Font("Verdana", (float)8.25, FontStyle.Regular, GraphicsUnit.Point, 0);
+            columnHeaderStyle.Font = new Font("Verdana", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
             columnHeaderStyle.ForeColor = SystemColors.WindowText;
             columnHeaderStyle.Padding = new Padding(0, 2, 0, 2);
             columnHeaderStyle.SelectionBackColor = SystemColors.Highlight;
@@ -122,7 +122,7 @@ namespace Nordafen.Common.Controls
             //
             defaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
             defaultCellStyle.BackColor = SystemColors.Window;
-            defaultCellStyle.Font = new Font("Verdana", (float)8.25, FontStyle.Regular, GraphicsUnit.Point, 0);
+            defaultCellStyle.Font = new Font("Verdana", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
             defaultCellStyle.ForeColor = SystemColors.ControlText;
             defaultCellStyle.Padding = new Padding(0, 3, 0, 3);
             defaultCellStyle.SelectionBackColor = SystemColors.Highlight;

@@ -59,7 +59,7 @@ namespace Nordafen.RadioLib.Addressing
             {
                 // A fleet matches only when its FNP equals the prefix plus 200, for example prefix
                 // 7 against FNP 207.
-                if (f.FNP == (_prefix + 200))
+                if (f.FNP == (_prefix + Mpt1343Address.FNP_MIN))
                 {
                     // The unsigned subtraction wraps when the ident is below the fleet base,
                     // giving a large value that the range checks below reject.

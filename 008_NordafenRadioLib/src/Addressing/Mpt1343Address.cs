@@ -78,12 +78,12 @@ namespace Nordafen.RadioLib.Addressing
         // convinced that there are no 2-digit FIN.  Lets just stick with that.
         public static bool IsFnpValid(ushort fnp)
         {
-            return (fnp >= 200 && fnp <= 327) ? true : false;
+            return fnp >= FNP_MIN && fnp <= FNP_MAX;
         }
 
         public static bool IsFinValid(ushort fin)
         {
-            return (fin >= 2001 && fin <= 6050) ? true : false;
+            return fin >= FIN_MIN && fin <= FIN_MAX;
         }
 
         public static bool IsUnitIdValid(ushort id)
@@ -103,7 +103,7 @@ namespace Nordafen.RadioLib.Addressing
             // wrap in the ushort cast, so check IsValid first.
             temp += (ushort)((_unitId >= 200) ? _unitId - 200 : _unitId - 20);
 
-            return new Mpt1327Address((byte)(_fnp - 200), temp);
+            return new Mpt1327Address((byte)(_fnp - FNP_MIN), temp);
         }
 
         public string Format()
@@ -136,7 +136,7 @@ namespace Nordafen.RadioLib.Addressing
 
                 // Same ranges as IsFnpValid and IsFinValid. Out-of-range values give null, not an
                 // exception.
-                if (fnp >= 200 && fnp <= 327 && fin >= 2001 && fin <= 6050 && IsUnitIdValid(unitId)) {
+                if (fnp >= FNP_MIN && fnp <= FNP_MAX && fin >= FIN_MIN && fin <= FIN_MAX && IsUnitIdValid(unitId)) {
                     return new Mpt1343Address(fnp, fin, unitId);
                 }
             }

@@ -49,14 +49,14 @@ namespace Nordafen.RadioLib.Mototrbo.Ars
             byte packedByte = buffer[offset++];
 
             // The low nibble holds the PDU type; bit 7 flags that an extension byte follows.
-            byte pduType = (byte)((int)packedByte & 0x0F);
+            byte pduType = (byte)(packedByte & 0x0F);
 
             switch (pduType)
             {
                 case 0x00: // Registration Message
                     {
                         bool wantAck = true;
-                        if ((packedByte & ((int)1 << (int)7)) > 0)
+                        if ((packedByte & (1 << 7)) > 0)
                         {
                             if (offset >= buffer.Length)
                             {
@@ -77,7 +77,7 @@ namespace Nordafen.RadioLib.Mototrbo.Ars
                 case 0x0F: // Acknowledgement Message
                     {
                         byte ackReason = 0;
-                        if ((packedByte & ((int)1 << (int)7)) > 0)
+                        if ((packedByte & (1 << 7)) > 0)
                         {
                             if (offset >= buffer.Length)
                             {
@@ -134,7 +134,7 @@ namespace Nordafen.RadioLib.Mototrbo.Ars
         {
             return new byte[]
             {
-                0x00, 0x01, (byte)((3 << 4) | (int)1)
+                0x00, 0x01, (byte)((3 << 4) | 1)
             };
         }
     }
