@@ -73,25 +73,22 @@ namespace Nordafen.SpriteLib.Config
             AddVersionDB(Get0_0_09_GOB, SpritePlatform.Gob,
                 new SpriteVersion(0, 0, 9));
 
-            // Some entries use group identifiers as a version component. These values must not
-            // coincide with numbers already used by another entry of the same platform, or the
-            // first entry would shadow the later one.
             AddVersionDB(Get0_0_10_GOB, SpritePlatform.Gob,
-                new SpriteVersion(0, 0, _idPassthru),
-                new SpriteVersion(0, 0, _idRio));
+                new SpriteVersion(0, 0, 10),
+                new SpriteVersion(0, 0, 11));
 
             AddVersionDB(Get0_0_12_GOB, SpritePlatform.Gob,
-                new SpriteVersion(0, 0, _idCasState));
+                new SpriteVersion(0, 0, 12));
 
             AddVersionDB(Get0_0_14_GOB, SpritePlatform.Gob,
-                new SpriteVersion(0, 0, _idCasAddress),
-                new SpriteVersion(0, 0, _idCasRf));
+                new SpriteVersion(0, 0, 13),
+                new SpriteVersion(0, 0, 14));
 
             AddVersionDB(Get0_0_15_GOB, SpritePlatform.Gob,
-                new SpriteVersion(0, 0, _idForms));
+                new SpriteVersion(0, 0, 15));
 
             AddVersionDB(Get0_0_16_GOB, SpritePlatform.Gob,
-                new SpriteVersion(0, 0, _idNodeService));
+                new SpriteVersion(0, 0, 16));
 
             AddVersionDB(Get0_1_00_GOB, SpritePlatform.Gob,
                 new SpriteVersion(0, 1, 0));
@@ -116,16 +113,16 @@ namespace Nordafen.SpriteLib.Config
                 new SpriteVersion(0, 2, 7),
                 new SpriteVersion(0, 2, 8),
                 new SpriteVersion(0, 2, 9),
-                new SpriteVersion(0, 2, _idPassthru),
-                new SpriteVersion(0, 2, _idRio));
+                new SpriteVersion(0, 2, 10),
+                new SpriteVersion(0, 2, 11));
 
             AddVersionDB(Get0_2_12_GOB, SpritePlatform.Gob,
-                new SpriteVersion(0, 2, _idCasState));
+                new SpriteVersion(0, 2, 12));
 
             AddVersionDB(Get0_2_13_GOB, SpritePlatform.Gob,
-                new SpriteVersion(0, 2, _idCasAddress),
-                new SpriteVersion(0, 2, _idForms),
-                new SpriteVersion(0, 2, _idNodeService));
+                new SpriteVersion(0, 2, 13),
+                new SpriteVersion(0, 2, 15),
+                new SpriteVersion(0, 2, 16));
 
             AddVersionDB(Get0_2_24_GOB, SpritePlatform.Gob,
                 new SpriteVersion(0, 2, 24));
@@ -135,11 +132,11 @@ namespace Nordafen.SpriteLib.Config
             AddVersionDB(Get0_2_27_GOB, SpritePlatform.Gob,
                 new SpriteVersion(0, 2, 27),
                 new SpriteVersion(0, 2, 29),
-                new SpriteVersion(_idPassthru, 2, 29),
+                new SpriteVersion(10, 2, 29),
                 new SpriteVersion(0, 2, 32),
-                new SpriteVersion(_idPassthru, 2, 32),
+                new SpriteVersion(10, 2, 32),
                 new SpriteVersion(0, 2, 33),
-                new SpriteVersion(_idPassthru, 2, 33));
+                new SpriteVersion(10, 2, 33));
 
             AddVersionDB(Get0_2_35_GOB, SpritePlatform.Gob,
                 new SpriteVersion(0, 2, 35));
@@ -168,11 +165,11 @@ namespace Nordafen.SpriteLib.Config
 
             AddVersionDB(Get4_2_04_NonIp, SpritePlatform.NonIp,
                 new SpriteVersion(4, 2, 4),
-                new SpriteVersion(4, 2, _idCasRf),
-                new SpriteVersion(4, 2, _idSpriteRevert));
+                new SpriteVersion(4, 2, 14),
+                new SpriteVersion(4, 2, 18));
 
             AddVersionDB(Get4_2_19_NonIp, SpritePlatform.NonIp,
-                new SpriteVersion(4, 2, _idPolygons),
+                new SpriteVersion(4, 2, 19),
                 new SpriteVersion(4, 2, 21));
 
             AddVersionDB(Get4_2_22_NonIp, SpritePlatform.NonIp,
