@@ -12,11 +12,10 @@ namespace Nordafen.SpriteLib.Config
             // group, each AddP a setting, each AddE a report event. The finished object is handed
             // back with nothing else done to it.
             VersionInfo vi = new VersionInfo();
-            // This value and gMinor below fill the argument slot that comes right after the group
-            // id in AddP. Other calls put 0, 1 or 0x1 in that slot. Changing either local changes
-            // every row that uses it.
-            uint gUint = 20;
-            uint gMinor = 6;
+            // Multiplicities (the argument slot right after the group id in AddP): how many
+            // waypoint entries and how many RIO entries this release has.
+            uint waypointCount = 20;
+            uint rioCount = 6;
 
             // AddG takes a group id first. AddP calls later in this method refer to a group by
             // that same number, so the numbers here must match: 5 for server address and port, 3
@@ -65,18 +64,18 @@ namespace Nordafen.SpriteLib.Config
             // Radio Initiated Online
             vi.AddP(PType.RIO_REPLY_TIMEOUT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pRioReplyTimeout, (int)_idRio, SpriteFeature.REMOTE_IO);
             // The RIO settings above this point omit the 0x4 argument. The ones below that use
-            // gMinor all pass it.
+            // rioCount all pass it.
             vi.AddP(PType.RIO_ZONE_CHANNEL, DType.Channel, EType.U32_U32, EvtType.NONE, _pRioZoneChannel, (int)_idRio, SpriteFeature.REMOTE_IO);
             vi.AddP(PType.RIO_FLAGS, DType.Bitmask, EType.U16_U16, EvtType.NONE, _pRioFlags, (int)_idRio, 1, _bRioFlags, SpriteFeature.REMOTE_IO);
             // Checkbox and string rows pass null where ComboBox and Bitmask rows pass their choice
             // table.
-            vi.AddP(PType.RIO_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pRioEnabled, (int)_idRio, gMinor, null, 0x4, SpriteFeature.REMOTE_IO);
-            vi.AddP(PType.RIO_DESCRIPTION, DType.String, EType.OPAQUE8, EvtType.NONE, _pRioDescription, (int)_idRio, gMinor, null, 0x4, SpriteFeature.REMOTE_IO);
-            vi.AddP(PType.RIO_BUTTON_ID, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioButtonId, (int)_idRio, gMinor, _bRioButtonId, 0x4, SpriteFeature.REMOTE_IO);
-            vi.AddP(PType.RIO_BUTTON_STATE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioButtonState, (int)_idRio, gMinor, _bRioButtonState, 0x4, SpriteFeature.REMOTE_IO);
-            vi.AddP(PType.RIO_TARGET_RADIO_ID, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pRioTargetRadioId, (int)_idRio, gMinor, null, 0x4, SpriteFeature.REMOTE_IO);
-            vi.AddP(PType.RIO_TELEMETRY_BITS, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioTelemetryBits, (int)_idRio, gMinor, _bRioTelemetryBits, 0x4, SpriteFeature.REMOTE_IO);
-            vi.AddP(PType.RIO_TELEMETRY_FUNCTION, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioTelemetryFunction, (int)_idRio, gMinor, _bRioTelemetryFunction, 0x4, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pRioEnabled, (int)_idRio, rioCount, null, 0x4, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_DESCRIPTION, DType.String, EType.OPAQUE8, EvtType.NONE, _pRioDescription, (int)_idRio, rioCount, null, 0x4, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_BUTTON_ID, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioButtonId, (int)_idRio, rioCount, _bRioButtonId, 0x4, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_BUTTON_STATE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioButtonState, (int)_idRio, rioCount, _bRioButtonState, 0x4, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_TARGET_RADIO_ID, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pRioTargetRadioId, (int)_idRio, rioCount, null, 0x4, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_TELEMETRY_BITS, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioTelemetryBits, (int)_idRio, rioCount, _bRioTelemetryBits, 0x4, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_TELEMETRY_FUNCTION, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioTelemetryFunction, (int)_idRio, rioCount, _bRioTelemetryFunction, 0x4, SpriteFeature.REMOTE_IO);
 
             // =================================================================
             // Events
@@ -115,11 +114,11 @@ namespace Nordafen.SpriteLib.Config
 
             // =================================================================
             // Waypoint Circle
-            vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, gUint, null, 0x4, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 0x4, SpriteFeature.TELEMATICS);
             // The label is a literal in the same pipe-separated form as the group labels, instead
             // of a shared field.
-            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, gUint, null, 0x4, SpriteFeature.TELEMATICS);
-            vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, gUint, _bWaypointFlags_2, 0x4, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 0x4, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 0x4, SpriteFeature.TELEMATICS);
             // EvtType.ALL attaches these three settings to every event registered above, not to
             // one event.
             vi.AddP(PType.EVENT_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.ALL, _pEventEnabled, 0, SpriteFeature.TELEMATICS);

@@ -13,13 +13,11 @@ namespace Nordafen.SpriteLib.Config
     private static VersionInfo Get0_1_01_GOB()
     {
       VersionInfo info = new VersionInfo();
-      // Local minimum-version numbers passed to AddP for parameters that need a later build than
-      // the rest of this release. SPRITE_FEATURE_MINIMUM (20) gates the waypoint settings,
-      // SPRITE_FEATURE_MH (8) the data revert channel and position settings, and
-      // SPRITE_FEATURE_LMP (6) the extra RIO settings.
-      uint SPRITE_FEATURE_MINIMUM = 20;
-      uint SPRITE_FEATURE_MH = 8;
-      uint SPRITE_FEATURE_LMP = 6;
+      // Multiplicities passed to AddP: how many copies of each setting are created. There are
+      // 20 waypoints, 8 data revert channel and position entries, and 6 RIO entries.
+      uint waypointCount = 20;
+      uint revertChannelCount = 8;
+      uint rioCount = 6;
 
       ////////////////////////////////
       // Groups
@@ -48,24 +46,24 @@ namespace Nordafen.SpriteLib.Config
       // Parameters
 
       info.AddP(PType.OPTION_FLAGS, DType.Bitmask, EType.VALUEMASK_U32, EvtType.NONE, _pOptionFlags_2, 0, 1, _bOptionFlags_GOB, SpriteFeature.TELEMATICS | SpriteFeature.MANDOWN);
-      // RIO settings have no version gate here apart from the later LMP ones, and all of them
-      // require the REMOTE_IO feature.
+      // These RIO settings have a single instance, unlike the repeated ones below, and all of
+      // them require the REMOTE_IO feature.
       info.AddP(PType.RIO_REPLY_TIMEOUT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pRioReplyTimeout, _idRio, SpriteFeature.REMOTE_IO);
       info.AddP(PType.RIO_ZONE_CHANNEL, DType.Channel, EType.U32_U32, EvtType.NONE, _pRioZoneChannel, _idRio, SpriteFeature.REMOTE_IO);
-      // The argument before the bit table (1 here, 0 for the event masks below) is passed in the
-      // same position as the minimum version in the longer overloads.
+      // The argument before the bit table (1 here, 0 for the event masks below) is the
+      // multiplicity, passed in the same position as in the longer overloads.
       info.AddP(PType.RIO_FLAGS, DType.Bitmask, EType.U16_U16, EvtType.NONE, _pRioFlags, _idRio, 1, _bRioFlags, SpriteFeature.REMOTE_IO);
 
-      // These RIO settings need version SPRITE_FEATURE_LMP (6) and carry the FLG_COLLATE flag. The
-      // null casts select the AddP overload that takes a version, a value table and flags when the
-      // setting has no table.
-      info.AddP(PType.RIO_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pRioEnabled, _idRio, SPRITE_FEATURE_LMP, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
-      info.AddP(PType.RIO_DESCRIPTION, DType.String, EType.OPAQUE8, EvtType.NONE, _pRioDescription, _idRio, SPRITE_FEATURE_LMP, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
-      info.AddP(PType.RIO_BUTTON_ID, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioButtonId, _idRio, SPRITE_FEATURE_LMP, _bRioButtonId, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
-      info.AddP(PType.RIO_BUTTON_STATE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioButtonState, _idRio, SPRITE_FEATURE_LMP, _bRioButtonState, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
-      info.AddP(PType.RIO_TARGET_RADIO_ID, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pRioTargetRadioId, _idRio, SPRITE_FEATURE_LMP, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
-      info.AddP(PType.RIO_TELEMETRY_BITS, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioTelemetryBits, _idRio, SPRITE_FEATURE_LMP, _bRioTelemetryBits, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
-      info.AddP(PType.RIO_TELEMETRY_FUNCTION, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioTelemetryFunction, _idRio, SPRITE_FEATURE_LMP, _bRioTelemetryFunction, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
+      // These RIO settings are repeated rioCount (6) times and carry the FLG_COLLATE flag. The
+      // null casts select the AddP overload that takes a multiplicity, a value table and flags
+      // when the setting has no table.
+      info.AddP(PType.RIO_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pRioEnabled, _idRio, rioCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
+      info.AddP(PType.RIO_DESCRIPTION, DType.String, EType.OPAQUE8, EvtType.NONE, _pRioDescription, _idRio, rioCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
+      info.AddP(PType.RIO_BUTTON_ID, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioButtonId, _idRio, rioCount, _bRioButtonId, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
+      info.AddP(PType.RIO_BUTTON_STATE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioButtonState, _idRio, rioCount, _bRioButtonState, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
+      info.AddP(PType.RIO_TARGET_RADIO_ID, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pRioTargetRadioId, _idRio, rioCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
+      info.AddP(PType.RIO_TELEMETRY_BITS, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioTelemetryBits, _idRio, rioCount, _bRioTelemetryBits, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
+      info.AddP(PType.RIO_TELEMETRY_FUNCTION, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioTelemetryFunction, _idRio, rioCount, _bRioTelemetryFunction, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
 
       // Each reportable event is registered with a bundling mode: 0x01 for most, 0x04 for periodic
       // and VIO, 0x02 for distance. The per-event parameters below refer to these events by
@@ -105,21 +103,20 @@ namespace Nordafen.SpriteLib.Config
       info.AddP(PType.BASE_ADDRESS, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pBaseAddress_MOTO, _idServer, SpriteFeature.TELEMATICS);
       info.AddP(PType.BASE_PORT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pBasePort, _idServer, SpriteFeature.TELEMATICS);
       // The voice and data channels and the position settings belong to the data revert group and
-      // need version SPRITE_FEATURE_MH (8).
-      info.AddP(PType.VOICE_CHANNEL, DType.Channel, EType.U32_U32, EvtType.NONE, _pVoiceChannel, _idMototrboDataRevert, SPRITE_FEATURE_MH, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
-      info.AddP(PType.DATA_CHANNEL, DType.Channel, EType.U32_U32, EvtType.NONE, _pDataChannel, _idMototrboDataRevert, SPRITE_FEATURE_MH, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
+      // are repeated revertChannelCount (8) times.
+      info.AddP(PType.VOICE_CHANNEL, DType.Channel, EType.U32_U32, EvtType.NONE, _pVoiceChannel, _idMototrboDataRevert, revertChannelCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
+      info.AddP(PType.DATA_CHANNEL, DType.Channel, EType.U32_U32, EvtType.NONE, _pDataChannel, _idMototrboDataRevert, revertChannelCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
       // Latitude and longitude use the LAT_DBL and LNG_DBL encodings, not the generic double ones.
-      info.AddP(PType.MH_CHZN_LAT, DType.Double, EType.LAT_DBL, EvtType.NONE, _pMHChznLat, _idMototrboDataRevert, SPRITE_FEATURE_MH, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
-      info.AddP(PType.MH_CHZN_LON, DType.Double, EType.LNG_DBL, EvtType.NONE, _pMHChznLon, _idMototrboDataRevert, SPRITE_FEATURE_MH, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
+      info.AddP(PType.MH_CHZN_LAT, DType.Double, EType.LAT_DBL, EvtType.NONE, _pMHChznLat, _idMototrboDataRevert, revertChannelCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
+      info.AddP(PType.MH_CHZN_LON, DType.Double, EType.LNG_DBL, EvtType.NONE, _pMHChznLon, _idMototrboDataRevert, revertChannelCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
       // Four Capacity Plus base addresses (multiplicity 4), with no table.
       info.AddP(PType.CP_BASE_ADDRESSES, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pCpBaseAddresses, _idMototrboCapacityPlus, 4, (Dictionary<uint, string>)null, SpriteFeature.TELEMATICS);
 
-      // The waypoint settings need version SPRITE_FEATURE_MINIMUM (20), the highest gate in this
-      // release.
-      info.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, _idWaypoints, SPRITE_FEATURE_MINIMUM, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
+      // The waypoint settings are repeated waypointCount (20) times.
+      info.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, _idWaypoints, waypointCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
       // An inline display string is used here instead of a shared _p field.
-      info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", _idWaypoints, SPRITE_FEATURE_MINIMUM, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
-      info.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, _idWaypoints, SPRITE_FEATURE_MINIMUM, _bWaypointFlags, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
+      info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", _idWaypoints, waypointCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
+      info.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, _idWaypoints, waypointCount, _bWaypointFlags, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
 
       // EvtType.ALL gives every registered event its own enabled flag, report form and event
       // flags. Adding an event through AddE therefore also adds these three settings for it.

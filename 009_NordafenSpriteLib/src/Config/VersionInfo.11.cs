@@ -14,9 +14,9 @@ namespace Nordafen.SpriteLib.Config {
             // which the method returns as the release's complete catalogue.
             VersionInfo vi = new VersionInfo();
 
-            // This one value is passed to all three waypoint parms, so the circle, hysteresis and
-            // flags entries stay tied to the same condition; change it here rather than per call.
-            uint _eGpsConditionCircle = 20;
+            // Number of waypoints: the multiplicity passed to all three waypoint parms, so the
+            // circle, hysteresis and flags entries have the same count.
+            uint waypointCount = 20;
 
             // Groups are registered in this order. The first argument is the group id that AddP
             // calls below use as their owning group (5, 3, 4, 1, 2, 6, _idPassthru and _idRio).
@@ -92,12 +92,12 @@ namespace Nordafen.SpriteLib.Config {
             vi.AddP(PType.BASE_ADDRESS, DType.MototrboId, EType.U32_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pBaseAddress_MOTO, 5, SpriteFeature.TELEMATICS);
             vi.AddP(PType.BASE_PORT, DType.UInt, EType.UINTVAR_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pBasePort, 5, SpriteFeature.TELEMATICS);
 
-            // The waypoint parms pass group 4, the shared condition value, and a trailing 4.
-            vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pWaypointCircle, 4, _eGpsConditionCircle, null, 4, SpriteFeature.TELEMATICS);
+            // The waypoint parms pass group 4, the shared waypoint count, and a trailing 4.
+            vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4, SpriteFeature.TELEMATICS);
             // Unlike its neighbours, this label is an inline string and not a shared constant. Its
             // "|" separators follow the same pipe-delimited form as the group texts above.
-            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, "t|Hysteresis|meters|", 4, _eGpsConditionCircle, null, 4, SpriteFeature.TELEMATICS);
-            vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pWaypointFlags, 4, _eGpsConditionCircle, _bWaypointFlags_2, 4, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4, SpriteFeature.TELEMATICS);
 
             // EvtType.ALL makes these three parms apply to every registered event type, not to a
             // single one.

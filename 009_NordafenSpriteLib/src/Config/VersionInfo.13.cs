@@ -14,10 +14,8 @@ namespace Nordafen.SpriteLib.Config {
             VersionInfo vi = new VersionInfo();
             String l;
 
-            // Every waypoint parameter below is passed this group id. Editing it moves all three
-            // together; a waypoint parameter given a different id would no longer sit with the
-            // others.
-            uint groupId = 20;
+            // Number of waypoints: every waypoint parameter below is created this many times.
+            uint waypointCount = 20;
             // This same header text is added twice, before the event groups and before the form
             // and remote I/O groups. Changing it renames both headings.
             l = "Events|";
@@ -143,9 +141,9 @@ namespace Nordafen.SpriteLib.Config {
             //
             // Waypoint settings.
             //
-            vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, groupId, (Dictionary<uint, string>)null, 4, (SpriteFeature)1);
-            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, groupId, (Dictionary<uint, string>)null, 4, (SpriteFeature)1);
-            vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, groupId, _bWaypointFlags_2, 4, (SpriteFeature)1);
+            vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, (Dictionary<uint, string>)null, 4, (SpriteFeature)1);
+            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, (Dictionary<uint, string>)null, 4, (SpriteFeature)1);
+            vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4, (SpriteFeature)1);
 
             // EvtType.ALL registers enabled, report form and flags once for every event type. The
             // event-specific settings that follow are each tied to a single event type.

@@ -18,10 +18,10 @@ namespace Nordafen.SpriteLib.Config
             VersionInfo v = new VersionInfo();
             // Repeat count for waypoint rows; the three WAYPOINT_* parameters below share it,
             // giving 20 waypoints of circle, hysteresis and flags.
-            uint rPlus = 20;
+            uint waypointCount = 20;
             // Repeat count for remote I/O rows; the seven RIO_* parameters that take it share it,
             // so there are 6 of each.
-            uint rTAP = 6;
+            uint rioCount = 6;
 
 
 
@@ -80,15 +80,15 @@ namespace Nordafen.SpriteLib.Config
             v.AddP(PType.RIO_ZONE_CHANNEL, DType.Channel, EType.U32_U32, EvtType.NONE, _pRioZoneChannel, _idRio, SpriteFeature.REMOTE_IO);
             v.AddP(PType.RIO_FLAGS, DType.Bitmask, EType.U16_U16, EvtType.NONE, _pRioFlags, _idRio, 1, _bRioFlags, SpriteFeature.REMOTE_IO);
 
-            // Per-row RIO parameters: rTAP sets how many rows there are, and the argument after
+            // Per-row RIO parameters: rioCount sets how many rows there are, and the argument after
             // the label table is 4 for each of these parameters.
-            v.AddP(PType.RIO_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pRioEnabled, _idRio, rTAP, null, 4, SpriteFeature.REMOTE_IO);
-            v.AddP(PType.RIO_DESCRIPTION, DType.String, EType.OPAQUE8, EvtType.NONE, _pRioDescription, _idRio, rTAP, null, 4, SpriteFeature.REMOTE_IO);
-            v.AddP(PType.RIO_BUTTON_ID, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioButtonId, _idRio, rTAP, _bRioButtonId, 4, SpriteFeature.REMOTE_IO);
-            v.AddP(PType.RIO_BUTTON_STATE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioButtonState, _idRio, rTAP, _bRioButtonState, 4, SpriteFeature.REMOTE_IO);
-            v.AddP(PType.RIO_TARGET_RADIO_ID, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pRioTargetRadioId, _idRio, rTAP, null, 4, SpriteFeature.REMOTE_IO);
-            v.AddP(PType.RIO_TELEMETRY_BITS, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioTelemetryBits, _idRio, rTAP, _bRioTelemetryBits, 4, SpriteFeature.REMOTE_IO);
-            v.AddP(PType.RIO_TELEMETRY_FUNCTION, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioTelemetryFunction, _idRio, rTAP, _bRioTelemetryFunction, 4, SpriteFeature.REMOTE_IO);
+            v.AddP(PType.RIO_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pRioEnabled, _idRio, rioCount, null, 4, SpriteFeature.REMOTE_IO);
+            v.AddP(PType.RIO_DESCRIPTION, DType.String, EType.OPAQUE8, EvtType.NONE, _pRioDescription, _idRio, rioCount, null, 4, SpriteFeature.REMOTE_IO);
+            v.AddP(PType.RIO_BUTTON_ID, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioButtonId, _idRio, rioCount, _bRioButtonId, 4, SpriteFeature.REMOTE_IO);
+            v.AddP(PType.RIO_BUTTON_STATE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioButtonState, _idRio, rioCount, _bRioButtonState, 4, SpriteFeature.REMOTE_IO);
+            v.AddP(PType.RIO_TARGET_RADIO_ID, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pRioTargetRadioId, _idRio, rioCount, null, 4, SpriteFeature.REMOTE_IO);
+            v.AddP(PType.RIO_TELEMETRY_BITS, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioTelemetryBits, _idRio, rioCount, _bRioTelemetryBits, 4, SpriteFeature.REMOTE_IO);
+            v.AddP(PType.RIO_TELEMETRY_FUNCTION, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioTelemetryFunction, _idRio, rioCount, _bRioTelemetryFunction, 4, SpriteFeature.REMOTE_IO);
 
 
             // The number after each event label is 4 for PERIODIC and VIO, 2 for DISTANCE and 1
@@ -130,12 +130,12 @@ namespace Nordafen.SpriteLib.Config
             v.AddP(PType.BASE_ADDRESS, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pBaseAddress_MOTO, 5, SpriteFeature.TELEMATICS | SpriteFeature.FORMS | SpriteFeature.FORMSLITE);
             v.AddP(PType.BASE_PORT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pBasePort, 5, SpriteFeature.TELEMATICS | SpriteFeature.FORMS | SpriteFeature.FORMSLITE);
 
-            // Waypoint rows: rPlus rows, each with circle, hysteresis and flags. The hysteresis
-            // label is written inline as "t|Hysteresis|meters|" where the other two use named
-            // constants.
-            v.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, rPlus, null, 4, SpriteFeature.TELEMATICS);
-            v.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, rPlus, null, 4, SpriteFeature.TELEMATICS);
-            v.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, rPlus, _bWaypointFlags_2, 4, SpriteFeature.TELEMATICS);
+            // Waypoint rows: waypointCount rows, each with circle, hysteresis and flags. The
+            // hysteresis label is written inline as "t|Hysteresis|meters|" where the other two use
+            // named constants.
+            v.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4, SpriteFeature.TELEMATICS);
+            v.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4, SpriteFeature.TELEMATICS);
+            v.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4, SpriteFeature.TELEMATICS);
 
             // EvtType.ALL gives every event its own copy of enabled, report form and flags. The
             // settings after these take one EvtType, so they appear only under that event.

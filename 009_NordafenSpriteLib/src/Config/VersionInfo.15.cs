@@ -15,12 +15,10 @@ namespace Nordafen.SpriteLib.Config
         {
             VersionInfo vi = new VersionInfo();
 
-            // Passed in the same argument slot to all three waypoint settings below, so changing
-            // it changes all three at once.
-            uint alertSpeedingTimeInterval = 20;
-            // Shared by every RIO setting from RIO_ENABLED onward in the slot where other settings
-            // pass 0 or 1; edit it here rather than per line so those settings stay consistent.
-            uint p_RedDisable = 6;
+            // Number of waypoints: the multiplicity of all three waypoint settings below.
+            uint waypointCount = 20;
+            // Number of RIO entries: the multiplicity of every RIO setting from RIO_ENABLED onward.
+            uint rioCount = 6;
 
             // Groups
             vi.AddG(5, -1, _gServer);
@@ -62,16 +60,16 @@ namespace Nordafen.SpriteLib.Config
             vi.AddP(PType.RIO_FLAGS, DType.Bitmask, EType.U16_U16, EvtType.NONE, _pRioFlags, _idRio, 1, _bRioFlags, SpriteFeature.REMOTE_IO);
 
             // From here to the end of the RIO block every setting passes the same trailing
-            // arguments: p_RedDisable, a list or null, and 4.
-            vi.AddP(PType.RIO_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pRioEnabled, _idRio, p_RedDisable, null, 4, SpriteFeature.REMOTE_IO);
-            vi.AddP(PType.RIO_DESCRIPTION, DType.String, EType.OPAQUE8, EvtType.NONE, _pRioDescription, _idRio, p_RedDisable, null, 4, SpriteFeature.REMOTE_IO);
+            // arguments: rioCount, a list or null, and 4.
+            vi.AddP(PType.RIO_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pRioEnabled, _idRio, rioCount, null, 4, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_DESCRIPTION, DType.String, EType.OPAQUE8, EvtType.NONE, _pRioDescription, _idRio, rioCount, null, 4, SpriteFeature.REMOTE_IO);
             // ComboBox settings pass the list of choices in the slot where the other settings pass
             // null.
-            vi.AddP(PType.RIO_BUTTON_ID, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioButtonId, _idRio, p_RedDisable, _bRioButtonId, 4, SpriteFeature.REMOTE_IO);
-            vi.AddP(PType.RIO_BUTTON_STATE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioButtonState, _idRio, p_RedDisable, _bRioButtonState, 4, SpriteFeature.REMOTE_IO);
-            vi.AddP(PType.RIO_TARGET_RADIO_ID, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pRioTargetRadioId, _idRio, p_RedDisable, null, 4, SpriteFeature.REMOTE_IO);
-            vi.AddP(PType.RIO_TELEMETRY_BITS, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioTelemetryBits, _idRio, p_RedDisable, _bRioTelemetryBits, 4, SpriteFeature.REMOTE_IO);
-            vi.AddP(PType.RIO_TELEMETRY_FUNCTION, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioTelemetryFunction, _idRio, p_RedDisable, _bRioTelemetryFunction, 4, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_BUTTON_ID, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioButtonId, _idRio, rioCount, _bRioButtonId, 4, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_BUTTON_STATE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioButtonState, _idRio, rioCount, _bRioButtonState, 4, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_TARGET_RADIO_ID, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pRioTargetRadioId, _idRio, rioCount, null, 4, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_TELEMETRY_BITS, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioTelemetryBits, _idRio, rioCount, _bRioTelemetryBits, 4, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_TELEMETRY_FUNCTION, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioTelemetryFunction, _idRio, rioCount, _bRioTelemetryFunction, 4, SpriteFeature.REMOTE_IO);
             // Registers the reportable events. The settings below that name one EvtType are tied
             // to that event, so an event dropped here leaves its settings with no event to sit
             // under.
@@ -105,10 +103,10 @@ namespace Nordafen.SpriteLib.Config
             vi.AddP(PType.BASE_PORT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pBasePort, 5, SpriteFeature.TELEMATICS | SpriteFeature.FORMS | SpriteFeature.FORMSLITE);
             // Circle has its own data type and encoding, so it is not split into separate numeric
             // fields.
-            vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, alertSpeedingTimeInterval, null, 4, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4, SpriteFeature.TELEMATICS);
             // Label given inline in the same pipe-delimited form the named label constants use.
-            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, alertSpeedingTimeInterval, null, 4, SpriteFeature.TELEMATICS);
-            vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, alertSpeedingTimeInterval, _bWaypointFlags_2, 4, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4, SpriteFeature.TELEMATICS);
             // EvtType.ALL attaches the next three settings to every registered event instead of to
             // one event.
             vi.AddP(PType.EVENT_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.ALL, _pEventEnabled, 0, SpriteFeature.TELEMATICS);

@@ -13,13 +13,13 @@ namespace Nordafen.SpriteLib.Config
         {
             VersionInfo info = new VersionInfo();
 
-            // These sizes are passed to the waypoint and remote I/O parameters below, so every
-            // parameter in each set gets the same value.
-            uint dialogBoxHeight = 20;
-            uint dialogBoxTabHeight = 6;
+            // Multiplicities: how many waypoint entries and how many remote I/O entries the
+            // parameters below are created with.
+            uint waypointCount = 20;
+            uint rioCount = 6;
             // Used only to size the polygon loop. Changing it changes how many consecutive polygon
             // parameters are registered.
-            uint eventsParamCount = 20;
+            uint polygonCount = 20;
 
             // Group ids here are the numbers that AddP passes as its group argument further down,
             // such as 3 for bandwidth and 6 for technical. The two groups must keep matching ids.
@@ -47,7 +47,7 @@ namespace Nordafen.SpriteLib.Config
                 // 20 this needs 20 consecutive PType values, POLYGON_0 + 0 through + 19.
                 // Labels count from 1, so i = 0 is shown as "Polygon #1" and i = 19 as "Polygon
                 // #20".
-                for (int i = 0; i < eventsParamCount; i++)
+                for (int i = 0; i < polygonCount; i++)
                     info.AddPolygon(PType.POLYGON_0 + i, 1, string.Format("|Polygon #{0}||Polygons are made up of a sequence of latitude/longitude points and a Polygon Waypoint event can be generated when the polygon is entered or exited. Polygons can be imported from a Sprite polygon file (.sprpoly) from the \"Tools\" menu.", i + 1));
 
                 // The polygon hysteresis label is written inline. The same text is used for
@@ -87,18 +87,18 @@ namespace Nordafen.SpriteLib.Config
                 info.AddP(PType.RIO_REPLY_TIMEOUT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pRioReplyTimeout, _idRio, SpriteFeature.REMOTE_IO);
                 info.AddP(PType.RIO_ZONE_CHANNEL, DType.Channel, EType.U32_U32, EvtType.NONE, _pRioZoneChannel, _idRio, SpriteFeature.REMOTE_IO);
                 info.AddP(PType.RIO_FLAGS, DType.Bitmask, EType.U16_U16, EvtType.NONE, _pRioFlags, _idRio, 1, _bRioFlags, SpriteFeature.REMOTE_IO);
-                // From here on, the remote I/O entries pass bit 4 together with the tab height.
+                // From here on, the remote I/O entries pass bit 4 together with rioCount.
                 // Named arguments are used where no choice list comes between them.
-                info.AddP(PType.RIO_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pRioEnabled, _idRio, dialogBoxTabHeight, (Dictionary<uint, string>)null, 4, SpriteFeature.REMOTE_IO);
-                info.AddP(PType.RIO_DESCRIPTION, DType.String, EType.OPAQUE8, EvtType.NONE, _pRioDescription, _idRio, dialogBoxTabHeight, (Dictionary<uint, string>)null, 4, SpriteFeature.REMOTE_IO);
+                info.AddP(PType.RIO_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pRioEnabled, _idRio, rioCount, (Dictionary<uint, string>)null, 4, SpriteFeature.REMOTE_IO);
+                info.AddP(PType.RIO_DESCRIPTION, DType.String, EType.OPAQUE8, EvtType.NONE, _pRioDescription, _idRio, rioCount, (Dictionary<uint, string>)null, 4, SpriteFeature.REMOTE_IO);
                 // The remote I/O button id and button state choice lists are reused by the
                 // man-down enable and disable buttons below, so editing those lists changes both
                 // groups.
-                info.AddP(PType.RIO_BUTTON_ID, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioButtonId, _idRio, dialogBoxTabHeight, _bRioButtonId, 4, SpriteFeature.REMOTE_IO);
-                info.AddP(PType.RIO_BUTTON_STATE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioButtonState, _idRio, dialogBoxTabHeight, _bRioButtonState, 4, SpriteFeature.REMOTE_IO);
-                info.AddP(PType.RIO_TARGET_RADIO_ID, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pRioTargetRadioId, _idRio, dialogBoxTabHeight, (Dictionary<uint, string>)null, 4, SpriteFeature.REMOTE_IO);
-                info.AddP(PType.RIO_TELEMETRY_BITS, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioTelemetryBits, _idRio, dialogBoxTabHeight, _bRioTelemetryBits, 4, SpriteFeature.REMOTE_IO);
-                info.AddP(PType.RIO_TELEMETRY_FUNCTION, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioTelemetryFunction, _idRio, dialogBoxTabHeight, _bRioTelemetryFunction, 4, SpriteFeature.REMOTE_IO);
+                info.AddP(PType.RIO_BUTTON_ID, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioButtonId, _idRio, rioCount, _bRioButtonId, 4, SpriteFeature.REMOTE_IO);
+                info.AddP(PType.RIO_BUTTON_STATE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioButtonState, _idRio, rioCount, _bRioButtonState, 4, SpriteFeature.REMOTE_IO);
+                info.AddP(PType.RIO_TARGET_RADIO_ID, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pRioTargetRadioId, _idRio, rioCount, (Dictionary<uint, string>)null, 4, SpriteFeature.REMOTE_IO);
+                info.AddP(PType.RIO_TELEMETRY_BITS, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioTelemetryBits, _idRio, rioCount, _bRioTelemetryBits, 4, SpriteFeature.REMOTE_IO);
+                info.AddP(PType.RIO_TELEMETRY_FUNCTION, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioTelemetryFunction, _idRio, rioCount, _bRioTelemetryFunction, 4, SpriteFeature.REMOTE_IO);
             }
 
             // Events are registered with per-event numbers. Periodic and VIO use 4, distance uses
@@ -144,10 +144,10 @@ namespace Nordafen.SpriteLib.Config
             }
 
             {
-                // Waypoint parameters use group 4 with the shared dialog height and bit 4.
-                info.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, dialogBoxHeight, (Dictionary<uint, string>)null, 4, SpriteFeature.TELEMATICS);
-                info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, dialogBoxHeight, (Dictionary<uint, string>)null, 4, SpriteFeature.TELEMATICS);
-                info.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, dialogBoxHeight, _bWaypointFlags_2, 4, SpriteFeature.TELEMATICS);
+                // Waypoint parameters use group 4 with waypointCount and bit 4.
+                info.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, (Dictionary<uint, string>)null, 4, SpriteFeature.TELEMATICS);
+                info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, (Dictionary<uint, string>)null, 4, SpriteFeature.TELEMATICS);
+                info.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4, SpriteFeature.TELEMATICS);
 
                 // EvtType.ALL attaches these three parameters to every registered event, rather
                 // than to a single event type.

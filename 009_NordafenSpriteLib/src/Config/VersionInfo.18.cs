@@ -20,10 +20,10 @@ namespace Nordafen.SpriteLib.Config
         {
             VersionInfo  ver = new VersionInfo();
 
-            // Waypoint parameters are built with this value as their waypointIdiom argument. The
-            // parity and stop-bit combo boxes pass 1 in the same position, and the event-scoped
-            // bitmask rows pass 0.
-            UInt32 waypointIdiom = 20;
+            // Number of waypoints: the multiplicity of the waypoint parameters. The parity and
+            // stop-bit combo boxes pass 1 in the same position, and the event-scoped bitmask rows
+            // pass 0.
+            UInt32 waypointCount = 20;
 
             // Add Groups
             //                                              Group  Event
@@ -59,7 +59,7 @@ namespace Nordafen.SpriteLib.Config
             ver.AddE(EvtType.WAYPOINT,                      VersionInfo._eWaypointEvent,             1);
 
             //Program Parameters
-            //                        Parameter ID,                Desired Type,            Program Memory Format,   Event Type  Description,  Group ID  Desired waypointIdiom  Bitmask
+            //                        Parameter ID,                Desired Type,            Program Memory Format,   Event Type  Description,  Group ID  Desired Multiplicity  Bitmask
             ver.AddP(PType.BUNDLE_MAX_SIZE,                          DType.UInt,                     EType.UINTVAR_U32, EvtType.NONE,    VersionInfo._pBundleMaxSize, 3);
             ver.AddP(PType.BUNDLE_TIMER,                          DType.UInt,                     EType.UINTVAR_U32, EvtType.NONE, VersionInfo._pBundleTimer, 3);
             ver.AddP(PType.QUOTA_MAX_TRANSMISSIONS,                 DType.UInt,                     EType.UINTVAR_U32, EvtType.NONE, VersionInfo._pQuotaMaxTransmissions, 3);
@@ -72,12 +72,12 @@ namespace Nordafen.SpriteLib.Config
             // value, using the Tait-specific description.
             ver.AddP(PType.BASE_ADDRESS,                          DType.Mpt1327Address,             EType.U32_U32, EvtType.NONE, VersionInfo._pBaseAddress_TAIT, 5);
             // The three waypoint rows (circle, flags, hysteresis) share group 4 and the same
-            // waypointIdiom. They should keep matching values so they stay together.
-            ver.AddP(PType.WAYPOINT_CIRCLE,                     DType.Circle,                     EType.CIRCLE, EvtType.NONE, VersionInfo._pWaypointCircle, 4, waypointIdiom, null);
-            ver.AddP(PType.WAYPOINT_FLAGS,                         DType.Bitmask,                     EType.U8_U8, EvtType.NONE, VersionInfo._pWaypointFlags, 4, waypointIdiom,    _bWaypointFlags);
+            // waypointCount. They should keep matching values so they stay together.
+            ver.AddP(PType.WAYPOINT_CIRCLE,                     DType.Circle,                     EType.CIRCLE, EvtType.NONE, VersionInfo._pWaypointCircle, 4, waypointCount, null);
+            ver.AddP(PType.WAYPOINT_FLAGS,                         DType.Bitmask,                     EType.U8_U8, EvtType.NONE, VersionInfo._pWaypointFlags, 4, waypointCount,    _bWaypointFlags);
             // The description uses a literal instead of a shared VersionInfo constant. Its
             // pipe-separated fields give a label and a unit, in meters.
-            ver.AddP(PType.WAYPOINT_HYSTERESIS,                 DType.UInt,                     EType.UINTVAR_U32, EvtType.NONE, @"t|Hysteresis|meters|", 4, waypointIdiom, null);
+            ver.AddP(PType.WAYPOINT_HYSTERESIS,                 DType.UInt,                     EType.UINTVAR_U32, EvtType.NONE, @"t|Hysteresis|meters|", 4, waypointCount, null);
             // The next three rows use EvtType.ALL, so each is added to every programmable event
             // registered above rather than to a single one.
             ver.AddP(PType.EVENT_ENABLED,                         DType.CheckBox,                     EType.BOOL_BOOL, EvtType.ALL, VersionInfo._pEventEnabled, 0);

@@ -17,9 +17,8 @@ namespace Nordafen.SpriteLib.Config
         private static VersionInfo Get5_1_02_Tait()
         {
             VersionInfo rval = new VersionInfo();
-            // Shared by the three waypoint parameters below, so the circle, hysteresis and flags
-            // are edited together as one set rather than as separate settings.
-            uint group = 20;
+            // Number of waypoints: the multiplicity of the three waypoint parameters below.
+            uint waypointCount = 20;
             rval.AddG(5, -1, _gServer);
             rval.AddG(3, -1, _gBandwidth);
             rval.AddG(4, -1, _gWaypoints);
@@ -64,9 +63,9 @@ namespace Nordafen.SpriteLib.Config
             rval.AddP(PType.BASE_ADDRESS, DType.Mpt1327Address, EType.U32_U32, EvtType.NONE, _pBaseAddress_TAIT, 5);
             // The explicit cast chooses the AddP overload whose choices argument is null, which
             // leaves room for the trailing 4 that the shorter calls do not pass.
-            rval.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, group, (Dictionary<uint, string>)null, 4);
-            rval.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, group, (Dictionary<uint, string>)null, 4);
-            rval.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, group, _bWaypointFlags, 4);
+            rval.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, (Dictionary<uint, string>)null, 4);
+            rval.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, (Dictionary<uint, string>)null, 4);
+            rval.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags, 4);
             // EvtType.ALL makes this and the next two parameters apply to every event listed above
             // rather than to one event.
             rval.AddP(PType.EVENT_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.ALL, _pEventEnabled, 0);

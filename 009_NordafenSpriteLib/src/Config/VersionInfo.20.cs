@@ -14,9 +14,9 @@ namespace Nordafen.SpriteLib.Config
         private static VersionInfo Get7_1_04_TaitAntenna()
         {
             var v = new VersionInfo();
-            // Passed only to the three waypoint parameters below. Every other parameter uses the
-            // shorter AddP overload or passes 0 or 1 in this position.
-            uint fwMask = 20u;
+            // Number of waypoints, passed only to the three waypoint parameters below. Every other
+            // parameter uses the shorter AddP overload or passes 0 or 1 in this position.
+            uint waypointCount = 20u;
 
             // The first number of each group also appears as the sixth argument of AddP.
             // Parameters with 3 are bandwidth, 4 waypoint, 5 server and 6 technical settings.
@@ -65,13 +65,13 @@ namespace Nordafen.SpriteLib.Config
             v.AddP(PType.BASE_ADDRESS,                  DType.Mpt1327Address,EType.U32_U32,         EvtType.NONE,      _pBaseAddress_TAIT,           5);
             // The null is cast so the call resolves to the overload that takes a Dictionary<uint,
             // string>. A bare null in that position could be ambiguous between overloads.
-            v.AddP(PType.WAYPOINT_CIRCLE,               DType.Circle,       EType.CIRCLE,           EvtType.NONE,      _pWaypointCircle,             4, fwMask, (Dictionary<uint, string>)null, 4);
+            v.AddP(PType.WAYPOINT_CIRCLE,               DType.Circle,       EType.CIRCLE,           EvtType.NONE,      _pWaypointCircle,             4, waypointCount, (Dictionary<uint, string>)null, 4);
             // The label is written inline in the same pipe-separated form as the other label
             // strings. It has no named field, so changing it elsewhere will not affect this line.
-            v.AddP(PType.WAYPOINT_HYSTERESIS,           DType.UInt,         EType.UINTVAR_U32,      EvtType.NONE,      "t|Hysteresis|meters|",       4, fwMask, (Dictionary<uint, string>)null, 4);
+            v.AddP(PType.WAYPOINT_HYSTERESIS,           DType.UInt,         EType.UINTVAR_U32,      EvtType.NONE,      "t|Hysteresis|meters|",       4, waypointCount, (Dictionary<uint, string>)null, 4);
             // Unlike the circle and hysteresis lines, this waypoint parameter supplies a real
             // bitmask table.
-            v.AddP(PType.WAYPOINT_FLAGS,                DType.Bitmask,      EType.U8_U8,            EvtType.NONE,      _pWaypointFlags,              4, fwMask, _bWaypointFlags, 4);
+            v.AddP(PType.WAYPOINT_FLAGS,                DType.Bitmask,      EType.U8_U8,            EvtType.NONE,      _pWaypointFlags,              4, waypointCount, _bWaypointFlags, 4);
             v.AddP(PType.EVENT_ENABLED,                 DType.CheckBox,     EType.BOOL_BOOL,        EvtType.ALL,       _pEventEnabled,               0);
             // The EVENT_REPORT_FORM and EVENT_FLAGS tables chosen here (_HW, _HW_LOGGING) are
             // specific to this hardware.
@@ -140,8 +140,8 @@ namespace Nordafen.SpriteLib.Config
             v.AddP(PType.UART0_FLAGS,                   DType.UInt,         EType.U16_U16,          EvtType.NONE,      _pUart0Flags,                 6);
             v.AddP(PType.UART0_DATA_LENGTH,             DType.UInt,         EType.U8_U8,            EvtType.NONE,      _pUart0DataLength,            6);
             // For the parity and stop-bit combo boxes, 1 is passed in the position that holds
-            // fwMask on the waypoint lines. The same _bParity and _bStopBits tables are shared by
-            // both UARTs.
+            // waypointCount on the waypoint lines. The same _bParity and _bStopBits tables are
+            // shared by both UARTs.
             v.AddP(PType.UART0_PARITY,                  DType.ComboBox,     EType.U8_U8,            EvtType.NONE,      _pUart0Parity,                6, 1, _bParity);
             v.AddP(PType.UART0_STOP_BITS,               DType.ComboBox,     EType.U8_U8,            EvtType.NONE,      _pUart0StopBits,              6, 1, _bStopBits);
             v.AddP(PType.UART0_CHAR_DELAY,              DType.UInt,         EType.U8_U8,            EvtType.NONE,      _pUart0CharDelay,             6);

@@ -14,13 +14,9 @@ namespace Nordafen.SpriteLib.Config
         {
             VersionInfo vInfo = new VersionInfo();
 
-            // Passed only to the waypoint parameters, in the same AddP argument slot where other
-            // rows pass ccOnly or 0. A value given there must mean the right thing for the row
-            // that uses it.
-            const uint version = 20;
-            // Goes in the same argument slot as version. It marks the UART, watchdog, TMP option
-            // and TMP IOP rows.
-            const uint ccOnly = 1;
+            // Number of waypoints, passed only to the waypoint parameters, in the same AddP
+            // argument slot (the multiplicity) where other rows pass 1 or 0.
+            const uint waypointCount = 20;
 
             // Headings
 
@@ -74,17 +70,17 @@ namespace Nordafen.SpriteLib.Config
 
             // Bandwidth Efficiency Parameters
 
-            vInfo.AddP(PType.WAYPOINT_CIRCLE,            DType.Circle,          EType.CIRCLE,           EvtType.NONE, _pWaypointCircle, 4, version, null, 4);
+            vInfo.AddP(PType.WAYPOINT_CIRCLE,            DType.Circle,          EType.CIRCLE,           EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4);
             // This label is written inline rather than taken from a shared field. Its '|' fields
             // carry the prefix "t", the caption and the unit "meters".
-            vInfo.AddP(PType.WAYPOINT_HYSTERESIS,        DType.UInt,            EType.UINTVAR_U32,      EvtType.NONE, "t|Hysteresis|meters|", 4, version, null, 4);
-            vInfo.AddP(PType.WAYPOINT_FLAGS,             DType.Bitmask,         EType.U8_U8,            EvtType.NONE, _pWaypointFlags, 4, version, _bWaypointFlags_2, 4 );
+            vInfo.AddP(PType.WAYPOINT_HYSTERESIS,        DType.UInt,            EType.UINTVAR_U32,      EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4);
+            vInfo.AddP(PType.WAYPOINT_FLAGS,             DType.Bitmask,         EType.U8_U8,            EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4 );
 
             // Event Parameters
 
             vInfo.AddP(PType.EVENT_ENABLED,              DType.CheckBox,        EType.BOOL_BOOL,        EvtType.ALL, _pEventEnabled, 0);
             // Bitmask rows supply the names of their bits through the bitmask argument. The 0
-            // before it fills the version slot.
+            // before it fills the multiplicity slot.
             vInfo.AddP(PType.EVENT_REPORT_FORM,          DType.Bitmask,         EType.VARBITMASK_U32,   EvtType.ALL, _pEventReportForm, 0, 0, _bEventReportForm_HW);
             vInfo.AddP(PType.EVENT_FLAGS,                DType.Bitmask,         EType.U16_U16,          EvtType.ALL, _pEventFlags, 0, 0, _bEventFlags_HW_LOGGING);
 
@@ -183,26 +179,25 @@ namespace Nordafen.SpriteLib.Config
             vInfo.AddP(PType.UART0_DATA_LENGTH,          DType.UInt,            EType.U8_U8,            EvtType.NONE, _pUart0DataLength, 6);
             // Combo boxes take their choices from the bitmask argument. UART0 and UART1 share the
             // parity and stop-bit lists.
-            vInfo.AddP(PType.UART0_PARITY,               DType.ComboBox,        EType.U8_U8,            EvtType.NONE, _pUart0Parity, 6, ccOnly, _bParity);
-            vInfo.AddP(PType.UART0_STOP_BITS,            DType.ComboBox,        EType.U8_U8,            EvtType.NONE, _pUart0StopBits, 6, ccOnly, _bStopBits);
+            vInfo.AddP(PType.UART0_PARITY,               DType.ComboBox,        EType.U8_U8,            EvtType.NONE, _pUart0Parity, 6, 1, _bParity);
+            vInfo.AddP(PType.UART0_STOP_BITS,            DType.ComboBox,        EType.U8_U8,            EvtType.NONE, _pUart0StopBits, 6, 1, _bStopBits);
             vInfo.AddP(PType.UART0_CHAR_DELAY,           DType.UInt,            EType.U8_U8,            EvtType.NONE, _pUart0CharDelay, 6);
 
             vInfo.AddP(PType.UART1_BAUD_RATE,            DType.UInt,            EType.U32_U32,          EvtType.NONE, _pUart1Baudrate, 6);
             vInfo.AddP(PType.UART1_PACING,               DType.UInt,            EType.U16_U16,          EvtType.NONE, _pUart1Pacing, 6);
             vInfo.AddP(PType.UART1_FLAGS,                DType.UInt,            EType.U16_U16,          EvtType.NONE, _pUart1Flags, 6);
             vInfo.AddP(PType.UART1_DATA_LENGTH,          DType.UInt,            EType.U8_U8,            EvtType.NONE, _pUart1DataLength, 6);
-            vInfo.AddP(PType.UART1_PARITY,               DType.ComboBox,        EType.U8_U8,            EvtType.NONE, _pUart1Parity, 6, ccOnly, _bParity);
-            vInfo.AddP(PType.UART1_STOP_BITS,            DType.ComboBox,        EType.U8_U8,            EvtType.NONE, _pUart1StopBits, 6, ccOnly, _bStopBits);
+            vInfo.AddP(PType.UART1_PARITY,               DType.ComboBox,        EType.U8_U8,            EvtType.NONE, _pUart1Parity, 6, 1, _bParity);
+            vInfo.AddP(PType.UART1_STOP_BITS,            DType.ComboBox,        EType.U8_U8,            EvtType.NONE, _pUart1StopBits, 6, 1, _bStopBits);
             vInfo.AddP(PType.UART1_CHAR_DELAY,           DType.UInt,            EType.U8_U8,            EvtType.NONE, _pUart1CharDelay, 6);
 
             // Stays in group 0 with the miscellaneous settings even though it sits among the
             // technical rows. Its choices come from the Tait-specific list.
-            vInfo.AddP(PType.TMP_OPTION_FLAGS,           DType.ComboBox,        EType.U32_U32,          EvtType.NONE, _pTmpOptionFlags, 0, ccOnly, _bTmpOptionFlagsTait);
+            vInfo.AddP(PType.TMP_OPTION_FLAGS,           DType.ComboBox,        EType.U32_U32,          EvtType.NONE, _pTmpOptionFlags, 0, 1, _bTmpOptionFlagsTait);
             vInfo.AddP(PType.TMP_POWER_DOWN_TIMEOUT,     DType.UInt,            EType.U32_U32,          EvtType.NONE, _pTmpPowerDownTimeout, 0);
             vInfo.AddP(PType.TMP_PENDING_SHUTDOWN_TIMEOUT, DType.UInt,          EType.U32_U32,          EvtType.NONE, _pTmpPendingShutdownTimeout, 0);
 
-            // The watchdog flags are the only bitmask row that is marked ccOnly.
-            vInfo.AddP(PType.WDT_FLAGS,                  DType.Bitmask,         EType.U8_U8,            EvtType.NONE, _pWdtFlags, 6, ccOnly, _bWdtFlags);
+            vInfo.AddP(PType.WDT_FLAGS,                  DType.Bitmask,         EType.U8_U8,            EvtType.NONE, _pWdtFlags, 6, 1, _bWdtFlags);
             vInfo.AddP(PType.WDT_RADIO_CHECK_LIMIT,      DType.UInt,            EType.U8_U8,            EvtType.NONE, _pWdtRadioCheckLimit, 6);
             vInfo.AddP(PType.WDT_RADIO_CHECK_PERIOD,     DType.UInt,            EType.U16_U16,          EvtType.NONE, _pWdtRadioCheckPeriod, 6);
             vInfo.AddP(PType.WDT_HOST_PERIOD,            DType.UInt,            EType.U16_U16,          EvtType.NONE, _pWdtHostPeriod, 6);
@@ -210,15 +205,15 @@ namespace Nordafen.SpriteLib.Config
 
             // The IOP rows add the same trailing 4 as the waypoint rows. The bit-number choices
             // come from the _5300 list.
-            vInfo.AddP(PType.TMP_IOP_BIT_NUMBER,         DType.ComboBox,        EType.U8_U8,            EvtType.NONE, _pTmpIopBitNumber,   6, ccOnly, _bTmpIopBitNumber_5300,   4);
-            vInfo.AddP(PType.TMP_IOP_EDGE_TYPE,          DType.ComboBox,        EType.U8_U8,            EvtType.NONE, _pTmpIopEdgeType,    6, ccOnly, _bTmpIopEdgeType,         4);
-            vInfo.AddP(PType.TMP_IOP_EDGE_COUNT,         DType.ComboBox,        EType.U8_U8,            EvtType.NONE, _pTmpIopEdgeCount,   6, ccOnly, _bTmpIopEdgeCount,        4);
+            vInfo.AddP(PType.TMP_IOP_BIT_NUMBER,         DType.ComboBox,        EType.U8_U8,            EvtType.NONE, _pTmpIopBitNumber,   6, 1, _bTmpIopBitNumber_5300,        4);
+            vInfo.AddP(PType.TMP_IOP_EDGE_TYPE,          DType.ComboBox,        EType.U8_U8,            EvtType.NONE, _pTmpIopEdgeType,    6, 1, _bTmpIopEdgeType,              4);
+            vInfo.AddP(PType.TMP_IOP_EDGE_COUNT,         DType.ComboBox,        EType.U8_U8,            EvtType.NONE, _pTmpIopEdgeCount,   6, 1, _bTmpIopEdgeCount,             4);
             // A null bitmask argument is passed only so the trailing 4 can still be given. It is
             // used for the plain numeric rows.
-            vInfo.AddP(PType.TMP_IOP_DEBOUNCE_MS,        DType.UInt,            EType.U8_U8,            EvtType.NONE, _pTmpIopDebounceMs,  6, ccOnly, null,                    4);
-            vInfo.AddP(PType.TMP_IOP_SEQUENCE_TIME,      DType.UInt,            EType.U16_U16,          EvtType.NONE, _pTmpIopSequenceTime,6, ccOnly, null,                    4);
-            vInfo.AddP(PType.TMP_IOP_GUARD_TIME,         DType.UInt,            EType.U16_U16,          EvtType.NONE, _pTmpIopGuardTime,   6, ccOnly, null,                    4);
-            vInfo.AddP(PType.TMP_IOP_OFF_TIME,           DType.UInt,            EType.U16_U16,          EvtType.NONE, _pTmpIopOffTime,     6, ccOnly, null,                    4);
+            vInfo.AddP(PType.TMP_IOP_DEBOUNCE_MS,        DType.UInt,            EType.U8_U8,            EvtType.NONE, _pTmpIopDebounceMs,  6, 1, null,                         4);
+            vInfo.AddP(PType.TMP_IOP_SEQUENCE_TIME,      DType.UInt,            EType.U16_U16,          EvtType.NONE, _pTmpIopSequenceTime,6, 1, null,                         4);
+            vInfo.AddP(PType.TMP_IOP_GUARD_TIME,         DType.UInt,            EType.U16_U16,          EvtType.NONE, _pTmpIopGuardTime,   6, 1, null,                         4);
+            vInfo.AddP(PType.TMP_IOP_OFF_TIME,           DType.UInt,            EType.U16_U16,          EvtType.NONE, _pTmpIopOffTime,     6, 1, null,                         4);
 
             // The caller receives the filled catalogue. Nothing else is added to it here after
             // this point.

@@ -16,13 +16,11 @@ namespace Nordafen.SpriteLib.Config
         {
             VersionInfo info = new VersionInfo();
 
-            // Shared by the three waypoint settings below. Changing it changes all three together,
-            // so they stay consistent.
-            uint baseEnumMask = 20u;
+            // Number of waypoints: the multiplicity of the three waypoint settings below.
+            uint waypointCount = 20u;
 
-            // Shared by the seven TMP_IOP settings at the end. Edit it here rather than per
-            // setting so the group keeps a single mask.
-            uint iopMask = 1u;
+            // Number of IOP entries: the multiplicity of the seven TMP_IOP settings at the end.
+            uint iopCount = 1u;
 
             // Categories
 
@@ -78,18 +76,18 @@ namespace Nordafen.SpriteLib.Config
             // plain integers.
             info.AddP(PType.BASE_ADDRESS,                 DType.Mpt1327Address, EType.U32_U32,        Nordafen.SpriteLib.Protocol.EvtType.NONE,
                                                        _pBaseAddress_TAIT, 5);
-            // The three waypoint settings all pass baseEnumMask and the trailing 4u. They must
+            // The three waypoint settings all pass waypointCount and the trailing 4u. They must
             // keep the same pair so they are treated as one unit.
             info.AddP(PType.WAYPOINT_CIRCLE,              DType.Circle,         EType.CIRCLE,         Nordafen.SpriteLib.Protocol.EvtType.NONE,
-                                                       _pWaypointCircle, 4, baseEnumMask, null, 4u);
+                                                       _pWaypointCircle, 4, waypointCount, null, 4u);
             // This caption is an inline string, not a shared constant, so renaming shared captions
             // does not affect it.
             info.AddP(PType.WAYPOINT_HYSTERESIS,          DType.UInt,           EType.UINTVAR_U32,    Nordafen.SpriteLib.Protocol.EvtType.NONE,
-                                                       "t|Hysteresis|meters|", 4, baseEnumMask, null, 4u);
+                                                       "t|Hysteresis|meters|", 4, waypointCount, null, 4u);
             // The option list ends in _2, which marks a variant of the waypoint flag list.
             // Swapping in another list changes which bits the user can set.
             info.AddP(PType.WAYPOINT_FLAGS,               DType.Bitmask,        EType.U8_U8,          Nordafen.SpriteLib.Protocol.EvtType.NONE,
-                                                       _pWaypointFlags, 4, baseEnumMask, _bWaypointFlags_2, 4u);
+                                                       _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4u);
             // EvtType.ALL attaches this setting to every event registered above. Adding an event
             // through AddE therefore also gives it these three per-event settings.
             info.AddP(PType.EVENT_ENABLED,                DType.CheckBox,       EType.BOOL_BOOL,      Nordafen.SpriteLib.Protocol.EvtType.ALL,
@@ -274,24 +272,24 @@ namespace Nordafen.SpriteLib.Config
             info.AddP(PType.WDT_HOST_PERIOD,              DType.UInt,           EType.U16_U16,        Nordafen.SpriteLib.Protocol.EvtType.NONE,
                                                        _pWdtHostPeriod, 6);
             // The bit-number options come from the 5300-specific list. The IOP settings share
-            // iopMask and the trailing 4u, and they must keep both in step.
+            // iopCount and the trailing 4u, and they must keep both in step.
             info.AddP(PType.TMP_IOP_BIT_NUMBER,           DType.ComboBox,       EType.U8_U8,          Nordafen.SpriteLib.Protocol.EvtType.NONE,
-                                                       _pTmpIopBitNumber, 6, iopMask, _bTmpIopBitNumber_5300, 4u);
+                                                       _pTmpIopBitNumber, 6, iopCount, _bTmpIopBitNumber_5300, 4u);
             info.AddP(PType.TMP_IOP_EDGE_TYPE,            DType.ComboBox,       EType.U8_U8,          Nordafen.SpriteLib.Protocol.EvtType.NONE,
-                                                       _pTmpIopEdgeType, 6, iopMask, _bTmpIopEdgeType, 4u);
+                                                       _pTmpIopEdgeType, 6, iopCount, _bTmpIopEdgeType, 4u);
             info.AddP(PType.TMP_IOP_EDGE_COUNT,           DType.ComboBox,       EType.U8_U8,          Nordafen.SpriteLib.Protocol.EvtType.NONE,
-                                                       _pTmpIopEdgeCount, 6, iopMask, _bTmpIopEdgeCount, 4u);
+                                                       _pTmpIopEdgeCount, 6, iopCount, _bTmpIopEdgeCount, 4u);
             // The debounce, sequence, guard and off-time settings pass null for options, so they
             // are entered as plain numbers. Debounce fits one byte (0 to 255 ms). The others fit
             // 16 bits.
             info.AddP(PType.TMP_IOP_DEBOUNCE_MS,          DType.UInt,           EType.U8_U8,          Nordafen.SpriteLib.Protocol.EvtType.NONE,
-                                                       _pTmpIopDebounceMs, 6, iopMask, null, 4u);
+                                                       _pTmpIopDebounceMs, 6, iopCount, null, 4u);
             info.AddP(PType.TMP_IOP_SEQUENCE_TIME,        DType.UInt,           EType.U16_U16,        Nordafen.SpriteLib.Protocol.EvtType.NONE,
-                                                       _pTmpIopSequenceTime, 6, iopMask, null, 4u);
+                                                       _pTmpIopSequenceTime, 6, iopCount, null, 4u);
             info.AddP(PType.TMP_IOP_GUARD_TIME,           DType.UInt,           EType.U16_U16,        Nordafen.SpriteLib.Protocol.EvtType.NONE,
-                                                       _pTmpIopGuardTime, 6, iopMask, null, 4u);
+                                                       _pTmpIopGuardTime, 6, iopCount, null, 4u);
             info.AddP(PType.TMP_IOP_OFF_TIME,             DType.UInt,           EType.U16_U16,        Nordafen.SpriteLib.Protocol.EvtType.NONE,
-                                                       _pTmpIopOffTime, 6, iopMask, null, 4u);
+                                                       _pTmpIopOffTime, 6, iopCount, null, 4u);
             // The profile is returned only after every group, event and setting has been added.
             // Settings refer to event types and groups registered earlier in this method.
             return info;

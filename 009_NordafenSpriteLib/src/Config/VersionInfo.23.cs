@@ -13,20 +13,13 @@ namespace Nordafen.SpriteLib.Config {
         /// </summary>
         private static VersionInfo Get7_2_36_TaitAntenna () {
 
-            // Passed to the waypoint entries only, in the slot that the entries below with a
-            // choice list fill with 1u or 0. Changing it affects all three waypoint parameters
-            // together.
-            uint hwLE = 20u;
-            // Shared by every technical and serial-port parameter below. Changing this one value
-            // moves all of them at once, so keep it in step with the 9.1.08 table if both must
-            // match.
-            int hwCmp = 6;
-            // Given as the last argument to the waypoint and TMP_IOP entries only. Those
-            // parameters must agree on it, so change it here rather than per call.
-            uint bitNumbers = 4u;
-            // Set once before the TMP_IOP block so those seven calls share one value. Keep it
-            // assigned before its first use, or the compiler rejects the read.
-            uint btmp;
+            // Number of waypoints, passed to the waypoint entries only, in the multiplicity slot
+            // that the entries below with a choice list fill with 1u or 0.
+            uint waypointCount = 20u;
+            // Number of IOP entries; assigned just before the TMP_IOP block so those seven calls
+            // share one value. Keep it assigned before its first use, or the compiler rejects the
+            // read.
+            uint iopCount;
 
             VersionInfo versionInfo;
             versionInfo = new VersionInfo();
@@ -74,14 +67,14 @@ namespace Nordafen.SpriteLib.Config {
             versionInfo.AddP(PType.LF_UN_ACK_COUNT_WINDOW, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pLFUnAckCountWindow, 3);
             // software parameters
             versionInfo.AddP(PType.BASE_ADDRESS, DType.Mpt1327Address, EType.U32_U32, EvtType.NONE, _pBaseAddress_TAIT, 5);
-            // The waypoint entries are the only ones that pass both hwLE and bitNumbers, which
-            // sets them apart from the other group-4 setting. Keep the four arguments in this
-            // order.
-            versionInfo.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, hwLE, null, bitNumbers);
+            // The waypoint entries are the only ones that pass both waypointCount and
+            // FLG_COLLATE, which sets them apart from the other group-4 setting. Keep the four
+            // arguments in this order.
+            versionInfo.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, ParameterDefinition.FLG_COLLATE);
             // This is the only parameter here with an inline label. It uses the same '|'-separated
             // form as the shared label fields.
-            versionInfo.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, hwLE, null, bitNumbers);
-            versionInfo.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, hwLE, _bWaypointFlags_2, bitNumbers);
+            versionInfo.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, ParameterDefinition.FLG_COLLATE);
+            versionInfo.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, ParameterDefinition.FLG_COLLATE);
             // EvtType.ALL attaches these three parameters to every registered event instead of to
             // one. Removing an event from the list above therefore also drops its enable,
             // report-form and flag settings.
@@ -114,7 +107,7 @@ namespace Nordafen.SpriteLib.Config {
             versionInfo.AddP(PType.TURN_MIN_BEARING, DType.UInt, EType.UINTVAR_U32, EvtType.TURN, _pTurnMinBearing, 0);
             versionInfo.AddP(PType.USER_INPUT_STATUS, DType.UInt, EType.U8_U8, EvtType.USER_INPUT, _pUserInputStatus, 0);
             versionInfo.AddP(PType.BYTE_22_FLAGS, DType.CheckBox, EType.U8_U8, EvtType.NONE, _pByte22Flags, 0);
-            versionInfo.AddP(PType.BYTE_22_TIMEOUT, DType.UInt, EType.U16_U16, EvtType.NONE, _pByte22Timeout, hwCmp);
+            versionInfo.AddP(PType.BYTE_22_TIMEOUT, DType.UInt, EType.U16_U16, EvtType.NONE, _pByte22Timeout, _idTechnical);
             // A VALUEMASK encoding with the Tait-specific option list is used. The list and the
             // label must be the versions that match each other.
             versionInfo.AddP(PType.OPTION_FLAGS, DType.Bitmask, EType.VALUEMASK_U32, EvtType.NONE, _pOptionFlags_Tait_2, 0, 1u, _bOptionFlags_Tait_2);
@@ -131,73 +124,73 @@ namespace Nordafen.SpriteLib.Config {
             versionInfo.AddP(PType.CONFIDENCE_LEVEL, DType.UInt, EType.U8_U8, EvtType.NONE, _pConfidenceLevel, 0);
 
             versionInfo.AddP(PType.TECH_STOP_TIME_REQUIRED, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pTechStopTimeRequired, 0);
-            versionInfo.AddP(PType.EVENT_LOOP_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pEventLoopInterval, hwCmp);
+            versionInfo.AddP(PType.EVENT_LOOP_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pEventLoopInterval, _idTechnical);
 
-            versionInfo.AddP(PType.RSSI_VALID_TIME, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pRssiValidTime, hwCmp);
-            versionInfo.AddP(PType.TMP_LOOP_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pTmpLoopInterval, hwCmp);
+            versionInfo.AddP(PType.RSSI_VALID_TIME, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pRssiValidTime, _idTechnical);
+            versionInfo.AddP(PType.TMP_LOOP_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pTmpLoopInterval, _idTechnical);
 
-            versionInfo.AddP(PType.LMP_LOOP_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pLmpLoopInterval, hwCmp);
-            versionInfo.AddP(PType.LMP_MIN_REQUEST_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pLmpMinRequestInterval, hwCmp);
-            versionInfo.AddP(PType.LMP_PERIODIC_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pLmpPeriodicenabled, hwCmp);
+            versionInfo.AddP(PType.LMP_LOOP_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pLmpLoopInterval, _idTechnical);
+            versionInfo.AddP(PType.LMP_MIN_REQUEST_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pLmpMinRequestInterval, _idTechnical);
+            versionInfo.AddP(PType.LMP_PERIODIC_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pLmpPeriodicenabled, _idTechnical);
 
-            versionInfo.AddP(PType.MH_NOT_BUSY_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHNotBusyInterval, hwCmp);
-            versionInfo.AddP(PType.MH_MIN_STATE_TIMEOUT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHMinStateTimeout, hwCmp);
-            versionInfo.AddP(PType.MH_MIN_SEND_MSG_TIMEOUT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHMinSendMsgTimeout, hwCmp);
-            versionInfo.AddP(PType.MH_INTER_MSG_DELAY, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHInterMsgDelay, hwCmp);
-            versionInfo.AddP(PType.MH_MSG_ABORTED_DELAY, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHMsgAbortedDelay, hwCmp);
-            versionInfo.AddP(PType.MH_PTT_DISABLED_TONE, DType.UInt, EType.U8_U8, EvtType.NONE, _pMHPttDisabledTone, hwCmp);
-            versionInfo.AddP(PType.MH_SEND_RETRY_LIMIT, DType.UInt, EType.U8_U8, EvtType.NONE, _pMHSendRetryLimit, hwCmp);
+            versionInfo.AddP(PType.MH_NOT_BUSY_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHNotBusyInterval, _idTechnical);
+            versionInfo.AddP(PType.MH_MIN_STATE_TIMEOUT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHMinStateTimeout, _idTechnical);
+            versionInfo.AddP(PType.MH_MIN_SEND_MSG_TIMEOUT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHMinSendMsgTimeout, _idTechnical);
+            versionInfo.AddP(PType.MH_INTER_MSG_DELAY, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHInterMsgDelay, _idTechnical);
+            versionInfo.AddP(PType.MH_MSG_ABORTED_DELAY, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHMsgAbortedDelay, _idTechnical);
+            versionInfo.AddP(PType.MH_PTT_DISABLED_TONE, DType.UInt, EType.U8_U8, EvtType.NONE, _pMHPttDisabledTone, _idTechnical);
+            versionInfo.AddP(PType.MH_SEND_RETRY_LIMIT, DType.UInt, EType.U8_U8, EvtType.NONE, _pMHSendRetryLimit, _idTechnical);
 
-            versionInfo.AddP(PType.TMP_EMG_CHECK_CNT, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpEmgCheckCnt, hwCmp);
+            versionInfo.AddP(PType.TMP_EMG_CHECK_CNT, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpEmgCheckCnt, _idTechnical);
 
-            versionInfo.AddP(PType.SPRITE_MAX_AGE, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pSpriteMaxAge, hwCmp);
-            versionInfo.AddP(PType.M27_INTERIM_ACK_TIMEOUT, DType.UInt, EType.U32_U32, EvtType.NONE, _pM27InterimAckTimeout, hwCmp);
-            versionInfo.AddP(PType.M27_T0, DType.UInt, EType.U16_U16, EvtType.NONE, _pM27T0, hwCmp);
-            versionInfo.AddP(PType.M27_T1, DType.UInt, EType.U16_U16, EvtType.NONE, _pM27T1, hwCmp);
-            versionInfo.AddP(PType.M27_T2, DType.UInt, EType.U16_U16, EvtType.NONE, _pM27T2, hwCmp);
-            versionInfo.AddP(PType.M27_T3, DType.UInt, EType.U16_U16, EvtType.NONE, _pM27T3, hwCmp);
-            versionInfo.AddP(PType.M27_T4, DType.UInt, EType.U16_U16, EvtType.NONE, _pM27T4, hwCmp);
-            versionInfo.AddP(PType.M27_ACKR, DType.UInt, EType.U8_U8, EvtType.NONE, _pM27AckR, hwCmp);
-            versionInfo.AddP(PType.M27_N2, DType.UInt, EType.U8_U8, EvtType.NONE, _pM27N2, hwCmp);
-            versionInfo.AddP(PType.M27_N3, DType.UInt, EType.U8_U8, EvtType.NONE, _pM27N3, hwCmp);
-            versionInfo.AddP(PType.M27_BAUD_INDEX, DType.UInt, EType.U8_U8, EvtType.NONE, _pM27BaudIndex, hwCmp);
+            versionInfo.AddP(PType.SPRITE_MAX_AGE, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pSpriteMaxAge, _idTechnical);
+            versionInfo.AddP(PType.M27_INTERIM_ACK_TIMEOUT, DType.UInt, EType.U32_U32, EvtType.NONE, _pM27InterimAckTimeout, _idTechnical);
+            versionInfo.AddP(PType.M27_T0, DType.UInt, EType.U16_U16, EvtType.NONE, _pM27T0, _idTechnical);
+            versionInfo.AddP(PType.M27_T1, DType.UInt, EType.U16_U16, EvtType.NONE, _pM27T1, _idTechnical);
+            versionInfo.AddP(PType.M27_T2, DType.UInt, EType.U16_U16, EvtType.NONE, _pM27T2, _idTechnical);
+            versionInfo.AddP(PType.M27_T3, DType.UInt, EType.U16_U16, EvtType.NONE, _pM27T3, _idTechnical);
+            versionInfo.AddP(PType.M27_T4, DType.UInt, EType.U16_U16, EvtType.NONE, _pM27T4, _idTechnical);
+            versionInfo.AddP(PType.M27_ACKR, DType.UInt, EType.U8_U8, EvtType.NONE, _pM27AckR, _idTechnical);
+            versionInfo.AddP(PType.M27_N2, DType.UInt, EType.U8_U8, EvtType.NONE, _pM27N2, _idTechnical);
+            versionInfo.AddP(PType.M27_N3, DType.UInt, EType.U8_U8, EvtType.NONE, _pM27N3, _idTechnical);
+            versionInfo.AddP(PType.M27_BAUD_INDEX, DType.UInt, EType.U8_U8, EvtType.NONE, _pM27BaudIndex, _idTechnical);
 
-            versionInfo.AddP(PType.UART0_PACING, DType.UInt, EType.U16_U16, EvtType.NONE, _pUart0Pacing, hwCmp);
-            versionInfo.AddP(PType.UART0_FLAGS, DType.UInt, EType.U16_U16, EvtType.NONE, _pUart0Flags, hwCmp);
-            versionInfo.AddP(PType.UART0_DATA_LENGTH, DType.UInt, EType.U8_U8, EvtType.NONE, _pUart0DataLength, hwCmp);
-            versionInfo.AddP(PType.UART0_PARITY, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pUart0Parity, hwCmp, 1u, _bParity);
-            versionInfo.AddP(PType.UART0_STOP_BITS, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pUart0StopBits, hwCmp, 1u, _bStopBits);
-            versionInfo.AddP(PType.UART0_CHAR_DELAY, DType.UInt, EType.U8_U8, EvtType.NONE, _pUart0CharDelay, hwCmp);
+            versionInfo.AddP(PType.UART0_PACING, DType.UInt, EType.U16_U16, EvtType.NONE, _pUart0Pacing, _idTechnical);
+            versionInfo.AddP(PType.UART0_FLAGS, DType.UInt, EType.U16_U16, EvtType.NONE, _pUart0Flags, _idTechnical);
+            versionInfo.AddP(PType.UART0_DATA_LENGTH, DType.UInt, EType.U8_U8, EvtType.NONE, _pUart0DataLength, _idTechnical);
+            versionInfo.AddP(PType.UART0_PARITY, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pUart0Parity, _idTechnical, 1u, _bParity);
+            versionInfo.AddP(PType.UART0_STOP_BITS, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pUart0StopBits, _idTechnical, 1u, _bStopBits);
+            versionInfo.AddP(PType.UART0_CHAR_DELAY, DType.UInt, EType.U8_U8, EvtType.NONE, _pUart0CharDelay, _idTechnical);
             // Unlike UART0, the baud rate here is a free UInt with no choice list.
-            versionInfo.AddP(PType.UART1_BAUD_RATE, DType.UInt, EType.U32_U32, EvtType.NONE, _pUart1Baudrate, hwCmp);
-            versionInfo.AddP(PType.UART1_PACING, DType.UInt, EType.U16_U16, EvtType.NONE, _pUart1Pacing, hwCmp);
-            versionInfo.AddP(PType.UART1_FLAGS, DType.UInt, EType.U16_U16, EvtType.NONE, _pUart1Flags, hwCmp);
-            versionInfo.AddP(PType.UART1_DATA_LENGTH, DType.UInt, EType.U8_U8, EvtType.NONE, _pUart1DataLength, hwCmp);
-            versionInfo.AddP(PType.UART1_PARITY, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pUart1Parity, hwCmp, 1u, _bParity);
-            versionInfo.AddP(PType.UART1_STOP_BITS, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pUart1StopBits, hwCmp, 1u, _bStopBits);
-            versionInfo.AddP(PType.UART1_CHAR_DELAY, DType.UInt, EType.U8_U8, EvtType.NONE, _pUart1CharDelay, hwCmp);
+            versionInfo.AddP(PType.UART1_BAUD_RATE, DType.UInt, EType.U32_U32, EvtType.NONE, _pUart1Baudrate, _idTechnical);
+            versionInfo.AddP(PType.UART1_PACING, DType.UInt, EType.U16_U16, EvtType.NONE, _pUart1Pacing, _idTechnical);
+            versionInfo.AddP(PType.UART1_FLAGS, DType.UInt, EType.U16_U16, EvtType.NONE, _pUart1Flags, _idTechnical);
+            versionInfo.AddP(PType.UART1_DATA_LENGTH, DType.UInt, EType.U8_U8, EvtType.NONE, _pUart1DataLength, _idTechnical);
+            versionInfo.AddP(PType.UART1_PARITY, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pUart1Parity, _idTechnical, 1u, _bParity);
+            versionInfo.AddP(PType.UART1_STOP_BITS, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pUart1StopBits, _idTechnical, 1u, _bStopBits);
+            versionInfo.AddP(PType.UART1_CHAR_DELAY, DType.UInt, EType.U8_U8, EvtType.NONE, _pUart1CharDelay, _idTechnical);
 
-            // These two timeouts use 0 rather than hwCmp, unlike their TMP neighbours. They are
-            // therefore not bound to the shared hardware value.
+            // These two timeouts use group 0 rather than _idTechnical, unlike their TMP
+            // neighbours.
             versionInfo.AddP(PType.TMP_POWER_DOWN_TIMEOUT, DType.UInt, EType.U32_U32, EvtType.NONE, _pTmpPowerDownTimeout, 0);
             versionInfo.AddP(PType.TMP_PENDING_SHUTDOWN_TIMEOUT, DType.UInt, EType.U32_U32, EvtType.NONE, _pTmpPendingShutdownTimeout, 0);
             
-            versionInfo.AddP(PType.WDT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWdtFlags, hwCmp, 1u, _bWdtFlags);
-            versionInfo.AddP(PType.WDT_RADIO_CHECK_LIMIT, DType.UInt, EType.U8_U8, EvtType.NONE, _pWdtRadioCheckLimit, hwCmp);
-            versionInfo.AddP(PType.WDT_RADIO_CHECK_PERIOD, DType.UInt, EType.U16_U16, EvtType.NONE, _pWdtRadioCheckPeriod, hwCmp);
-            versionInfo.AddP(PType.WDT_HOST_PERIOD, DType.UInt, EType.U16_U16, EvtType.NONE, _pWdtHostPeriod, hwCmp);
-            // This value (1u) feeds all TMP_IOP entries that follow. It matches the 1u given
+            versionInfo.AddP(PType.WDT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWdtFlags, _idTechnical, 1u, _bWdtFlags);
+            versionInfo.AddP(PType.WDT_RADIO_CHECK_LIMIT, DType.UInt, EType.U8_U8, EvtType.NONE, _pWdtRadioCheckLimit, _idTechnical);
+            versionInfo.AddP(PType.WDT_RADIO_CHECK_PERIOD, DType.UInt, EType.U16_U16, EvtType.NONE, _pWdtRadioCheckPeriod, _idTechnical);
+            versionInfo.AddP(PType.WDT_HOST_PERIOD, DType.UInt, EType.U16_U16, EvtType.NONE, _pWdtHostPeriod, _idTechnical);
+            // One entry (1u) for each TMP_IOP setting that follows. It matches the 1u given
             // literally for the other choice-list parameters.
-            btmp = 1u;
+            iopCount = 1u;
             // This uses the 5300-specific bit-number list. The other IOP entries use generic lists
-            // or none, and all take bitNumbers.
-            versionInfo.AddP(PType.TMP_IOP_BIT_NUMBER, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pTmpIopBitNumber, hwCmp, btmp, _bTmpIopBitNumber_5300, bitNumbers);
-            versionInfo.AddP(PType.TMP_IOP_EDGE_TYPE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pTmpIopEdgeType, hwCmp, btmp, _bTmpIopEdgeType, bitNumbers);
-            versionInfo.AddP(PType.TMP_IOP_EDGE_COUNT, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pTmpIopEdgeCount, hwCmp, btmp, _bTmpIopEdgeCount, bitNumbers);
-            versionInfo.AddP(PType.TMP_IOP_DEBOUNCE_MS, DType.UInt, EType.U8_U8, EvtType.NONE, _pTmpIopDebounceMs, hwCmp, btmp, null, bitNumbers);
-            versionInfo.AddP(PType.TMP_IOP_SEQUENCE_TIME, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpIopSequenceTime, hwCmp, btmp, null, bitNumbers);
-            versionInfo.AddP(PType.TMP_IOP_GUARD_TIME, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpIopGuardTime, hwCmp, btmp, null, bitNumbers);
-            versionInfo.AddP(PType.TMP_IOP_OFF_TIME, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpIopOffTime, hwCmp, btmp, null, bitNumbers);
+            // or none, and all take the FLG_COLLATE flag.
+            versionInfo.AddP(PType.TMP_IOP_BIT_NUMBER, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pTmpIopBitNumber, _idTechnical, iopCount, _bTmpIopBitNumber_5300, ParameterDefinition.FLG_COLLATE);
+            versionInfo.AddP(PType.TMP_IOP_EDGE_TYPE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pTmpIopEdgeType, _idTechnical, iopCount, _bTmpIopEdgeType, ParameterDefinition.FLG_COLLATE);
+            versionInfo.AddP(PType.TMP_IOP_EDGE_COUNT, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pTmpIopEdgeCount, _idTechnical, iopCount, _bTmpIopEdgeCount, ParameterDefinition.FLG_COLLATE);
+            versionInfo.AddP(PType.TMP_IOP_DEBOUNCE_MS, DType.UInt, EType.U8_U8, EvtType.NONE, _pTmpIopDebounceMs, _idTechnical, iopCount, null, ParameterDefinition.FLG_COLLATE);
+            versionInfo.AddP(PType.TMP_IOP_SEQUENCE_TIME, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpIopSequenceTime, _idTechnical, iopCount, null, ParameterDefinition.FLG_COLLATE);
+            versionInfo.AddP(PType.TMP_IOP_GUARD_TIME, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpIopGuardTime, _idTechnical, iopCount, null, ParameterDefinition.FLG_COLLATE);
+            versionInfo.AddP(PType.TMP_IOP_OFF_TIME, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpIopOffTime, _idTechnical, iopCount, null, ParameterDefinition.FLG_COLLATE);
             
             return versionInfo;
         }
@@ -208,9 +201,6 @@ namespace Nordafen.SpriteLib.Config {
         /// </summary>
         private static VersionInfo Get9_1_08_TW5310 () {
             
-            // This is the same value as in the 7.2.36 table, so the technical settings line up
-            // across both versions.
-            int hwCmp = 6;
             VersionInfo versionInfo;
 
             versionInfo = new VersionInfo();
@@ -224,7 +214,7 @@ namespace Nordafen.SpriteLib.Config {
 
             // Here UART0 baud is a plain UInt with no choice list, so any 32-bit value is
             // accepted.
-            versionInfo.AddP(PType.UART0_BAUD_RATE, DType.UInt, EType.U32_U32, EvtType.NONE, _pUart0Baudrate, hwCmp);
+            versionInfo.AddP(PType.UART0_BAUD_RATE, DType.UInt, EType.U32_U32, EvtType.NONE, _pUart0Baudrate, _idTechnical);
                         
             return versionInfo;
 

@@ -13,10 +13,9 @@ namespace Nordafen.SpriteLib.Config
         {
             var vi = new VersionInfo();
 
-            // Bit mask written out bit by bit so single bits can be toggled; only bits 4 and 2 are
-            // set, giving 0x14 (16 + 4 = 20), and every waypoint parameter below passes this same
-            // value.
-            const uint waypointVar_0_2_00 = (uint)( (0<<7) | (0<<6) | (0<<5) | (1<<4) | (0<<3) | (1<<2) | (0<<1) | (0<<0) );
+            // Number of waypoints: the multiplicity every waypoint parameter below passes. The
+            // expression evaluates to 20 (16 + 4).
+            const uint waypointCount = (uint)( (0<<7) | (0<<6) | (0<<5) | (1<<4) | (0<<3) | (1<<2) | (0<<1) | (0<<0) );
             
             // Groups are registered before any parameter so the numbers 3 to 6 used as the last
             // argument of AddE and AddP refer to groups that already exist; the second argument is
@@ -63,13 +62,13 @@ namespace Nordafen.SpriteLib.Config
 	        // value.
 	        vi.AddP(PType.BASE_ADDRESS,		DType.NexedgeId,EType.U32_U32,	EvtType.NONE,	_pBaseAddress_NX,                 5);
 
-            // Waypoint entries take the shared variant mask and, apart from the flags, no option
+            // Waypoint entries take the shared waypoint count and, apart from the flags, no option
             // list (null).
-            vi.AddP(PType.WAYPOINT_CIRCLE,	DType.Circle,   EType.CIRCLE,   EvtType.NONE,   _pWaypointCircle,                     4, waypointVar_0_2_00, null);
-	        vi.AddP(PType.WAYPOINT_FLAGS,   DType.Bitmask,  EType.U8_U8,   EvtType.NONE,    _pWaypointFlags, 4, waypointVar_0_2_00, _bWaypointFlags);
+            vi.AddP(PType.WAYPOINT_CIRCLE,	DType.Circle,   EType.CIRCLE,   EvtType.NONE,   _pWaypointCircle,                     4, waypointCount, null);
+	        vi.AddP(PType.WAYPOINT_FLAGS,   DType.Bitmask,  EType.U8_U8,   EvtType.NONE,    _pWaypointFlags, 4, waypointCount, _bWaypointFlags);
 	        // Help text is given inline in the same pipe-separated layout as the shared strings:
 	        // type marker, caption, unit.
-	        vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|",                  4, waypointVar_0_2_00, null);
+	        vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|",                  4, waypointCount, null);
         
         // Manually added event config
 	        vi.AddP(PType.EVENT_ENABLED,	DType.CheckBox, EType.BOOL_BOOL,	EvtType.ALL,	_pEventEnabled, 0);

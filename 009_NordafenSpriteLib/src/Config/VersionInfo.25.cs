@@ -15,9 +15,8 @@ namespace Nordafen.SpriteLib.Config
         {
             VersionInfo info = new VersionInfo();
 
-            // Board mask passed only to the three waypoint parameters, so those settings are tied
-            // to the boards it selects rather than every board. Its value is kept as written.
-            uint boardMask = 20;
+            // Number of waypoints: the multiplicity passed only to the three waypoint parameters.
+            uint waypointCount = 20;
 
             info.AddG(5, -1, _gServer);
             info.AddG(3, -1, _gBandwidth);
@@ -58,11 +57,11 @@ namespace Nordafen.SpriteLib.Config
             info.AddP(PType.LF_UN_ACK_COUNT_WINDOW, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pLFUnAckCountWindow, 3);
 
             info.AddP(PType.BASE_ADDRESS, DType.NexedgeId, EType.U32_U32, EvtType.NONE, _pBaseAddress_NX, 5);
-            info.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, boardMask, null);
-            info.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, boardMask, _bWaypointFlags);
+            info.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null);
+            info.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags);
             // Help text is given inline here instead of through a shared field, so changing the
             // shared strings does not touch this label.
-            info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, boardMask, null);
+            info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null);
 
             // Parameters tagged EvtType.ALL repeat under every registered event; the ones tagged
             // with a single event type appear only under that event.

@@ -15,9 +15,9 @@ namespace Nordafen.SpriteLib.Config
         private static VersionInfo Get0_3_00_NonIp()
         {
             VersionInfo info = new VersionInfo();
-            // Every waypoint parameter gets this same count, so that circle, flags and hysteresis
-            // stay in step entry for entry. Change the count for all three together.
-            UInt32 waypointServers = 20;
+            // Number of waypoints. Every waypoint parameter gets this same count, so that circle,
+            // flags and hysteresis stay in step entry for entry.
+            UInt32 waypointCount = 20;
             info.AddG(_idServer, ROOT_GID, _gServer);
             info.AddG(_idBandwidth, ROOT_GID, _gBandwidth);
             info.AddG(_idWaypoints, ROOT_GID, _gWaypoints);
@@ -67,12 +67,12 @@ namespace Nordafen.SpriteLib.Config
 
             // The waypoint count goes in the modifier position, so each of these parameters is
             // repeated once per waypoint slot.
-            info.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, _idWaypoints, waypointServers);
-            info.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, _idWaypoints, waypointServers, _bWaypointFlags);
+            info.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, _idWaypoints, waypointCount);
+            info.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, _idWaypoints, waypointCount, _bWaypointFlags);
             // This label is written inline rather than taken from a shared field. The
             // pipe-separated fields, each ending in a pipe, follow the same layout as the shared
             // labels.
-            info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", _idWaypoints, waypointServers);
+            info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", _idWaypoints, waypointCount);
 
             // EvtType.ALL puts these settings on every event instance. With 0 they appear
             // under the event itself instead of on a group page.

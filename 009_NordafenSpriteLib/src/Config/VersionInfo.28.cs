@@ -12,13 +12,12 @@ namespace Nordafen.SpriteLib.Config
         private static VersionInfo Get0_3_03_NonIp()
         {
             VersionInfo v = new VersionInfo();
-            // Circle and the waypoint settings after it share this value, passed in the position
-            // that other calls fill with 1 or SortOrder_Defaults. Changing it for one of the three
-            // and not the others splits them apart.
-            uint GroupNum_Circle = 20;
-            // Shared by the voice channel, data channel and both coordinate settings in group 8,
-            // so they all carry the same value in that position.
-            uint SortOrder_Defaults = 8;
+            // Number of waypoints: the multiplicity of the circle and the waypoint settings after
+            // it, passed in the position that other calls fill with 1 or revertChannelCount.
+            uint waypointCount = 20;
+            // Number of data revert channels: the multiplicity of the voice channel, data channel
+            // and both coordinate settings in group 8.
+            uint revertChannelCount = 8;
 
             // The second argument names a parent group, with -1 used for top-level groups. Groups
             // 8 and 9 pass 5, so group 5 is added before them.
@@ -74,22 +73,22 @@ namespace Nordafen.SpriteLib.Config
             // variable-length unsigned value.
             v.AddP(PType.BASE_ADDRESS, DType.MototrboId, EType.U32_U32, Protocol.EvtType.NONE, _pBaseAddress_MOTO, 5);
             v.AddP(PType.BASE_PORT, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pBasePort, 5);
-            v.AddP(PType.VOICE_CHANNEL, DType.Channel, EType.U32_U32, Protocol.EvtType.NONE, _pVoiceChannel, 8, SortOrder_Defaults);
-            v.AddP(PType.DATA_CHANNEL, DType.Channel, EType.U32_U32, Protocol.EvtType.NONE, _pDataChannel, 8, SortOrder_Defaults);
+            v.AddP(PType.VOICE_CHANNEL, DType.Channel, EType.U32_U32, Protocol.EvtType.NONE, _pVoiceChannel, 8, revertChannelCount);
+            v.AddP(PType.DATA_CHANNEL, DType.Channel, EType.U32_U32, Protocol.EvtType.NONE, _pDataChannel, 8, revertChannelCount);
             // Latitude and longitude are held as doubles but use their own LAT_DBL and LNG_DBL
             // encodings rather than the UINTVAR_DBLx10 encoding the speed settings use.
-            v.AddP(PType.MH_CHZN_LAT, DType.Double, EType.LAT_DBL, Protocol.EvtType.NONE, _pMHChznLat, 8, SortOrder_Defaults);
-            v.AddP(PType.MH_CHZN_LON, DType.Double, EType.LNG_DBL, Protocol.EvtType.NONE, _pMHChznLon, 8, SortOrder_Defaults);
+            v.AddP(PType.MH_CHZN_LAT, DType.Double, EType.LAT_DBL, Protocol.EvtType.NONE, _pMHChznLat, 8, revertChannelCount);
+            v.AddP(PType.MH_CHZN_LON, DType.Double, EType.LNG_DBL, Protocol.EvtType.NONE, _pMHChznLon, 8, revertChannelCount);
             // The Capacity Plus base addresses sit in group 9, which is nested under group 5. They
-            // pass 4 where the group 8 settings pass SortOrder_Defaults.
+            // pass 4 where the group 8 settings pass revertChannelCount.
             v.AddP(PType.CP_BASE_ADDRESSES, DType.MototrboId, EType.U32_U32, Protocol.EvtType.NONE, _pCpBaseAddresses, 9, 4);
 
-            v.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, Protocol.EvtType.NONE, _pWaypointCircle, 4, GroupNum_Circle);
-            v.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.NONE, _pWaypointFlags, 4, GroupNum_Circle,
+            v.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, Protocol.EvtType.NONE, _pWaypointCircle, 4, waypointCount);
+            v.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.NONE, _pWaypointFlags, 4, waypointCount,
                 _bWaypointFlags);
             // The hysteresis label is written inline here, in the same form as the named label
             // fields, instead of using a shared field.
-            v.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, "t|Hysteresis|meters|", 4, GroupNum_Circle);
+            v.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount);
 
             // Settings tied to EvtType.ALL apply to every event, so each event added above gets an
             // enabled flag, report form and flags.

@@ -16,12 +16,11 @@ namespace Nordafen.SpriteLib.Config
         {
             VersionInfo v = new VersionInfo();
 
-            // Id passed as the extra argument for the waypoint parameters; those three all use 20,
-            // which keeps them together as one entry.
-            uint id_append_location = 20;
-            // Id passed as the extra argument for the channel, home-zone and capacity-plus
-            // parameters; they all share 8.
-            uint id_flashAccess = 8;
+            // Number of waypoints: the multiplicity of the three waypoint parameters.
+            uint waypointCount = 20;
+            // Number of data revert channels: the multiplicity of the voice/data channel and
+            // repeater latitude/longitude parameters. CP_BASE_ADDRESSES also uses this count (8).
+            uint revertChannelCount = 8;
 
             // Setup the categories for GUI grouping.
             v.AddG(5          , -1, _gServer);
@@ -82,21 +81,21 @@ namespace Nordafen.SpriteLib.Config
             v.AddP(PType.BASE_PORT                     , DType.UInt     , EType.UINTVAR_U32     , EvtType.NONE           , _pBasePort                     , 5);
             // Parameters ending in 4 take an extra trailing argument that the other parameters in
             // group 8 and group 4 share; changing it on one entry only splits those rows apart.
-            v.AddP(PType.VOICE_CHANNEL                 , DType.Channel  , EType.U32_U32         , EvtType.NONE           , _pVoiceChannel                 , 8                , id_flashAccess , null, 4);
-            v.AddP(PType.DATA_CHANNEL                  , DType.Channel  , EType.U32_U32         , EvtType.NONE           , _pDataChannel                  , 8                , id_flashAccess , null, 4);
+            v.AddP(PType.VOICE_CHANNEL                 , DType.Channel  , EType.U32_U32         , EvtType.NONE           , _pVoiceChannel                 , 8                , revertChannelCount , null, 4);
+            v.AddP(PType.DATA_CHANNEL                  , DType.Channel  , EType.U32_U32         , EvtType.NONE           , _pDataChannel                  , 8                , revertChannelCount , null, 4);
             // Latitude and longitude use their own encodings (LAT_DBL, LNG_DBL) rather than a
             // plain double, so swapping the encoding changes the bytes sent.
-            v.AddP(PType.MH_CHZN_LAT                   , DType.Double   , EType.LAT_DBL         , EvtType.NONE           , _pMHChznLat                    , 8                , id_flashAccess , null, 4);
-            v.AddP(PType.MH_CHZN_LON                   , DType.Double   , EType.LNG_DBL         , EvtType.NONE           , _pMHChznLon                    , 8                , id_flashAccess , null, 4);
+            v.AddP(PType.MH_CHZN_LAT                   , DType.Double   , EType.LAT_DBL         , EvtType.NONE           , _pMHChznLat                    , 8                , revertChannelCount , null, 4);
+            v.AddP(PType.MH_CHZN_LON                   , DType.Double   , EType.LNG_DBL         , EvtType.NONE           , _pMHChznLon                    , 8                , revertChannelCount , null, 4);
             // CP_BASE_ADDRESSES sits in group 9, the child of group 5, and unlike the group 8 rows
             // has no trailing 4.
-            v.AddP(PType.CP_BASE_ADDRESSES             , DType.MototrboId,EType.U32_U32         , EvtType.NONE           , _pCpBaseAddresses              , 9                , id_flashAccess , null);
+            v.AddP(PType.CP_BASE_ADDRESSES             , DType.MototrboId,EType.U32_U32         , EvtType.NONE           , _pCpBaseAddresses              , 9                , revertChannelCount , null);
 
-            v.AddP(PType.WAYPOINT_CIRCLE               , DType.Circle   , EType.CIRCLE          , EvtType.NONE           , _pWaypointCircle               , 4                , id_append_location, null, 4);
+            v.AddP(PType.WAYPOINT_CIRCLE               , DType.Circle   , EType.CIRCLE          , EvtType.NONE           , _pWaypointCircle               , 4                , waypointCount, null, 4);
             // The caption is written inline as "t|Hysteresis|meters|"; the pipe-separated form
             // matches the group captions above.
-            v.AddP(PType.WAYPOINT_HYSTERESIS           , DType.UInt     , EType.UINTVAR_U32     , EvtType.NONE           , "t|Hysteresis|meters|"         , 4                , id_append_location, null, 4);
-            v.AddP(PType.WAYPOINT_FLAGS                , DType.Bitmask  , EType.U8_U8           , EvtType.NONE           , _pWaypointFlags                , 4                , id_append_location, _bWaypointFlags, 4);
+            v.AddP(PType.WAYPOINT_HYSTERESIS           , DType.UInt     , EType.UINTVAR_U32     , EvtType.NONE           , "t|Hysteresis|meters|"         , 4                , waypointCount, null, 4);
+            v.AddP(PType.WAYPOINT_FLAGS                , DType.Bitmask  , EType.U8_U8           , EvtType.NONE           , _pWaypointFlags                , 4                , waypointCount, _bWaypointFlags, 4);
 
             // EvtType.ALL makes these three parameters appear under every event added above, while
             // the rows after them are bound to a single event type.

@@ -16,7 +16,7 @@ namespace Nordafen.SpriteLib.Config {
             VersionInfo vi = new VersionInfo();
 
             // Maximum number of waypoints
-            uint maxWaypoints = 20;
+            uint waypointCount = 20;
 
             // Flag that turns off every fleet-tracking block: the server, bandwidth and waypoint
             // groups, all events, and the event, speed, GPS and tech-stop parameters. Setting it
@@ -100,13 +100,13 @@ namespace Nordafen.SpriteLib.Config {
                 vi.AddP(PType.VOICE_CHANNEL,                 DType.Channel,    EType.U32_U32,           EvtType.NONE, _pVoiceChannel_OLD, 5);
 
                 // Waypoint parameters
-                vi.AddP(PType.WAYPOINT_CIRCLE,               DType.Circle,     EType.CIRCLE,            EvtType.NONE, _pWaypointCircle, 4, maxWaypoints);
-                // maxWaypoints (20) is passed after the group ID. With it, waypoint circle, flags
+                vi.AddP(PType.WAYPOINT_CIRCLE,               DType.Circle,     EType.CIRCLE,            EvtType.NONE, _pWaypointCircle, 4, waypointCount);
+                // waypointCount (20) is passed after the group ID. With it, waypoint circle, flags
                 // and hysteresis all get the same count.
-                vi.AddP(PType.WAYPOINT_FLAGS,                DType.Bitmask,    EType.U8_U8,             EvtType.NONE, _pWaypointFlags, 4, maxWaypoints,                     _bWaypointFlags);
+                vi.AddP(PType.WAYPOINT_FLAGS,                DType.Bitmask,    EType.U8_U8,             EvtType.NONE, _pWaypointFlags, 4, waypointCount,                     _bWaypointFlags);
                 // The display text is written inline as a literal here. It uses the same
                 // "|"-separated form as the other group texts.
-                vi.AddP(PType.WAYPOINT_HYSTERESIS,           DType.UInt,       EType.UINTVAR_U32,       EvtType.NONE, "t|Hysteresis|meters|", 4, maxWaypoints);
+                vi.AddP(PType.WAYPOINT_HYSTERESIS,           DType.UInt,       EType.UINTVAR_U32,       EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount);
 
                 // Event parameters    
                 vi.AddP(PType.EVENT_ENABLED,                 DType.CheckBox,   EType.BOOL_BOOL,         EvtType.ALL, _pEventEnabled);

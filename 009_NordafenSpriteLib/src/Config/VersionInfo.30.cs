@@ -13,9 +13,9 @@ namespace Nordafen.SpriteLib.Config
         {
             VersionInfo versionInfo = new VersionInfo();
 
-            // Passed to every waypoint parameter below, so the circle, hysteresis and flags lists
-            // always share one upper bound. Change it here and nowhere else.
-            uint wptMaximum = 20;
+            // Number of waypoints: the multiplicity passed to every waypoint parameter below, so
+            // the circle, hysteresis and flags lists always have the same count.
+            uint waypointCount = 20;
 
             // The first argument is the group id that AddP calls name in their sixth argument (5,
             // 3, 4, 6 or _idPassthru). An id used by AddP must match one added here, or that
@@ -66,12 +66,13 @@ namespace Nordafen.SpriteLib.Config
             // value rather than a variable-length one.
             versionInfo.AddP(PType.BASE_ADDRESS, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pBaseAddress_MOTO, 5);
             versionInfo.AddP(PType.BASE_PORT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pBasePort, 5);
-            // Waypoint entries add a count (wptMaximum), a bitmask or list table (null when none)
-            // and a trailing 4. All three waypoint rows must keep these extra arguments equal.
-            versionInfo.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, wptMaximum, null, 4);
+            // Waypoint entries add a count (waypointCount), a bitmask or list table (null when
+            // none) and a trailing 4. All three waypoint rows must keep these extra arguments
+            // equal.
+            versionInfo.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4);
             // The only label written inline here; every other entry uses a shared field.
-            versionInfo.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, wptMaximum, null, 4);
-            versionInfo.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, wptMaximum, _bWaypointFlags_2, 4);
+            versionInfo.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4);
+            versionInfo.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4);
             // EvtType.ALL attaches these three parameters to every event added above, so adding an
             // event also gives it enabled, report-form and flags settings.
             versionInfo.AddP(PType.EVENT_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.ALL, _pEventEnabled, 0);

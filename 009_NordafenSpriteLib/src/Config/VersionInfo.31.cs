@@ -15,9 +15,9 @@ namespace Nordafen.SpriteLib.Config
         private static VersionInfo Get4_2_04_NonIp()
         {
             VersionInfo version = new VersionInfo();
-            // Shared by the three waypoint parameters so the tool handles circle, hysteresis and
-            // flags as one form; 20 is simply the value passed to AddP for all three.
-            uint formNumber = 20;
+            // Number of waypoints: the multiplicity passed to AddP for all three waypoint
+            // parameters (circle, hysteresis and flags).
+            uint waypointCount = 20;
             // Group ids are the second-to-last argument of each AddP call below, so changing an id
             // here means changing every parameter that refers to it.
             version.AddG(5, -1, _gServer);
@@ -63,13 +63,13 @@ namespace Nordafen.SpriteLib.Config
             // next to it uses the variable-length encoding.
             version.AddP(PType.BASE_ADDRESS, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pBaseAddress_MOTO, 5);
             version.AddP(PType.BASE_PORT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pBasePort, 5);
-            // Every waypoint parameter ends with the same form number and a trailing 4, which
-            // matches its group id. Keep all four numbers the same across the three lines.
-            version.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, formNumber, null, 4);
+            // Every waypoint parameter ends with the same waypoint count and a trailing 4
+            // (FLG_COLLATE). Keep these arguments the same across the three lines.
+            version.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4);
             // This line uses an inline label string instead of a shared field, so that text is
             // defined only in this release.
-            version.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, formNumber, null, 4);
-            version.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, formNumber, _bWaypointFlags_2, 4);
+            version.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4);
+            version.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4);
             // EvtType.ALL attaches enabled, report form and flags to every event added above. An
             // event added later gets these three without further changes.
             version.AddP(PType.EVENT_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.ALL, _pEventEnabled, 0);

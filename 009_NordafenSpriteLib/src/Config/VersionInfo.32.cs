@@ -16,13 +16,12 @@ namespace Nordafen.SpriteLib.Config
         private static VersionInfo Get4_2_23_NonIp()
         {
             VersionInfo vers = new VersionInfo();
-            // Shared group id for the waypoint parameters below, so the circle, hysteresis and
-            // flags of one waypoint slot stay together; changing it splits them into separate
-            // groups.
-            uint ID_WaypointFlags = 20;
-            // Shared group id for the I/O pin parameters below; all seven must use the same value
-            // to be edited as one repeated block.
-            uint ID_IoPins = 3;
+            // Number of waypoints: the multiplicity of the waypoint parameters below (circle,
+            // hysteresis and flags).
+            uint waypointCount = 20;
+            // Number of IOP entries: the multiplicity of the seven I/O pin parameters below, which
+            // must all use the same value to be edited as one repeated block.
+            uint iopCount = 3;
 
             // Groups are registered before any parameter that names them, so each AddP group
             // argument refers to an id added here.
@@ -76,14 +75,14 @@ namespace Nordafen.SpriteLib.Config
             // The trailing 16u gives sixteen XRT address entries; the 1 before the null option
             // table is the repeat-related argument used by repeated settings.
             vers.AddP(PType.XRT_ADDRESS, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pXrtAddress, 5, 1, null, 16u);
-            // The three waypoint parameters share ID_WaypointFlags and a count of 4u, so four
-            // waypoints each carry a circle, a hysteresis and a flags byte; a different count on
-            // one of them would leave the waypoints mismatched.
-            vers.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, ID_WaypointFlags, null, 4u);
+            // The three waypoint parameters share waypointCount and the flags value 4u, so each
+            // waypoint carries a circle, a hysteresis and a flags byte; a different count on one
+            // of them would leave the waypoints mismatched.
+            vers.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4u);
             // The phrase is given inline rather than as a shared field; its fields are separated
             // by "|" like the shared phrases.
-            vers.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, ID_WaypointFlags, null, 4u);
-            vers.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, ID_WaypointFlags, _bWaypointFlags_2, 4u);
+            vers.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4u);
+            vers.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4u);
             // EvtType.ALL makes this parameter, and the two after it, appear once under every
             // event instance registered above.
             vers.AddP(PType.EVENT_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.ALL, _pEventEnabled, 0);
@@ -184,16 +183,16 @@ namespace Nordafen.SpriteLib.Config
             vers.AddP(PType.WDT_RADIO_CHECK_PERIOD, DType.UInt, EType.U16_U16, EvtType.NONE, _pWdtRadioCheckPeriod, -2);
             vers.AddP(PType.WDT_PASSTHRU_PERIOD, DType.UInt, EType.U16_U16, EvtType.NONE, _pWdtPassthruPeriod, -2);
             vers.AddP(PType.WDT_HOST_PERIOD, DType.UInt, EType.U16_U16, EvtType.NONE, _pWdtHostPeriod, -2);
-            // The I/O pin parameters share ID_IoPins with a count of 4u, which gives four pins
-            // that each have bit number, edge type, edge count, debounce, sequence, guard and off
-            // times.
-            vers.AddP(PType.TMP_IOP_BIT_NUMBER, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pTmpIopBitNumber, 6, ID_IoPins, _bTmpIopBitNumber, 4u);
-            vers.AddP(PType.TMP_IOP_EDGE_TYPE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pTmpIopEdgeType, 6, ID_IoPins, _bTmpIopEdgeType, 4u);
-            vers.AddP(PType.TMP_IOP_EDGE_COUNT, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pTmpIopEdgeCount, 6, ID_IoPins, _bTmpIopEdgeCount, 4u);
-            vers.AddP(PType.TMP_IOP_DEBOUNCE_MS, DType.UInt, EType.U8_U8, EvtType.NONE, _pTmpIopDebounceMs, 6, ID_IoPins, null, 4u);
-            vers.AddP(PType.TMP_IOP_SEQUENCE_TIME, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpIopSequenceTime, 6, ID_IoPins, null, 4u);
-            vers.AddP(PType.TMP_IOP_GUARD_TIME, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpIopGuardTime, 6, ID_IoPins, null, 4u);
-            vers.AddP(PType.TMP_IOP_OFF_TIME, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpIopOffTime, 6, ID_IoPins, null, 4u);
+            // The I/O pin parameters share iopCount and the flags value 4u, which gives iopCount
+            // pins that each have bit number, edge type, edge count, debounce, sequence, guard and
+            // off times.
+            vers.AddP(PType.TMP_IOP_BIT_NUMBER, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pTmpIopBitNumber, 6, iopCount, _bTmpIopBitNumber, 4u);
+            vers.AddP(PType.TMP_IOP_EDGE_TYPE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pTmpIopEdgeType, 6, iopCount, _bTmpIopEdgeType, 4u);
+            vers.AddP(PType.TMP_IOP_EDGE_COUNT, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pTmpIopEdgeCount, 6, iopCount, _bTmpIopEdgeCount, 4u);
+            vers.AddP(PType.TMP_IOP_DEBOUNCE_MS, DType.UInt, EType.U8_U8, EvtType.NONE, _pTmpIopDebounceMs, 6, iopCount, null, 4u);
+            vers.AddP(PType.TMP_IOP_SEQUENCE_TIME, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpIopSequenceTime, 6, iopCount, null, 4u);
+            vers.AddP(PType.TMP_IOP_GUARD_TIME, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpIopGuardTime, 6, iopCount, null, 4u);
+            vers.AddP(PType.TMP_IOP_OFF_TIME, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpIopOffTime, 6, iopCount, null, 4u);
 
             return vers;
         }

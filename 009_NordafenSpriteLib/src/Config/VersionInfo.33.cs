@@ -14,12 +14,11 @@ namespace Nordafen.SpriteLib.Config
             VersionInfo vi = new VersionInfo();
 
 
-            // These counts are passed as the seventh AddP argument to whole blocks of related
-            // parameters. Changing one constant changes every parameter that uses it, so the block
-            // stays consistent.
-            const UInt32 XERBLADE = 20;
-            const UInt32 MOTOLOGGER = 3;
-            const UInt32 TALLYMAN = 8;
+            // These counts are passed as the seventh AddP argument (the multiplicity) to whole
+            // blocks of related parameters: waypoints, IOP entries and data revert channels.
+            const UInt32 waypointCount = 20;
+            const UInt32 iopCount = 3;
+            const UInt32 revertChannelCount = 8;
 
             ////////////////////////
             // UI Controls
@@ -89,19 +88,20 @@ namespace Nordafen.SpriteLib.Config
             // numeric entries pass null or leave it out.
             vi.AddP(PType.MH_RADIO_CONTROL_MODE, DType.ComboBox, EType.U8_U8, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pMhRadioControlMode2, _idSpriteRevert, 1, _bMhRadioControlMode2);
             vi.AddP(PType.REVERT_FLAGS, DType.Bitmask, EType.U8_U8, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pRevertFlags, _idSpriteRevert, 1, _bRevertOptions);
-            // The voice and data channels and the latitude and longitude below all take TALLYMAN
-            // and 0x0004. Keep these four in step, because they describe one repeated set.
-            vi.AddP(PType.VOICE_CHANNEL, DType.Channel, EType.U32_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pVoiceChannel, _idSpriteRevert, TALLYMAN, null, 0x0004);
-            vi.AddP(PType.DATA_CHANNEL, DType.Channel, EType.U32_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pDataChannel, _idSpriteRevert, TALLYMAN, null, 0x0004);
-            vi.AddP(PType.MH_CHZN_LAT, DType.Double, EType.LAT_DBL, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pMHChznLat, _idSpriteRevert, TALLYMAN, null, 0x0004);
-            vi.AddP(PType.MH_CHZN_LON, DType.Double, EType.LNG_DBL, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pMHChznLon, _idSpriteRevert, TALLYMAN, null, 0x0004);
-            // The waypoint circle, hysteresis and flags share XERBLADE and 0x0004, so each
+            // The voice and data channels and the latitude and longitude below all take
+            // revertChannelCount and 0x0004. Keep these four in step, because they describe one
+            // repeated set.
+            vi.AddP(PType.VOICE_CHANNEL, DType.Channel, EType.U32_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pVoiceChannel, _idSpriteRevert, revertChannelCount, null, 0x0004);
+            vi.AddP(PType.DATA_CHANNEL, DType.Channel, EType.U32_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pDataChannel, _idSpriteRevert, revertChannelCount, null, 0x0004);
+            vi.AddP(PType.MH_CHZN_LAT, DType.Double, EType.LAT_DBL, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pMHChznLat, _idSpriteRevert, revertChannelCount, null, 0x0004);
+            vi.AddP(PType.MH_CHZN_LON, DType.Double, EType.LNG_DBL, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pMHChznLon, _idSpriteRevert, revertChannelCount, null, 0x0004);
+            // The waypoint circle, hysteresis and flags share waypointCount and 0x0004, so each
             // waypoint slot carries all three values.
-            vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pWaypointCircle, 4, XERBLADE, null, 0x0004);
+            vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 0x0004);
             // This label is an inline string rather than a shared field. Its pipe-separated pieces
             // follow the same format as the other labels.
-            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, "t|Hysteresis|meters|", 4, XERBLADE, null, 0x0004);
-            vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pWaypointFlags, 4, XERBLADE, _bWaypointFlags_2, 0x0004);
+            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 0x0004);
+            vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 0x0004);
             // EvtType.ALL attaches these three parameters to every event registered by AddE above.
             // Parameters with a specific EvtType appear only for that event, and NONE means the
             // parameter is not tied to an event.
@@ -203,16 +203,16 @@ namespace Nordafen.SpriteLib.Config
             vi.AddP(PType.WDT_HOST_PERIOD, DType.UInt, EType.U16_U16, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pWdtHostPeriod, -2);
             vi.AddP(PType.WDT_XNL_MAX_LOOP_PERIOD, DType.UInt, EType.U16_U16, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pWdtXnlMaxLoopPeriod, -2);
             vi.AddP(PType.WDT_USB_RESET_LIMIT, DType.UInt, EType.U8_U8, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pWdtUsbResetLimit, -2);
-            // The IOP entries share MOTOLOGGER and 0x0004 as one repeated block. The bit, edge
+            // The IOP entries share iopCount and 0x0004 as one repeated block. The bit, edge
             // type and edge count are chosen from tables, and the timing values are entered as
             // numbers.
-            vi.AddP(PType.TMP_IOP_BIT_NUMBER, DType.ComboBox, EType.U8_U8, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pTmpIopBitNumber, 6, MOTOLOGGER, _bTmpIopBitNumber, 0x0004);
-            vi.AddP(PType.TMP_IOP_EDGE_TYPE, DType.ComboBox, EType.U8_U8, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pTmpIopEdgeType, 6, MOTOLOGGER, _bTmpIopEdgeType, 0x0004);
-            vi.AddP(PType.TMP_IOP_EDGE_COUNT, DType.ComboBox, EType.U8_U8, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pTmpIopEdgeCount, 6, MOTOLOGGER, _bTmpIopEdgeCount, 0x0004);
-            vi.AddP(PType.TMP_IOP_DEBOUNCE_MS, DType.UInt, EType.U8_U8, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pTmpIopDebounceMs, 6, MOTOLOGGER, null, 0x0004);
-            vi.AddP(PType.TMP_IOP_SEQUENCE_TIME, DType.UInt, EType.U16_U16, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pTmpIopSequenceTime, 6, MOTOLOGGER, null, 0x0004);
-            vi.AddP(PType.TMP_IOP_GUARD_TIME, DType.UInt, EType.U16_U16, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pTmpIopGuardTime, 6, MOTOLOGGER, null, 0x0004);
-            vi.AddP(PType.TMP_IOP_OFF_TIME, DType.UInt, EType.U16_U16, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pTmpIopOffTime, 6, MOTOLOGGER, null, 0x0004);
+            vi.AddP(PType.TMP_IOP_BIT_NUMBER, DType.ComboBox, EType.U8_U8, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pTmpIopBitNumber, 6, iopCount, _bTmpIopBitNumber, 0x0004);
+            vi.AddP(PType.TMP_IOP_EDGE_TYPE, DType.ComboBox, EType.U8_U8, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pTmpIopEdgeType, 6, iopCount, _bTmpIopEdgeType, 0x0004);
+            vi.AddP(PType.TMP_IOP_EDGE_COUNT, DType.ComboBox, EType.U8_U8, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pTmpIopEdgeCount, 6, iopCount, _bTmpIopEdgeCount, 0x0004);
+            vi.AddP(PType.TMP_IOP_DEBOUNCE_MS, DType.UInt, EType.U8_U8, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pTmpIopDebounceMs, 6, iopCount, null, 0x0004);
+            vi.AddP(PType.TMP_IOP_SEQUENCE_TIME, DType.UInt, EType.U16_U16, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pTmpIopSequenceTime, 6, iopCount, null, 0x0004);
+            vi.AddP(PType.TMP_IOP_GUARD_TIME, DType.UInt, EType.U16_U16, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pTmpIopGuardTime, 6, iopCount, null, 0x0004);
+            vi.AddP(PType.TMP_IOP_OFF_TIME, DType.UInt, EType.U16_U16, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pTmpIopOffTime, 6, iopCount, null, 0x0004);
 
             return vi;
         }

@@ -13,12 +13,9 @@ namespace Nordafen.SpriteLib.Config
         static VersionInfo Get1_2_00_Node()
         {
             VersionInfo result = new VersionInfo();
-            // Passed to the three reader settings below, in the argument where the other settings
-            // pass 1. Change all three together so they stay alike.
-            uint PESR1 = 3;
-            // Passed as the last argument of the base address setting only. The reader settings
-            // pass 4 there and the other settings leave it out.
-            const uint pid = 16;
+            // Number of readers: the multiplicity of the three reader settings below, in the
+            // argument where the other settings pass 1.
+            uint readerCount = 3;
 
             // Groups are registered before any setting. Each AddP names its group by the same key
             // given here.
@@ -30,7 +27,7 @@ namespace Nordafen.SpriteLib.Config
             // changing each 0x6 argument too.
             result.AddG((int)0x06, -1, _gTechnical);
 
-            result.AddP(PType.BASE_ADDRESS, DType.MototrboId, EType.U32_U32, Protocol.EvtType.NONE, _pBaseAddress_NODE, _idNodeService, 1, null, pid);
+            result.AddP(PType.BASE_ADDRESS, DType.MototrboId, EType.U32_U32, Protocol.EvtType.NONE, _pBaseAddress_NODE, _idNodeService, 1, null, ParameterDefinition.FLG_DISABLE);
             result.AddP(PType.BASE_PORT,    DType.UInt,       EType.UINTVAR_U32, Protocol.EvtType.NONE, _pBasePort_NODE, _idNodeService);
 
             result.AddP(PType.EVENT_LOOP_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pEventLoopInterval, 0x6);
@@ -60,9 +57,9 @@ namespace Nordafen.SpriteLib.Config
             // delay goes to the expert group.
             result.AddP(PType.TR_CFG_FLAGS,             DType.Bitmask, EType.U16_U16, Protocol.EvtType.NONE, _pTrCfgFlags, _idReaders, 1, _bTrCfgFlags);
             result.AddP(PType.TR_DELAY_BETWEEN_POLL_MS, DType.UInt,    EType.U16_U16, Protocol.EvtType.NONE, _pTrDelayBetweenPollMs, 0x6);
-            result.AddP(PType.TR_SITE_FILTER,           DType.UInt,    EType.U32_U32, Protocol.EvtType.NONE, _pTrSiteFilter, _idReaders, PESR1, null, 4);
-            result.AddP(PType.TR_RSSI_THRESHOLD,        DType.UInt,    EType.U8_U8,   Protocol.EvtType.NONE, _pTrRssiThreshold, _idReaders, PESR1, null, 4);
-            result.AddP(PType.TR_GAIN,                  DType.ComboBox,EType.U8_U8,   Protocol.EvtType.NONE, _pTrGain, _idReaders, PESR1, _bTrGain, 4);
+            result.AddP(PType.TR_SITE_FILTER,           DType.UInt,    EType.U32_U32, Protocol.EvtType.NONE, _pTrSiteFilter, _idReaders, readerCount, null, 4);
+            result.AddP(PType.TR_RSSI_THRESHOLD,        DType.UInt,    EType.U8_U8,   Protocol.EvtType.NONE, _pTrRssiThreshold, _idReaders, readerCount, null, 4);
+            result.AddP(PType.TR_GAIN,                  DType.ComboBox,EType.U8_U8,   Protocol.EvtType.NONE, _pTrGain, _idReaders, readerCount, _bTrGain, 4);
 
             result.AddP(PType.TLNC_NDCI, DType.UInt, EType.U16_U16, Protocol.EvtType.NONE, _pTlncNdci, _idNodeService);
             result.AddP(PType.TLNC_USE_COUNT_LIMIT, DType.UInt, EType.U32_U32, Protocol.EvtType.NONE, _pTlncUseCountLimit, 0x6);

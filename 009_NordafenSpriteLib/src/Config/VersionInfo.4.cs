@@ -15,10 +15,9 @@ namespace Nordafen.SpriteLib.Config
         {
             VersionInfo vi = new VersionInfo();
 
-            // One bound shared by the three waypoint settings, so circle, flags and hysteresis
-            // always have the same number of entries. With 20, each of them can hold up to 20
-            // per-circle values.
-            uint waypointMaxCircles = 20;
+            // Number of waypoints: the multiplicity shared by the three waypoint settings, so
+            // circle, flags and hysteresis always have the same number of entries.
+            uint waypointCount = 20;
 
             // These two fixed switches pick the build. With commGob true and commMdat false, every
             // commMdat block below is skipped, so the man-down, heartbeat and movement-sensor
@@ -96,11 +95,11 @@ namespace Nordafen.SpriteLib.Config
                 vi.AddP(PType.VOICE_CHANNEL, DType.Channel, EType.U32_U32, EvtType.NONE, _pVoiceChannel_OLD, 5);
                 // The casts to null select the AddP overload that takes a per-entry count and a
                 // bitmask table, when no bitmask names apply.
-                vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointMaxCircles, (Dictionary<uint, string>)null);
-                vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointMaxCircles, _bWaypointFlags);
+                vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, (Dictionary<uint, string>)null);
+                vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags);
                 // The hysteresis description is written inline instead of taken from a shared
                 // field. Changing it affects this version only.
-                vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointMaxCircles, (Dictionary<uint, string>)null);
+                vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, (Dictionary<uint, string>)null);
 
                 // EvtType.ALL with group 0 adds the setting for every event rather than for one
                 // event. These settings belong to no fixed group.

@@ -15,10 +15,9 @@ namespace Nordafen.SpriteLib.Config
 			// order the tool lists them in.
 			VersionInfo vi = new VersionInfo();
 
-			// Element count for the waypoint parameters, which are stored as vectors of this
-			// length. It is only read inside the DISABLE_RMP block, so with the current flags it
-			// has no effect.
-			uint NFLAGS_VECTOR_LEN = 20;
+			// Number of waypoints: the multiplicity of the waypoint parameters. It is only read
+			// inside the DISABLE_RMP block, so with the current flags it has no effect.
+			uint waypointCount = 20;
 			// Local switches fixed at compile time. With DISABLE_RMP false and ENABLE_NMP true,
 			// the server, bandwidth, waypoint, event and tracking blocks are never registered.
 			// Only man-down, heartbeat, movement and miscellaneous settings are.
@@ -104,11 +103,11 @@ namespace Nordafen.SpriteLib.Config
 				vi.AddP(PType.VOICE_CHANNEL, DType.Channel, EType.U32_U32, EvtType.NONE, _pVoiceChannel_OLD, _idServer);
 
 				// Waypoint
-				vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, _idWaypoints, NFLAGS_VECTOR_LEN, null);
-				// Waypoint flags take the vector length and the _bWaypointFlags bit names. The
+				vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, _idWaypoints, waypointCount, null);
+				// Waypoint flags take the waypoint count and the _bWaypointFlags bit names. The
 				// circle and hysteresis entries pass null for their bit names.
-				vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, _idWaypoints, NFLAGS_VECTOR_LEN, _bWaypointFlags);
-				vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", _idWaypoints, NFLAGS_VECTOR_LEN, null);
+				vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, _idWaypoints, waypointCount, _bWaypointFlags);
+				vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", _idWaypoints, waypointCount, null);
 
 				// Event
 				vi.AddP(PType.EVENT_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.ALL, _pEventEnabled, 0);

@@ -99,15 +99,15 @@ namespace Nordafen.SpriteLib.Config
                 vi.AddP(PType.VOICE_PORT                    , DType.UInt        , EType.UINTVAR_U32       , EvtType.NONE  , _pVoicePort                   , 5);
                 vi.AddP(PType.VOICE_CHANNEL                 , DType.Channel     , EType.U32_U32           , EvtType.NONE  , _pVoiceChannel_OLD            , 5);
 
-                // The waypoint parameters pass this value where the event parameters pass 0u and
-                // the man-down and option parameters pass 1u. All three waypoint entries must
-                // share it.
-                const uint eventConvertMask = 20;
-                vi.AddP(PType.WAYPOINT_CIRCLE               , DType.Circle      , EType.CIRCLE            , EvtType.NONE  , _pWaypointCircle              , 4, eventConvertMask, null);
-                vi.AddP(PType.WAYPOINT_FLAGS                , DType.Bitmask     , EType.U8_U8             , EvtType.NONE  , _pWaypointFlags               , 4, eventConvertMask, _bWaypointFlags);
+                // Number of waypoints: the waypoint parameters pass this multiplicity where the
+                // event parameters pass 0u and the man-down and option parameters pass 1u. All
+                // three waypoint entries must share it.
+                const uint waypointCount = 20;
+                vi.AddP(PType.WAYPOINT_CIRCLE               , DType.Circle      , EType.CIRCLE            , EvtType.NONE  , _pWaypointCircle              , 4, waypointCount, null);
+                vi.AddP(PType.WAYPOINT_FLAGS                , DType.Bitmask     , EType.U8_U8             , EvtType.NONE  , _pWaypointFlags               , 4, waypointCount, _bWaypointFlags);
                 // This entry takes an inline pipe-separated text instead of a shared _p field, in
                 // the same layout as the other parameter texts.
-                vi.AddP(PType.WAYPOINT_HYSTERESIS           , DType.UInt        , EType.UINTVAR_U32       , EvtType.NONE  , "t|Hysteresis|meters|"        , 4, eventConvertMask, null);
+                vi.AddP(PType.WAYPOINT_HYSTERESIS           , DType.UInt        , EType.UINTVAR_U32       , EvtType.NONE  , "t|Hysteresis|meters|"        , 4, waypointCount, null);
 
 
                 // EvtType.ALL marks these three parameters as common to every event added above.

@@ -9,9 +9,9 @@ namespace Nordafen.SpriteLib.Config {
     /// </summary>
     private static VersionInfo Get0_0_15_GOB() {
       VersionInfo vinfo = new VersionInfo();
-      // Passed as the extra argument to all three waypoint settings, so changing it changes how
-      // the circle, flags and hysteresis entries are built together.
-      uint wpCircUnits = 20;
+      // Number of waypoints: the multiplicity of all three waypoint settings (circle, flags and
+      // hysteresis).
+      uint waypointCount = 20;
       // These two constant switches pick the feature set for this version: events are on, and the
       // man-down and heartbeat blocks are never registered because incLmt is false.
       bool incEvents = true, incLmt = false;
@@ -76,16 +76,16 @@ namespace Nordafen.SpriteLib.Config {
         vinfo.AddP(PType.VOICE_IP_ADDRESS, DType.MototrboId, EType.U32_U32, Protocol.EvtType.NONE, _pVoiceIpAddress, _idServer);
         vinfo.AddP(PType.VOICE_PORT, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pVoicePort, _idServer);
         vinfo.AddP(PType.VOICE_CHANNEL, DType.Channel, EType.U32_U32, Protocol.EvtType.NONE, _pVoiceChannel_OLD, _idServer);
-        vinfo.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, Protocol.EvtType.NONE, _pWaypointCircle, _idWaypoints, wpCircUnits);
-        vinfo.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.NONE, _pWaypointFlags, _idWaypoints, wpCircUnits, _bWaypointFlags);
+        vinfo.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, Protocol.EvtType.NONE, _pWaypointCircle, _idWaypoints, waypointCount);
+        vinfo.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.NONE, _pWaypointFlags, _idWaypoints, waypointCount, _bWaypointFlags);
         // Unlike its neighbours, this label is written inline; the part between the bars is the
         // shown name and the unit follows it.
-        vinfo.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, "t|Hysteresis|meters|", _idWaypoints, wpCircUnits);
+        vinfo.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, "t|Hysteresis|meters|", _idWaypoints, waypointCount);
         // Registered with EvtType.ALL, so this setting and the two below appear once for every
         // event type added above.
         vinfo.AddP(PType.EVENT_ENABLED, DType.CheckBox, EType.BOOL_BOOL, Protocol.EvtType.ALL, _pEventEnabled, 0);
         // Bitmask settings pass 0 or 1 before the bit table; the waypoint entries instead pass
-        // wpCircUnits in that slot.
+        // waypointCount in that slot.
         vinfo.AddP(PType.EVENT_REPORT_FORM, DType.Bitmask, EType.VARBITMASK_U32, Protocol.EvtType.ALL, _pEventReportForm, 0, 0, _bEventReportForm_MOTO);
         vinfo.AddP(PType.EVENT_FLAGS, DType.Bitmask, EType.U16_U16, Protocol.EvtType.ALL, _pEventFlags, 0, 0, _bEventFlags_MOTO);
         vinfo.AddP(PType.REQUIRED_DISTANCE, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.DISTANCE, _pRequiredDistance, 0);

@@ -15,10 +15,10 @@ namespace Nordafen.SpriteLib.Config
         Get0_0_16_GOB()
         {
             VersionInfo info = new VersionInfo();
-            // Passed as the options argument to all three waypoint parameters, so they share one
-            // value. Those calls sit inside a configEnabled block, so with the flags as set here
-            // the value is never used.
-            uint wpt_FlagsMask = 20;
+            // Number of waypoints: the multiplicity of all three waypoint parameters. Those calls
+            // sit inside a configEnabled block, so with the flags as set here the value is never
+            // used.
+            uint waypointCount = 20;
             // Set to false, this skips the server, bandwidth, waypoint and event groups, every
             // event, and every parameter tied to them. Setting it to true brings them all back
             // together, so each such parameter's group is registered before the parameter refers
@@ -95,12 +95,12 @@ namespace Nordafen.SpriteLib.Config
                 info.AddP(PType.VOICE_IP_ADDRESS, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pVoiceIpAddress, _idServer);
                 info.AddP(PType.VOICE_PORT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pVoicePort, _idServer);
                 info.AddP(PType.VOICE_CHANNEL, DType.Channel, EType.U32_U32, EvtType.NONE, _pVoiceChannel_OLD, _idServer);
-                info.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, _idWaypoints, wpt_FlagsMask, null);        // Apply Min Options
-                info.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, _idWaypoints, wpt_FlagsMask, _bWaypointFlags);        // Apply Min Options
+                info.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, _idWaypoints, waypointCount, null);
+                info.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, _idWaypoints, waypointCount, _bWaypointFlags);
                 // Only this parameter gives its text inline instead of using a shared field. The
                 // '|'-separated fields follow the same layout as the group captions.
                 info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE,
-                    "t|Hysteresis|meters|", _idWaypoints, wpt_FlagsMask, null);    // Apply Min Options
+                    "t|Hysteresis|meters|", _idWaypoints, waypointCount, null);
 
                 info.AddP(PType.EVENT_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.ALL, _pEventEnabled);
                 // Passes 0x00 as the group and 0 as the options, so the bitmask choices come only

@@ -17,21 +17,14 @@ namespace Nordafen.SpriteLib.Config {
             const int GRP_NONE = 0, GRP_MAN_DOWN = 1, GRP_HEARTBEAT = 2, GRP_BANDWIDTH = 3;
             const int GRP_WAYPOINTS = 4, GRP_SERVER = 5, GRP_TECHNICAL = 6;
             const int GRP_ROOT = -1, GRP_MISC = -2, GRP_EVENTS = -3;
-            //status
-            const uint PROVISIONING = 1;
-            // MOTO goes in the argument slot that holds PROVISIONING for the other remote I/O
-            // entries. It marks the button and telemetry settings apart from the provisioning
-            // ones.
-            uint MOTO = 6;
-            //optional attributes
-            const uint BASIC = 0x00000004;
-            const uint FLAGS = 0x00000001;
-            const uint DISTANCE = 0x00000002;
-            // Passed as the last AddP argument on the remote I/O button and telemetry settings,
-            // together with MOTO.
-            const uint BUTTON = 0x00000004;
+            // Number of RIO entries: the multiplicity of the remote I/O button and telemetry
+            // settings. The other remote I/O entries have a single instance.
+            uint rioCount = 6;
+            //event counts
+            const uint periodicVioEventCount = 0x00000004;
+            const uint distanceEventCount = 0x00000002;
             //waypoints
-            uint N_WAYPOINTS = 20;
+            uint waypointCount = 20;
             //events
             bool EVENTS = false;
             //man down
@@ -73,58 +66,58 @@ namespace Nordafen.SpriteLib.Config {
                 if (!EVENTS) {
                     v.AddP(PType.MH_RADIO_CONTROL_MODE, DType.ComboBox, EType.BOOL_BOOL, 
                         Protocol.EvtType.NONE, _pMHRadioControlDisabled_forRio, _idRio, 
-                        PROVISIONING, _bRioRadioControl);
+                        1, _bRioRadioControl);
                 }
                 v.AddP(PType.RIO_FLAGS, DType.Bitmask, EType.U16_U16, 
                     Protocol.EvtType.NONE, _pRioFlags, _idRio,
-                    PROVISIONING, _bRioFlags);
+                    1, _bRioFlags);
                 // The cast on null picks the AddP overload that takes a Dictionary<uint, string>.
                 // A bare null would not tell the compiler which overload is meant. It also lets
-                // the BUTTON attribute be passed when there is no value list.
+                // the flags be passed when there is no value list.
                 v.AddP(PType.RIO_ENABLED, DType.CheckBox, EType.BOOL_BOOL, 
                     Protocol.EvtType.NONE, _pRioEnabled,
-                    _idRio, MOTO, (Dictionary<uint, string>)null, BUTTON);
+                    _idRio, rioCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE);
                 v.AddP(PType.RIO_DESCRIPTION, DType.String, EType.OPAQUE8, 
-                    Protocol.EvtType.NONE, _pRioDescription, _idRio, MOTO, (Dictionary<uint, string>)null, BUTTON);
+                    Protocol.EvtType.NONE, _pRioDescription, _idRio, rioCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE);
                 v.AddP(PType.RIO_BUTTON_ID, DType.ComboBox, EType.U16_U16, 
                     Protocol.EvtType.NONE, _pRioButtonId, _idRio, 
-                    MOTO, _bRioButtonId, BUTTON);
+                    rioCount, _bRioButtonId, ParameterDefinition.FLG_COLLATE);
                 v.AddP(PType.RIO_BUTTON_STATE, DType.ComboBox, EType.U8_U8, 
                     Protocol.EvtType.NONE, _pRioButtonState, _idRio, 
-                    MOTO, _bRioButtonState, BUTTON);
+                    rioCount, _bRioButtonState, ParameterDefinition.FLG_COLLATE);
                 v.AddP(PType.RIO_TARGET_RADIO_ID, DType.MototrboId, EType.U32_U32, 
-                    Protocol.EvtType.NONE, _pRioTargetRadioId, _idRio, MOTO, (Dictionary<uint, string>)null, BUTTON);
+                    Protocol.EvtType.NONE, _pRioTargetRadioId, _idRio, rioCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE);
                 v.AddP(PType.RIO_TELEMETRY_BITS, DType.ComboBox, EType.U16_U16, 
                     Protocol.EvtType.NONE, _pRioTelemetryBits, _idRio, 
-                    MOTO, _bRioTelemetryBits, BUTTON);
+                    rioCount, _bRioTelemetryBits, ParameterDefinition.FLG_COLLATE);
                 v.AddP(PType.RIO_TELEMETRY_FUNCTION, DType.ComboBox, EType.U8_U8, 
                     Protocol.EvtType.NONE, _pRioTelemetryFunction, _idRio, 
-                    MOTO, _bRioTelemetryFunction, BUTTON); 
+                    rioCount, _bRioTelemetryFunction, ParameterDefinition.FLG_COLLATE); 
             }
             #endregion
             #region events
             // Events are registered only when EVENTS is true, so none exist for this version.
             if (EVENTS) {
-                // PTT passes the literal 1, which has the same value as FLAGS. The other events
-                // use BASIC, DISTANCE or FLAGS by name.
+                // Most events have a single instance. PERIODIC and VIO use periodicVioEventCount
+                // and DISTANCE uses distanceEventCount.
                 v.AddE(Protocol.EvtType.PTT, _ePttEvent, 1);               
-                v.AddE(Protocol.EvtType.PERIODIC, _ePeriodicEvent, BASIC);
-                v.AddE(Protocol.EvtType.VIO, _eVioEvent, BASIC);
-                v.AddE(Protocol.EvtType.DISTANCE, _eDistanceEvent, DISTANCE);
-                v.AddE(Protocol.EvtType.EMERGENCY, _eEmergencyEvent, FLAGS);
-                v.AddE(Protocol.EvtType.GPS_FIX, _eGpsFixEvent, FLAGS);
-                v.AddE(Protocol.EvtType.GPS_NO_FIX, _eGpsNoFixEvent, FLAGS);
-                v.AddE(Protocol.EvtType.IGNITION_OFF, _eIgnitionOffEvent, FLAGS);
-                v.AddE(Protocol.EvtType.IGNITION_ON, _eIgnitionOnEvent, FLAGS);
-                v.AddE(Protocol.EvtType.MOVING, _eMovingEvent, FLAGS);
-                v.AddE(Protocol.EvtType.RADIO_OFF, _eRadioOffEvent, FLAGS);
-                v.AddE(Protocol.EvtType.RADIO_ON, _eRadioOnEvent, FLAGS);
-                v.AddE(Protocol.EvtType.SPEEDING, _eSpeedingEvent, FLAGS);
-                v.AddE(Protocol.EvtType.STOPPED, _eStoppedEvent, FLAGS);    
-                v.AddE(Protocol.EvtType.TRACKING, _eTrackingEvent, FLAGS);    
-                v.AddE(Protocol.EvtType.TURN, _eTurnEvent, FLAGS);   
-                v.AddE(Protocol.EvtType.WAYPOINT, _eWaypointEvent, FLAGS);    
-                v.AddE(Protocol.EvtType.CHANNEL_CHANGE, _eChannelChangeEvent, FLAGS);   
+                v.AddE(Protocol.EvtType.PERIODIC, _ePeriodicEvent, periodicVioEventCount);
+                v.AddE(Protocol.EvtType.VIO, _eVioEvent, periodicVioEventCount);
+                v.AddE(Protocol.EvtType.DISTANCE, _eDistanceEvent, distanceEventCount);
+                v.AddE(Protocol.EvtType.EMERGENCY, _eEmergencyEvent, 1);
+                v.AddE(Protocol.EvtType.GPS_FIX, _eGpsFixEvent, 1);
+                v.AddE(Protocol.EvtType.GPS_NO_FIX, _eGpsNoFixEvent, 1);
+                v.AddE(Protocol.EvtType.IGNITION_OFF, _eIgnitionOffEvent, 1);
+                v.AddE(Protocol.EvtType.IGNITION_ON, _eIgnitionOnEvent, 1);
+                v.AddE(Protocol.EvtType.MOVING, _eMovingEvent, 1);
+                v.AddE(Protocol.EvtType.RADIO_OFF, _eRadioOffEvent, 1);
+                v.AddE(Protocol.EvtType.RADIO_ON, _eRadioOnEvent, 1);
+                v.AddE(Protocol.EvtType.SPEEDING, _eSpeedingEvent, 1);
+                v.AddE(Protocol.EvtType.STOPPED, _eStoppedEvent, 1);    
+                v.AddE(Protocol.EvtType.TRACKING, _eTrackingEvent, 1);    
+                v.AddE(Protocol.EvtType.TURN, _eTurnEvent, 1);   
+                v.AddE(Protocol.EvtType.WAYPOINT, _eWaypointEvent, 1);    
+                v.AddE(Protocol.EvtType.CHANNEL_CHANGE, _eChannelChangeEvent, 1);   
             }       
             #endregion
             #region unused settings
@@ -156,14 +149,14 @@ namespace Nordafen.SpriteLib.Config {
                     Protocol.EvtType.NONE, _pVoicePort, GRP_SERVER);
                 v.AddP(PType.VOICE_CHANNEL, DType.Channel, EType.U32_U32, 
                     Protocol.EvtType.NONE, _pVoiceChannel_OLD, GRP_SERVER);
-                // Waypoint settings pass N_WAYPOINTS (20) in the slot that other entries fill with
-                // 0, PROVISIONING or MOTO.
+                // Waypoint settings pass waypointCount (20) in the slot that other entries fill
+                // with 0, 1 or rioCount.
                 v.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, 
-                    Protocol.EvtType.NONE, _pWaypointCircle, GRP_WAYPOINTS, N_WAYPOINTS, (Dictionary<uint, string>)null);
+                    Protocol.EvtType.NONE, _pWaypointCircle, GRP_WAYPOINTS, waypointCount, (Dictionary<uint, string>)null);
                 v.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.NONE, 
-                    _pWaypointFlags, GRP_WAYPOINTS, N_WAYPOINTS, _bWaypointFlags);
+                    _pWaypointFlags, GRP_WAYPOINTS, waypointCount, _bWaypointFlags);
                 v.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, 
-                    "t|Hysteresis|meters|", GRP_WAYPOINTS, N_WAYPOINTS, (Dictionary<uint, string>)null);                
+                    "t|Hysteresis|meters|", GRP_WAYPOINTS, waypointCount, (Dictionary<uint, string>)null);                
                 // Settings with GRP_NONE are tied to an event type instead of a group. EvtType.ALL
                 // applies them to every event, while the others name a single event.
                 v.AddP(PType.EVENT_ENABLED, DType.CheckBox, EType.BOOL_BOOL, Protocol.EvtType.ALL, 
@@ -226,7 +219,7 @@ namespace Nordafen.SpriteLib.Config {
                 v.AddP(PType.MD_ENABLED, DType.CheckBox, EType.BOOL_BOOL, 
                     Protocol.EvtType.NONE, _pMDEnabled, GRP_MAN_DOWN);
                 v.AddP(PType.MD_FLAGS, DType.Bitmask, EType.U16_U16, 
-                    Protocol.EvtType.NONE, _pMDFlags, GRP_MAN_DOWN, PROVISIONING, _bMDFlags_rev2);
+                    Protocol.EvtType.NONE, _pMDFlags, GRP_MAN_DOWN, 1, _bMDFlags_rev2);
                 v.AddP(PType.MD_ENABLE_BUTTON_ID, DType.UInt, EType.U16_U16, 
                     Protocol.EvtType.NONE, _pMDEnableButtonId, GRP_MAN_DOWN);
                 v.AddP(PType.MD_ENABLE_BUTTON_STATE, DType.UInt, EType.U8_U8, 
@@ -236,7 +229,7 @@ namespace Nordafen.SpriteLib.Config {
                 v.AddP(PType.MD_DISABLE_BUTTON_STATE, DType.UInt, EType.U8_U8, 
                     Protocol.EvtType.NONE, _pMDDisableButtonState, GRP_MAN_DOWN);
                 v.AddP(PType.MD_TILT_FLAGS, DType.Bitmask, EType.U8_U8, 
-                    Protocol.EvtType.NONE, _pMDTiltFlags, GRP_MAN_DOWN, PROVISIONING, _bMDTiltFlags);
+                    Protocol.EvtType.NONE, _pMDTiltFlags, GRP_MAN_DOWN, 1, _bMDTiltFlags);
                 v.AddP(PType.MD_TILT_TIMEOUT, DType.UInt, EType.UINTVAR_U32, 
                     Protocol.EvtType.NONE, _pMDTiltTimeout, GRP_MAN_DOWN);
                 v.AddP(PType.MD_TILT_REF, DType.XYZ, EType.U32_U32, 
@@ -244,17 +237,17 @@ namespace Nordafen.SpriteLib.Config {
                 v.AddP(PType.MOV_TILT_ANGLE, DType.UInt, EType.U8_U8, 
                     Protocol.EvtType.NONE, _pMovTiltAngle, GRP_MAN_DOWN);
                 v.AddP(PType.MD_WD1_FLAGS, DType.Bitmask, EType.U8_U8, 
-                    Protocol.EvtType.NONE, _pMDWD1Flags, GRP_MAN_DOWN, PROVISIONING, _bMDWDFlags);
+                    Protocol.EvtType.NONE, _pMDWD1Flags, GRP_MAN_DOWN, 1, _bMDWDFlags);
                 v.AddP(PType.MD_WD1_TIMEOUT, DType.UInt, EType.UINTVAR_U32, 
                     Protocol.EvtType.NONE, _pMDWD1Timeout, GRP_MAN_DOWN);
                 v.AddP(PType.MD_WD2_FLAGS, DType.Bitmask, EType.U8_U8, 
-                    Protocol.EvtType.NONE, _pMDWD2Flags, GRP_MAN_DOWN, PROVISIONING, _bMDWDFlags);
+                    Protocol.EvtType.NONE, _pMDWD2Flags, GRP_MAN_DOWN, 1, _bMDWDFlags);
                 v.AddP(PType.MD_WD2_TIMEOUT, DType.UInt, EType.UINTVAR_U32, 
                     Protocol.EvtType.NONE, _pMDWD2Timeout, GRP_MAN_DOWN);
                 v.AddP(PType.MD_LWT, DType.UInt, EType.UINTVAR_U32, 
                     Protocol.EvtType.NONE, _pMDLwt, GRP_MAN_DOWN);
                 v.AddP(PType.MD_BEACON_FLAGS, DType.Bitmask, EType.U8_U8, 
-                    Protocol.EvtType.NONE, _pMDBeaconFlags, GRP_MAN_DOWN, PROVISIONING, _bMDBeaconFlags);
+                    Protocol.EvtType.NONE, _pMDBeaconFlags, GRP_MAN_DOWN, 1, _bMDBeaconFlags);
             }
             // Heartbeat settings are switched by MANDOWN too, not by a switch of their own.
             // Turning man-down on also adds them to GRP_HEARTBEAT.
@@ -298,7 +291,7 @@ namespace Nordafen.SpriteLib.Config {
             // is on. Adding it in each block would register it twice when both are on.
             if (EVENTS || MANDOWN) {
                 v.AddP(PType.OPTION_FLAGS, DType.Bitmask, EType.VALUEMASK_U32, 
-                    Protocol.EvtType.NONE, _pOptionFlags_1, GRP_NONE, PROVISIONING, _bOptionFlags_GOB);
+                    Protocol.EvtType.NONE, _pOptionFlags_1, GRP_NONE, 1, _bOptionFlags_GOB);
             }            
             // Further event-only settings sit after OPTION_FLAGS, so they follow it in
             // registration order when events are on.

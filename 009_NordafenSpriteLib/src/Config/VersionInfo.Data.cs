@@ -17,15 +17,15 @@ namespace Nordafen.SpriteLib.Config
 
             // These counts are passed to AddP in the argument slot after the group id on every
             // parameter that is repeated, and a parameter sharing one count is repeated the same
-            // number of times. All the waypoint settings use wayptTypeE, so each of their 20
+            // number of times. All the waypoint settings use waypointCount, so each of their 20
             // entries lines up by index with the same waypoint.
-            uint wayptTypeE = 20;
-            uint sprTypeE = 3;
-            uint uart0TypeE = 8;
+            uint waypointCount = 20;
+            uint iopCount = 3;
+            uint revertChannelCount = 8;
             // Number of polygon slots for this release. The loop below makes PType values 1000
             // through 1019, so raising this count moves the top value up by the same amount, for
             // example 25 slots end at 1024.
-            uint polyNum = 20;
+            uint polygonCount = 20;
 
             // The first argument is the group id that each AddP call later names as its group; -1
             // is passed as the second argument to every group here. Groups are added in the same
@@ -49,10 +49,10 @@ namespace Nordafen.SpriteLib.Config
             info.AddP(PType.POLY_ENABLES, DType.Bitmask, EType.VALUEMASK_U32,
                            EvtType.NONE, VersionInfo._pPolyEnables, VersionInfo._idPolygons, 1, VersionInfo._bPolyEnables, SpriteFeature.TELEMATICS);
 
-            // i runs from 0 to polyNum - 1, so the PType is 1000 + i while the label shown to the
-            // user counts from 1. Polygon #1 is therefore PType 1000 and Polygon #20 is PType
+            // i runs from 0 to polygonCount - 1, so the PType is 1000 + i while the label shown to
+            // the user counts from 1. Polygon #1 is therefore PType 1000 and Polygon #20 is PType
             // 1019.
-            for (int i = 0; i < polyNum; ++i)
+            for (int i = 0; i < polygonCount; ++i)
             {
                 // The cast builds a PType from a raw number in place of a named enum member. That
                 // number must not collide with any named PType used elsewhere in this layout.
@@ -147,8 +147,8 @@ namespace Nordafen.SpriteLib.Config
                                     EvtType.NONE, _pXrtAddress, 5, 1, null, 16);
 
             // Group _idSpriteRevert holds the revert settings. The mode and flags are stored once
-            // each, while the channel and coordinate settings are repeated uart0TypeE times, which
-            // is 8 entries, each with 4 as the last argument.
+            // each, while the channel and coordinate settings are repeated revertChannelCount
+            // times, which is 8 entries, each with 4 as the last argument.
             info.AddP(PType.MH_RADIO_CONTROL_MODE, DType.ComboBox, EType.U8_U8,
                                     EvtType.NONE, _pMhRadioControlMode2, _idSpriteRevert, 1, _bMhRadioControlMode2);
 
@@ -156,31 +156,31 @@ namespace Nordafen.SpriteLib.Config
                                     EvtType.NONE, _pRevertFlags, _idSpriteRevert, 1, _bRevertOptions);
 
             info.AddP(PType.VOICE_CHANNEL, DType.Channel, EType.U32_U32,
-                                    EvtType.NONE, _pVoiceChannel, _idSpriteRevert, uart0TypeE, null, 4);
+                                    EvtType.NONE, _pVoiceChannel, _idSpriteRevert, revertChannelCount, null, 4);
 
             info.AddP(PType.DATA_CHANNEL, DType.Channel, EType.U32_U32,
-                                    EvtType.NONE, _pDataChannel, _idSpriteRevert, uart0TypeE, null, 4);
+                                    EvtType.NONE, _pDataChannel, _idSpriteRevert, revertChannelCount, null, 4);
 
             // Latitude and longitude use their own LAT_DBL and LNG_DBL encodings rather than a
             // general double, so switching these two to another EType changes how the coordinates
             // are stored.
             info.AddP(PType.MH_CHZN_LAT, DType.Double, EType.LAT_DBL,
-                                    EvtType.NONE, _pMHChznLat, _idSpriteRevert, uart0TypeE, null, 4);
+                                    EvtType.NONE, _pMHChznLat, _idSpriteRevert, revertChannelCount, null, 4);
 
             info.AddP(PType.MH_CHZN_LON, DType.Double, EType.LNG_DBL,
-                                    EvtType.NONE, _pMHChznLon, _idSpriteRevert, uart0TypeE, null, 4);
+                                    EvtType.NONE, _pMHChznLon, _idSpriteRevert, revertChannelCount, null, 4);
 
-            // Every waypoint parameter is added with group 4, a count of wayptTypeE (20) and 4 as
-            // the last argument, so the circle, hysteresis and flags entries stay aligned by
+            // Every waypoint parameter is added with group 4, a count of waypointCount (20) and 4
+            // as the last argument, so the circle, hysteresis and flags entries stay aligned by
             // waypoint index.
             info.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE,
-                                    EvtType.NONE, _pWaypointCircle, 4, wayptTypeE, null, 4);
+                                    EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4);
 
             info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32,
-                                    EvtType.NONE, "t|Hysteresis|meters|", 4, wayptTypeE, null, 4);
+                                    EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4);
 
             info.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8,
-                                    EvtType.NONE, _pWaypointFlags, 4, wayptTypeE, _bWaypointFlags_2, 4);
+                                    EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4);
 
             // The per-event settings use EvtType.ALL and group 0, so every event instance gets its
             // own enable flag, report form and flags.
@@ -439,28 +439,28 @@ namespace Nordafen.SpriteLib.Config
             info.AddP(PType.WDT_USB_RESET_LIMIT, DType.UInt, EType.U8_U8,
                                     EvtType.NONE, VersionInfo._pWdtUsbResetLimit, -2);
 
-            // The IOP settings are each repeated sprTypeE times, which is 3 entries, with 4 as the
+            // The IOP settings are each repeated iopCount times, which is 3 entries, with 4 as the
             // last argument, so entry n of every IOP setting describes the same input.
             info.AddP(PType.TMP_IOP_BIT_NUMBER, DType.ComboBox, EType.U8_U8,
-                                    EvtType.NONE, VersionInfo._pTmpIopBitNumber, 6, sprTypeE, VersionInfo._bTmpIopBitNumber, 4);
+                                    EvtType.NONE, VersionInfo._pTmpIopBitNumber, 6, iopCount, VersionInfo._bTmpIopBitNumber, 4);
 
             info.AddP(PType.TMP_IOP_EDGE_TYPE, DType.ComboBox, EType.U8_U8,
-                                    EvtType.NONE, VersionInfo._pTmpIopEdgeType, 6, sprTypeE, VersionInfo._bTmpIopEdgeType, 4);
+                                    EvtType.NONE, VersionInfo._pTmpIopEdgeType, 6, iopCount, VersionInfo._bTmpIopEdgeType, 4);
 
             info.AddP(PType.TMP_IOP_EDGE_COUNT, DType.ComboBox, EType.U8_U8,
-                                    EvtType.NONE, VersionInfo._pTmpIopEdgeCount, 6, sprTypeE, VersionInfo._bTmpIopEdgeCount, 4);
+                                    EvtType.NONE, VersionInfo._pTmpIopEdgeCount, 6, iopCount, VersionInfo._bTmpIopEdgeCount, 4);
 
             info.AddP(PType.TMP_IOP_DEBOUNCE_MS, DType.UInt, EType.U8_U8,
-                                    EvtType.NONE, VersionInfo._pTmpIopDebounceMs, 6, sprTypeE, null, 4);
+                                    EvtType.NONE, VersionInfo._pTmpIopDebounceMs, 6, iopCount, null, 4);
 
             info.AddP(PType.TMP_IOP_SEQUENCE_TIME, DType.UInt, EType.U16_U16,
-                                    EvtType.NONE, VersionInfo._pTmpIopSequenceTime, 6, sprTypeE, null, 4);
+                                    EvtType.NONE, VersionInfo._pTmpIopSequenceTime, 6, iopCount, null, 4);
 
             info.AddP(PType.TMP_IOP_GUARD_TIME, DType.UInt, EType.U16_U16,
-                                    EvtType.NONE, VersionInfo._pTmpIopGuardTime, 6, sprTypeE, null, 4);
+                                    EvtType.NONE, VersionInfo._pTmpIopGuardTime, 6, iopCount, null, 4);
 
             info.AddP(PType.TMP_IOP_OFF_TIME, DType.UInt, EType.U16_U16,
-                                    EvtType.NONE, VersionInfo._pTmpIopOffTime, 6, sprTypeE, null, 4);
+                                    EvtType.NONE, VersionInfo._pTmpIopOffTime, 6, iopCount, null, 4);
 
             return info;
         }

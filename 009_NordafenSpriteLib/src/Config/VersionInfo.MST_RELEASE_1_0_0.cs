@@ -13,216 +13,214 @@ namespace Nordafen.SpriteLib.Config
         /// </summary>
         private static VersionInfo Get0_2_02_GOB()
         {
-            VersionInfo V = new VersionInfo();
-            // Group id shared by the waypoint paging parameters, so the waypoint circle,
-            // hysteresis and flags sit together under one sub-group.
-            uint   lwtPagingGid = 20;
-            // Group id passed as the tab/sub-group argument of every per-output parameter, so all
-            // of them land in one table under the outputs group.
-            uint defTabGid = 6;
+            VersionInfo vi = new VersionInfo();
+            // Number of waypoints: the multiplicity of the waypoint circle, hysteresis and flags.
+            uint   waypointCount = 20;
+            // Number of RIO entries: the multiplicity of every repeated remote I/O parameter.
+            uint rioCount = 6;
 
             //===============================
             //  config tab - RIO
             //===============================
 
-            V.AddG(5,               -1, _gServer);
+            vi.AddG(5,               -1, _gServer);
             // Group order here is the order the groups are listed in, so moving a line moves its
             // group in the layout.
-            V.AddG(3,               -1, _gBandwidth);
+            vi.AddG(3,               -1, _gBandwidth);
             // "Events|" is added twice with the same id of -3; any change to one entry should be
             // matched in the other so both stay identical.
-            V.AddG(-3,              -1, "Events|");
-            V.AddG(4,               -1, _gWaypoints);
-            V.AddG(_idPassthru,     -1, _gPassthru);
-            V.AddG(1,               -1, _gMandown);
-            V.AddG(2,               -1, _gHeartbeat);
-            V.AddG(_idForms,        -1, _gForms);
-            V.AddG(_idRio,          -1, _gRio);
-            V.AddG(-3,              -1, "Events|");
+            vi.AddG(-3,              -1, "Events|");
+            vi.AddG(4,               -1, _gWaypoints);
+            vi.AddG(_idPassthru,     -1, _gPassthru);
+            vi.AddG(1,               -1, _gMandown);
+            vi.AddG(2,               -1, _gHeartbeat);
+            vi.AddG(_idForms,        -1, _gForms);
+            vi.AddG(_idRio,          -1, _gRio);
+            vi.AddG(-3,              -1, "Events|");
             // Negative ids are used for groups that carry no parameters of their own in this
             // version, such as the events and miscellaneous headings.
-            V.AddG(-2,              -1, "Miscellaneous|");
-            V.AddG(6,               -1, _gTechnical);
+            vi.AddG(-2,              -1, "Miscellaneous|");
+            vi.AddG(6,               -1, _gTechnical);
 
             // Four report forms, each declared with the same count of 8.
-            V.AddForm(PType.FORM_MIN,       8, _pForm1);
-            V.AddForm(PType.FORM2,          8, _pForm2);
-            V.AddForm(PType.FORM3,          8, _pForm3);
-            V.AddForm(PType.FORM4,          8, _pForm4);
+            vi.AddForm(PType.FORM_MIN,       8, _pForm1);
+            vi.AddForm(PType.FORM2,          8, _pForm2);
+            vi.AddForm(PType.FORM3,          8, _pForm3);
+            vi.AddForm(PType.FORM4,          8, _pForm4);
 
             // The option flags bitmask applies when any of the three listed features is present,
             // since the features are combined with bitwise OR.
-            V.AddP(PType.OPTION_FLAGS,      DType.Bitmask,  EType.VALUEMASK_U32,  EvtType.NONE,      _pOptionFlags_3,  0,               1, _bOptionFlags_GOB_2,                SpriteFeature.MANDOWN | SpriteFeature.FORMS | SpriteFeature.TELEMATICS);
-            // Per-output settings below all use group _idRio and require REMOTE_IO; the later ones
-            // add defTabGid and a count of 4, so those rows are repeated for four outputs.
-            V.AddP(PType.RIO_REPLY_TIMEOUT,     DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pRioReplyTimeout, _idRio, SpriteFeature.REMOTE_IO);
-            V.AddP(PType.RIO_ZONE_CHANNEL,      DType.Channel, EType.U32_U32, EvtType.NONE, _pRioZoneChannel, _idRio, SpriteFeature.REMOTE_IO);
-            V.AddP(PType.RIO_FLAGS,             DType.Bitmask, EType.U16_U16, EvtType.NONE, _pRioFlags, _idRio, 1, _bRioFlags, SpriteFeature.REMOTE_IO);
-            V.AddP(PType.RIO_ENABLED,           DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pRioEnabled, _idRio, defTabGid, null, 4, SpriteFeature.REMOTE_IO);
-            V.AddP(PType.RIO_DESCRIPTION,       DType.String, EType.OPAQUE8, EvtType.NONE, _pRioDescription, _idRio, defTabGid, null, 4, SpriteFeature.REMOTE_IO);
-            V.AddP(PType.RIO_BUTTON_ID,         DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioButtonId, _idRio, defTabGid, _bRioButtonId, 4, SpriteFeature.REMOTE_IO);
-            V.AddP(PType.RIO_BUTTON_STATE,      DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioButtonState, _idRio, defTabGid, _bRioButtonState, 4, SpriteFeature.REMOTE_IO);
-            V.AddP(PType.RIO_TARGET_RADIO_ID,   DType.MototrboId, EType.U32_U32, EvtType.NONE, _pRioTargetRadioId, _idRio, defTabGid, null, 4, SpriteFeature.REMOTE_IO);
-            V.AddP(PType.RIO_TELEMETRY_BITS,    DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioTelemetryBits, _idRio, defTabGid, _bRioTelemetryBits, 4, SpriteFeature.REMOTE_IO);
-            V.AddP(PType.RIO_TELEMETRY_FUNCTION, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioTelemetryFunction, _idRio, defTabGid, _bRioTelemetryFunction, 4, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.OPTION_FLAGS,      DType.Bitmask,  EType.VALUEMASK_U32,  EvtType.NONE,      _pOptionFlags_3,  0,               1, _bOptionFlags_GOB_2,                SpriteFeature.MANDOWN | SpriteFeature.FORMS | SpriteFeature.TELEMATICS);
+            // Remote I/O settings below all use group _idRio and require REMOTE_IO; the later ones
+            // add rioCount and the flags value 4, so those rows are repeated rioCount times.
+            vi.AddP(PType.RIO_REPLY_TIMEOUT,     DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pRioReplyTimeout, _idRio, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_ZONE_CHANNEL,      DType.Channel, EType.U32_U32, EvtType.NONE, _pRioZoneChannel, _idRio, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_FLAGS,             DType.Bitmask, EType.U16_U16, EvtType.NONE, _pRioFlags, _idRio, 1, _bRioFlags, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_ENABLED,           DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pRioEnabled, _idRio, rioCount, null, 4, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_DESCRIPTION,       DType.String, EType.OPAQUE8, EvtType.NONE, _pRioDescription, _idRio, rioCount, null, 4, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_BUTTON_ID,         DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioButtonId, _idRio, rioCount, _bRioButtonId, 4, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_BUTTON_STATE,      DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioButtonState, _idRio, rioCount, _bRioButtonState, 4, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_TARGET_RADIO_ID,   DType.MototrboId, EType.U32_U32, EvtType.NONE, _pRioTargetRadioId, _idRio, rioCount, null, 4, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_TELEMETRY_BITS,    DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioTelemetryBits, _idRio, rioCount, _bRioTelemetryBits, 4, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_TELEMETRY_FUNCTION, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioTelemetryFunction, _idRio, rioCount, _bRioTelemetryFunction, 4, SpriteFeature.REMOTE_IO);
 
             //===============================
             //  config tab - Non RIO
             //===============================
 
-            V.AddE(EvtType.PTT,                 _ePttEvent,            1);
-            V.AddE(EvtType.PERIODIC,            _ePeriodicEvent,       4);
-            V.AddE(EvtType.VIO,                 _eVioEvent,            4);
-            V.AddE(EvtType.DISTANCE,            _eDistanceEvent,       2);
-            V.AddE(EvtType.EMERGENCY,           _eEmergencyEvent,      1);
-            V.AddE(EvtType.GPS_FIX,             _eGpsFixEvent,         1);
-            V.AddE(EvtType.GPS_NO_FIX,          _eGpsNoFixEvent,       1);
-            V.AddE(EvtType.MOVING,              _eMovingEvent,         1);
-            V.AddE(EvtType.RADIO_OFF,           _eRadioOffEvent,       1);
-            V.AddE(EvtType.RADIO_ON,            _eRadioOnEvent,        1);
-            V.AddE(EvtType.SPEEDING,            _eSpeedingEvent,       1);
-            V.AddE(EvtType.STOPPED,             _eStoppedEvent,        1);
-            V.AddE(EvtType.TRACKING,            _eTrackingEvent,       1);
-            V.AddE(EvtType.TURN,                _eTurnEvent,           1);
-            V.AddE(EvtType.WAYPOINT,            _eWaypointEvent,       1);
-            V.AddE(EvtType.SAFE_AREA,           _eSafeAreaEvent,       1);
-            V.AddE(EvtType.RSSI_CAPTURE,        _eRssiCaptureEvent,    1);
+            vi.AddE(EvtType.PTT,                 _ePttEvent,            1);
+            vi.AddE(EvtType.PERIODIC,            _ePeriodicEvent,       4);
+            vi.AddE(EvtType.VIO,                 _eVioEvent,            4);
+            vi.AddE(EvtType.DISTANCE,            _eDistanceEvent,       2);
+            vi.AddE(EvtType.EMERGENCY,           _eEmergencyEvent,      1);
+            vi.AddE(EvtType.GPS_FIX,             _eGpsFixEvent,         1);
+            vi.AddE(EvtType.GPS_NO_FIX,          _eGpsNoFixEvent,       1);
+            vi.AddE(EvtType.MOVING,              _eMovingEvent,         1);
+            vi.AddE(EvtType.RADIO_OFF,           _eRadioOffEvent,       1);
+            vi.AddE(EvtType.RADIO_ON,            _eRadioOnEvent,        1);
+            vi.AddE(EvtType.SPEEDING,            _eSpeedingEvent,       1);
+            vi.AddE(EvtType.STOPPED,             _eStoppedEvent,        1);
+            vi.AddE(EvtType.TRACKING,            _eTrackingEvent,       1);
+            vi.AddE(EvtType.TURN,                _eTurnEvent,           1);
+            vi.AddE(EvtType.WAYPOINT,            _eWaypointEvent,       1);
+            vi.AddE(EvtType.SAFE_AREA,           _eSafeAreaEvent,       1);
+            vi.AddE(EvtType.RSSI_CAPTURE,        _eRssiCaptureEvent,    1);
 
             // Non-output settings: group 3 holds bundling and quota limits, group 5 the base
             // address and port.
-            V.AddP(PType.BUNDLE_MAX_SIZE,       DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pBundleMaxSize, 3, SpriteFeature.TELEMATICS);
-            V.AddP(PType.BUNDLE_TIMER,          DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pBundleTimer, 3, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.BUNDLE_MAX_SIZE,       DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pBundleMaxSize, 3, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.BUNDLE_TIMER,          DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pBundleTimer, 3, SpriteFeature.TELEMATICS);
             // These quota and base entries pass the group id _idReaders cast to SpriteFeature as
             // the required feature, instead of a named SpriteFeature value; the resulting flag
             // value is whatever that id maps to.
-            V.AddP(PType.QUOTA_MAX_TRANSMISSIONS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaMaxTransmissions, 3, SpriteFeature.TELEMATICS | SpriteFeature.FORMS | SpriteFeature.FORMSLITE);
-            V.AddP(PType.QUOTA_TIME_INTERVAL,   DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaTimeInterval, 3, SpriteFeature.TELEMATICS | SpriteFeature.FORMS | SpriteFeature.FORMSLITE);
+            vi.AddP(PType.QUOTA_MAX_TRANSMISSIONS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaMaxTransmissions, 3, SpriteFeature.TELEMATICS | SpriteFeature.FORMS | SpriteFeature.FORMSLITE);
+            vi.AddP(PType.QUOTA_TIME_INTERVAL,   DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaTimeInterval, 3, SpriteFeature.TELEMATICS | SpriteFeature.FORMS | SpriteFeature.FORMSLITE);
             // QUOTA_SUSPEND_TIME uses the same label text as PTT_SUSPEND_TIME further down, so
             // both rows show identical captions.
-            V.AddP(PType.QUOTA_SUSPEND_TIME,    DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pPttSuspendTime    , 3, SpriteFeature.TELEMATICS | SpriteFeature.FORMS | SpriteFeature.FORMSLITE);
-            V.AddP(PType.LF_UN_ACK_COUNT_WINDOW, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pLFUnAckCountWindow, 3, SpriteFeature.LOGGING);
-            V.AddP(PType.BASE_ADDRESS,          DType.MototrboId, EType.U32_U32, EvtType.NONE, _pBaseAddress_MOTO, 5, SpriteFeature.TELEMATICS | SpriteFeature.FORMS | SpriteFeature.FORMSLITE);
-            V.AddP(PType.BASE_PORT,             DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pBasePort, 5, SpriteFeature.TELEMATICS | SpriteFeature.FORMS | SpriteFeature.FORMSLITE);
+            vi.AddP(PType.QUOTA_SUSPEND_TIME,    DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pPttSuspendTime    , 3, SpriteFeature.TELEMATICS | SpriteFeature.FORMS | SpriteFeature.FORMSLITE);
+            vi.AddP(PType.LF_UN_ACK_COUNT_WINDOW, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pLFUnAckCountWindow, 3, SpriteFeature.LOGGING);
+            vi.AddP(PType.BASE_ADDRESS,          DType.MototrboId, EType.U32_U32, EvtType.NONE, _pBaseAddress_MOTO, 5, SpriteFeature.TELEMATICS | SpriteFeature.FORMS | SpriteFeature.FORMSLITE);
+            vi.AddP(PType.BASE_PORT,             DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pBasePort, 5, SpriteFeature.TELEMATICS | SpriteFeature.FORMS | SpriteFeature.FORMSLITE);
 
-            // Waypoint entries belong to group 4, are placed under lwtPagingGid, and repeat four
-            // times, one per waypoint slot.
-            V.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, lwtPagingGid, null, 4, SpriteFeature.TELEMATICS);
+            // Waypoint entries belong to group 4 and repeat waypointCount times, one per waypoint
+            // slot, with the flags value 4.
+            vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4, SpriteFeature.TELEMATICS);
             // This label is written inline; it uses the same "t|caption|unit|" pipe-delimited
             // layout as the named label fields.
-            V.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, lwtPagingGid, null, 4, SpriteFeature.TELEMATICS);
-            V.AddP(PType.WAYPOINT_FLAGS,    DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, lwtPagingGid, _bWaypointFlags_2, 4, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.WAYPOINT_FLAGS,    DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4, SpriteFeature.TELEMATICS);
 
             // EvtType.ALL attaches the enabled, report form and flags settings to every event
             // added above rather than to one event type.
-            V.AddP(PType.EVENT_ENABLED,         DType.CheckBox, EType.BOOL_BOOL, EvtType.ALL, _pEventEnabled, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.EVENT_ENABLED,         DType.CheckBox, EType.BOOL_BOOL, EvtType.ALL, _pEventEnabled, 0, SpriteFeature.TELEMATICS);
             // VARBITMASK_U32 carries the report form selection as a bitmask; the choices come from
             // _bEventReportForm_MOTO.
-            V.AddP(PType.EVENT_REPORT_FORM,     DType.Bitmask, EType.VARBITMASK_U32, EvtType.ALL, _pEventReportForm, 0, 0, _bEventReportForm_MOTO, SpriteFeature.TELEMATICS);
-            V.AddP(PType.EVENT_FLAGS,           DType.Bitmask, EType.U16_U16, EvtType.ALL, _pEventFlags, 0, 0, _bEventFlags_MOTO_LOGGING_2, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.EVENT_REPORT_FORM,     DType.Bitmask, EType.VARBITMASK_U32, EvtType.ALL, _pEventReportForm, 0, 0, _bEventReportForm_MOTO, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.EVENT_FLAGS,           DType.Bitmask, EType.U16_U16, EvtType.ALL, _pEventFlags, 0, 0, _bEventFlags_MOTO_LOGGING_2, SpriteFeature.TELEMATICS);
 
             // Parameters from here to the technical block are bound to one event type each, so
             // they show only under that event's settings.
-            V.AddP(PType.REQUIRED_DISTANCE,     DType.UInt, EType.UINTVAR_U32, EvtType.DISTANCE, _pRequiredDistance, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.REQUIRED_DISTANCE,     DType.UInt, EType.UINTVAR_U32, EvtType.DISTANCE, _pRequiredDistance, 0, SpriteFeature.TELEMATICS);
 
-            V.AddP(PType.VIO_CONDITIONS,        DType.Bitmask, EType.U8_U8, EvtType.VIO, _pVioConditions, 0, 0, _bVioConditions, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.VIO_CONDITIONS,        DType.Bitmask, EType.U8_U8, EvtType.VIO, _pVioConditions, 0, 0, _bVioConditions, SpriteFeature.TELEMATICS);
             // UINTVAR_DBLx10 keeps the value as a whole number ten times the shown double, e.g. a
             // minimum speed of 12.5 is sent as 125.
-            V.AddP(PType.SPEEDING_MIN_SPEED,    DType.Double, EType.UINTVAR_DBLx10, EvtType.SPEEDING, _pSpeedingMinSpeed, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.SPEEDING_MIN_SPEED,    DType.Double, EType.UINTVAR_DBLx10, EvtType.SPEEDING, _pSpeedingMinSpeed, 0, SpriteFeature.TELEMATICS);
             // IGNITION_ON and IGNITION_OFF are not added as events with AddE in this version, so
             // these two delay parameters are bound to event types that have no entry here.
-            V.AddP(PType.IGNITION_ON_REPORT_DELAY, DType.UInt, EType.UINTVAR_U32, EvtType.IGNITION_ON, _pIgnitionOnReportDelay, 0, SpriteFeature.TELEMATICS);
-            V.AddP(PType.IGNITION_OFF_REPORT_DELAY, DType.UInt, EType.UINTVAR_U32, EvtType.IGNITION_OFF, _pIgnitionOffReportDelay, 0, SpriteFeature.TELEMATICS);
-            V.AddP(PType.RADIO_ON_REPORT_DELAY, DType.UInt, EType.UINTVAR_U32, EvtType.RADIO_ON, _pRadioOnReportDelay, 0, SpriteFeature.TELEMATICS);
-            V.AddP(PType.STOPPED_REQUIRED_TIME, DType.UInt, EType.UINTVAR_U32, EvtType.STOPPED, _pStoppedRequiredTime, 0, SpriteFeature.TELEMATICS);
-            V.AddP(PType.GPS_FIX_TIME_REQUIRED, DType.UInt, EType.UINTVAR_U32, EvtType.GPS_FIX, _pGpsFixTimeRequired, 0, SpriteFeature.TELEMATICS);
-            V.AddP(PType.GPS_NO_FIX_TIME_REQUIRED, DType.UInt, EType.UINTVAR_U32, EvtType.GPS_NO_FIX, _pGpsNoFixTimeRequired, 0, SpriteFeature.TELEMATICS);
-            V.AddP(PType.VIO_WATCH_BITMASK,     DType.Bitmask, EType.U16_U16, EvtType.VIO, _pVioWatchBitmask_NONIP, 0, 0, _bVioWatchBitmask_GOB, SpriteFeature.TELEMATICS);
-            V.AddP(PType.PERIODIC_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.PERIODIC, _pPeriodicTimeInterval, 0, SpriteFeature.TELEMATICS);
-            V.AddP(PType.PERIODIC_CONDITIONS,   DType.Bitmask, EType.U8_U8, EvtType.PERIODIC, _pPeriodicConditions, 0, 0, _bPeriodicConditions, SpriteFeature.TELEMATICS);
-            V.AddP(PType.PTT_SUSPEND_TIME,      DType.UInt, EType.UINTVAR_U32, EvtType.PTT, _pPttSuspendTime, 0, SpriteFeature.TELEMATICS);
-            V.AddP(PType.TRACKING_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.TRACKING, _pTrackingTimeInterval, 0, SpriteFeature.TELEMATICS);
-            V.AddP(PType.TRACKING_LENGTH,       DType.UInt, EType.UINTVAR_U32, EvtType.TRACKING, _pTrackingLength, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.IGNITION_ON_REPORT_DELAY, DType.UInt, EType.UINTVAR_U32, EvtType.IGNITION_ON, _pIgnitionOnReportDelay, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.IGNITION_OFF_REPORT_DELAY, DType.UInt, EType.UINTVAR_U32, EvtType.IGNITION_OFF, _pIgnitionOffReportDelay, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.RADIO_ON_REPORT_DELAY, DType.UInt, EType.UINTVAR_U32, EvtType.RADIO_ON, _pRadioOnReportDelay, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.STOPPED_REQUIRED_TIME, DType.UInt, EType.UINTVAR_U32, EvtType.STOPPED, _pStoppedRequiredTime, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.GPS_FIX_TIME_REQUIRED, DType.UInt, EType.UINTVAR_U32, EvtType.GPS_FIX, _pGpsFixTimeRequired, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.GPS_NO_FIX_TIME_REQUIRED, DType.UInt, EType.UINTVAR_U32, EvtType.GPS_NO_FIX, _pGpsNoFixTimeRequired, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.VIO_WATCH_BITMASK,     DType.Bitmask, EType.U16_U16, EvtType.VIO, _pVioWatchBitmask_NONIP, 0, 0, _bVioWatchBitmask_GOB, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.PERIODIC_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.PERIODIC, _pPeriodicTimeInterval, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.PERIODIC_CONDITIONS,   DType.Bitmask, EType.U8_U8, EvtType.PERIODIC, _pPeriodicConditions, 0, 0, _bPeriodicConditions, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.PTT_SUSPEND_TIME,      DType.UInt, EType.UINTVAR_U32, EvtType.PTT, _pPttSuspendTime, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.TRACKING_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.TRACKING, _pTrackingTimeInterval, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.TRACKING_LENGTH,       DType.UInt, EType.UINTVAR_U32, EvtType.TRACKING, _pTrackingLength, 0, SpriteFeature.TELEMATICS);
             // RSSI suspend time is a fixed 16-bit value, unlike most time settings, which use the
             // variable-length UINTVAR_U32, so it cannot go past 65535.
-            V.AddP(PType.RSSI_SUSPEND_TIME,     DType.UInt, EType.U16_U16, EvtType.RSSI_CAPTURE, _pRssiSuspendTime, 0, SpriteFeature.TELEMATICS);
-            V.AddP(PType.RSSI_EVENT_FLAGS,      DType.Bitmask, EType.U8_U8, EvtType.RSSI_CAPTURE, _pRssiEventFlags, 0, 0, _bRssiEventOptions, SpriteFeature.TELEMATICS);
-            V.AddP(PType.MOVING_MIN_SPEED,      DType.Double, EType.UINTVAR_DBLx10, EvtType.MOVING, _pMovingMinSpeed, 0, SpriteFeature.TELEMATICS);
-            V.AddP(PType.MOVING_MIN_DISTANCE,   DType.UInt, EType.UINTVAR_U32, EvtType.MOVING, _pMovingMinDistance, 0, SpriteFeature.TELEMATICS);
-            V.AddP(PType.STOPPED_MAX_SPEED,     DType.Double, EType.UINTVAR_DBLx10, EvtType.STOPPED, _pStoppedMaxSpeed, 0, SpriteFeature.TELEMATICS);
-            V.AddP(PType.STOPPED_MAX_DISTANCE,  DType.UInt, EType.UINTVAR_U32, EvtType.STOPPED, _pStoppedMaxDistance, 0, SpriteFeature.TELEMATICS);
-            V.AddP(PType.TURN_MIN_SPEED,        DType.Double, EType.UINTVAR_DBLx10, EvtType.TURN, _pTurnMinSpeed, 0, SpriteFeature.TELEMATICS);
-            V.AddP(PType.TURN_TIME_INTERVAL,    DType.UInt, EType.UINTVAR_U32, EvtType.TURN, _pTurnTimeInterval, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.RSSI_SUSPEND_TIME,     DType.UInt, EType.U16_U16, EvtType.RSSI_CAPTURE, _pRssiSuspendTime, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.RSSI_EVENT_FLAGS,      DType.Bitmask, EType.U8_U8, EvtType.RSSI_CAPTURE, _pRssiEventFlags, 0, 0, _bRssiEventOptions, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.MOVING_MIN_SPEED,      DType.Double, EType.UINTVAR_DBLx10, EvtType.MOVING, _pMovingMinSpeed, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.MOVING_MIN_DISTANCE,   DType.UInt, EType.UINTVAR_U32, EvtType.MOVING, _pMovingMinDistance, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.STOPPED_MAX_SPEED,     DType.Double, EType.UINTVAR_DBLx10, EvtType.STOPPED, _pStoppedMaxSpeed, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.STOPPED_MAX_DISTANCE,  DType.UInt, EType.UINTVAR_U32, EvtType.STOPPED, _pStoppedMaxDistance, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.TURN_MIN_SPEED,        DType.Double, EType.UINTVAR_DBLx10, EvtType.TURN, _pTurnMinSpeed, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.TURN_TIME_INTERVAL,    DType.UInt, EType.UINTVAR_U32, EvtType.TURN, _pTurnTimeInterval, 0, SpriteFeature.TELEMATICS);
             // These three settings sit in group 0 with EvtType.NONE, so they apply across events
             // instead of to one of them.
-            V.AddP(PType.AVERAGE_SPEED_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pAverageSpeedInterval, 0, SpriteFeature.TELEMATICS);
-            V.AddP(PType.CONFIDENCE_LEVEL,      DType.UInt, EType.U8_U8, EvtType.NONE, _pConfidenceLevel, 0, SpriteFeature.TELEMATICS);
-            V.AddP(PType.TECH_STOP_TIME_REQUIRED, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pTechStopTimeRequired, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.AVERAGE_SPEED_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pAverageSpeedInterval, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.CONFIDENCE_LEVEL,      DType.UInt, EType.U8_U8, EvtType.NONE, _pConfidenceLevel, 0, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.TECH_STOP_TIME_REQUIRED, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pTechStopTimeRequired, 0, SpriteFeature.TELEMATICS);
 
             // Group 1 holds the man-down settings; each needs FEAT_MANDOWN.
-            V.AddP(PType.MD_ENABLED,            DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pMDEnabled, 1, SpriteFeature.MANDOWN);
-            V.AddP(PType.MD_FLAGS,              DType.Bitmask, EType.U16_U16, EvtType.NONE, _pMDFlags, 1, 1, _bMDFlags_rev2, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MD_ENABLED,            DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pMDEnabled, 1, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MD_FLAGS,              DType.Bitmask, EType.U16_U16, EvtType.NONE, _pMDFlags, 1, 1, _bMDFlags_rev2, SpriteFeature.MANDOWN);
             // Man-down enable and disable buttons reuse the output button id and state choice
             // lists, so both screens offer the same buttons and states.
-            V.AddP(PType.MD_ENABLE_BUTTON_ID,   DType.ComboBox, EType.U16_U16, EvtType.NONE, _pMDEnableButtonId, 1, 1, _bRioButtonId, SpriteFeature.MANDOWN);
-            V.AddP(PType.MD_ENABLE_BUTTON_STATE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pMDEnableButtonState, 1, 1, _bRioButtonState, SpriteFeature.MANDOWN);
-            V.AddP(PType.MD_DISABLE_BUTTON_ID,  DType.ComboBox, EType.U16_U16, EvtType.NONE, _pMDDisableButtonId, 1, 1, _bRioButtonId, SpriteFeature.MANDOWN);
-            V.AddP(PType.MD_DISABLE_BUTTON_STATE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pMDDisableButtonState, 1, 1, _bRioButtonState, SpriteFeature.MANDOWN);
-            V.AddP(PType.MD_TILT_FLAGS,         DType.Bitmask, EType.U8_U8, EvtType.NONE, _pMDTiltFlags, 1, 1, _bMDTiltFlags, SpriteFeature.MANDOWN);
-            V.AddP(PType.MD_TILT_TIMEOUT,       DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMDTiltTimeout, 1, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MD_ENABLE_BUTTON_ID,   DType.ComboBox, EType.U16_U16, EvtType.NONE, _pMDEnableButtonId, 1, 1, _bRioButtonId, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MD_ENABLE_BUTTON_STATE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pMDEnableButtonState, 1, 1, _bRioButtonState, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MD_DISABLE_BUTTON_ID,  DType.ComboBox, EType.U16_U16, EvtType.NONE, _pMDDisableButtonId, 1, 1, _bRioButtonId, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MD_DISABLE_BUTTON_STATE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pMDDisableButtonState, 1, 1, _bRioButtonState, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MD_TILT_FLAGS,         DType.Bitmask, EType.U8_U8, EvtType.NONE, _pMDTiltFlags, 1, 1, _bMDTiltFlags, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MD_TILT_TIMEOUT,       DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMDTiltTimeout, 1, SpriteFeature.MANDOWN);
             // The tilt reference is shown as three axes but carried in a single 32-bit value.
-            V.AddP(PType.MD_TILT_REF,           DType.XYZ, EType.U32_U32, EvtType.NONE, _pMDTiltRef, 1, SpriteFeature.MANDOWN);
-            V.AddP(PType.MOV_TILT_ANGLE,        DType.UInt, EType.U8_U8, EvtType.NONE, _pMovTiltAngle, 1, SpriteFeature.MANDOWN);
-            V.AddP(PType.MD_WD1_FLAGS,          DType.Bitmask, EType.U8_U8, EvtType.NONE, _pMDWD1Flags, 1, 1, _bMDWDFlags, SpriteFeature.MANDOWN);
-            V.AddP(PType.MD_WD1_TIMEOUT,        DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMDWD1Timeout, 1, SpriteFeature.MANDOWN);
-            V.AddP(PType.MD_WD2_FLAGS,          DType.Bitmask, EType.U8_U8, EvtType.NONE, _pMDWD2Flags, 1, 1, _bMDWDFlags, SpriteFeature.MANDOWN);
-            V.AddP(PType.MD_WD2_TIMEOUT,        DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMDWD2Timeout, 1, SpriteFeature.MANDOWN);
-            V.AddP(PType.MD_LWT,                DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMDLwt, 1, SpriteFeature.MANDOWN);
-            V.AddP(PType.MD_BEACON_FLAGS,       DType.Bitmask, EType.U8_U8, EvtType.NONE, _pMDBeaconFlags, 1, 1, _bMDBeaconFlags, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MD_TILT_REF,           DType.XYZ, EType.U32_U32, EvtType.NONE, _pMDTiltRef, 1, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MOV_TILT_ANGLE,        DType.UInt, EType.U8_U8, EvtType.NONE, _pMovTiltAngle, 1, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MD_WD1_FLAGS,          DType.Bitmask, EType.U8_U8, EvtType.NONE, _pMDWD1Flags, 1, 1, _bMDWDFlags, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MD_WD1_TIMEOUT,        DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMDWD1Timeout, 1, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MD_WD2_FLAGS,          DType.Bitmask, EType.U8_U8, EvtType.NONE, _pMDWD2Flags, 1, 1, _bMDWDFlags, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MD_WD2_TIMEOUT,        DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMDWD2Timeout, 1, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MD_LWT,                DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMDLwt, 1, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MD_BEACON_FLAGS,       DType.Bitmask, EType.U8_U8, EvtType.NONE, _pMDBeaconFlags, 1, 1, _bMDBeaconFlags, SpriteFeature.MANDOWN);
 
             // Heartbeat settings form group 2 but still require FEAT_MANDOWN, not a heartbeat
             // feature of their own.
-            V.AddP(PType.HB_ENABLED,            DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pHBEnabled, 2, SpriteFeature.MANDOWN);
-            V.AddP(PType.MD_IP_ADDRESS,         DType.MototrboId, EType.U32_U32, EvtType.NONE, _pMDIpAddress, 2, SpriteFeature.MANDOWN);
-            V.AddP(PType.MD_PORT,               DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMDPort, 2, SpriteFeature.MANDOWN);
-            V.AddP(PType.HB_INTERVAL,           DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pHBInterval, 2, SpriteFeature.MANDOWN);
+            vi.AddP(PType.HB_ENABLED,            DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pHBEnabled, 2, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MD_IP_ADDRESS,         DType.MototrboId, EType.U32_U32, EvtType.NONE, _pMDIpAddress, 2, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MD_PORT,               DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMDPort, 2, SpriteFeature.MANDOWN);
+            vi.AddP(PType.HB_INTERVAL,           DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pHBInterval, 2, SpriteFeature.MANDOWN);
             // Heartbeat reply timeout is 8-bit, so it ranges 0 to 255.
-            V.AddP(PType.HB_REPLY_TIMEOUT,      DType.UInt, EType.U8_U8, EvtType.NONE, _pHBReplyTimeout, 2, SpriteFeature.MANDOWN);
+            vi.AddP(PType.HB_REPLY_TIMEOUT,      DType.UInt, EType.U8_U8, EvtType.NONE, _pHBReplyTimeout, 2, SpriteFeature.MANDOWN);
 
             // Motion tuning values go back into group 1 after the heartbeat block; group
             // membership comes from the id, not from where the line sits.
-            V.AddP(PType.MOV_JERK_LENGTH,       DType.UInt, EType.U16_U16, EvtType.NONE, _pMovJerkLength, 1, SpriteFeature.MANDOWN);
-            V.AddP(PType.MOV_JERK_THRESHOLD,    DType.UInt, EType.U8_U8, EvtType.NONE, _pMovJerkThreshold, 1, SpriteFeature.MANDOWN);
-            V.AddP(PType.MOV_VIBR_LENGTH,       DType.UInt, EType.U16_U16, EvtType.NONE, _pMovVibrLength, 1, SpriteFeature.MANDOWN);
-            V.AddP(PType.MOV_VIBR_THRESHOLD,    DType.UInt, EType.U8_U8, EvtType.NONE, _pMovVibrThreshold, 1, SpriteFeature.MANDOWN);
-            V.AddP(PType.MOV_KK_XY_THRESHOLD,   DType.UInt, EType.U8_U8, EvtType.NONE, _pMovKKXYThreshold, 1, SpriteFeature.MANDOWN);
-            V.AddP(PType.MOV_KK_Z_THRESHOLD,    DType.UInt, EType.U8_U8, EvtType.NONE, _pMovKKZThreshold, 1, SpriteFeature.MANDOWN);
-            V.AddP(PType.MOV_KK_TIME_LIMIT,     DType.UInt, EType.U8_U8, EvtType.NONE, _pMovKKTimeLimit, 1, SpriteFeature.MANDOWN);
-            V.AddP(PType.MOV_KK_LATENCY,        DType.UInt, EType.U8_U8, EvtType.NONE, _pMovKKLatency, 1, SpriteFeature.MANDOWN);
-            V.AddP(PType.MOV_KK_WINDOW,         DType.UInt, EType.U8_U8, EvtType.NONE, _pMovKKWindow, 1, SpriteFeature.MANDOWN);
-            V.AddP(PType.MOV_ACC_TOLERANCE,     DType.UInt, EType.U8_U8, EvtType.NONE, _pMovAccTolerance, 1, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MOV_JERK_LENGTH,       DType.UInt, EType.U16_U16, EvtType.NONE, _pMovJerkLength, 1, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MOV_JERK_THRESHOLD,    DType.UInt, EType.U8_U8, EvtType.NONE, _pMovJerkThreshold, 1, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MOV_VIBR_LENGTH,       DType.UInt, EType.U16_U16, EvtType.NONE, _pMovVibrLength, 1, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MOV_VIBR_THRESHOLD,    DType.UInt, EType.U8_U8, EvtType.NONE, _pMovVibrThreshold, 1, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MOV_KK_XY_THRESHOLD,   DType.UInt, EType.U8_U8, EvtType.NONE, _pMovKKXYThreshold, 1, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MOV_KK_Z_THRESHOLD,    DType.UInt, EType.U8_U8, EvtType.NONE, _pMovKKZThreshold, 1, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MOV_KK_TIME_LIMIT,     DType.UInt, EType.U8_U8, EvtType.NONE, _pMovKKTimeLimit, 1, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MOV_KK_LATENCY,        DType.UInt, EType.U8_U8, EvtType.NONE, _pMovKKLatency, 1, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MOV_KK_WINDOW,         DType.UInt, EType.U8_U8, EvtType.NONE, _pMovKKWindow, 1, SpriteFeature.MANDOWN);
+            vi.AddP(PType.MOV_ACC_TOLERANCE,     DType.UInt, EType.U8_U8, EvtType.NONE, _pMovAccTolerance, 1, SpriteFeature.MANDOWN);
 
             
             // Technical settings (group 6) pass no feature argument, so, unlike the entries above,
             // they are listed without any feature requirement.
-            V.AddP(PType.EVENT_LOOP_INTERVAL,   DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pEventLoopInterval, 6);
-            V.AddP(PType.RSSI_VALID_TIME,       DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pRssiValidTime, 6);
-            V.AddP(PType.TMP_LOOP_INTERVAL,     DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pTmpLoopInterval, 6);
-            V.AddP(PType.LMP_LOOP_INTERVAL,     DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pLmpLoopInterval, 6);
-            V.AddP(PType.LMP_MIN_REQUEST_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pLmpMinRequestInterval, 6);
-            V.AddP(PType.LMP_PERIODIC_ENABLED,  DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pLmpPeriodicenabled, 6);
-            V.AddP(PType.MH_NOT_BUSY_INTERVAL,  DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHNotBusyInterval, 6);
-            V.AddP(PType.MH_MIN_STATE_TIMEOUT,  DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHMinStateTimeout, 6);
-            V.AddP(PType.MH_MIN_SEND_MSG_TIMEOUT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHMinSendMsgTimeout, 6);
-            V.AddP(PType.MH_INTER_MSG_DELAY,    DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHInterMsgDelay, 6);
-            V.AddP(PType.MH_MSG_ABORTED_DELAY,  DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHMsgAbortedDelay, 6);
-            V.AddP(PType.MH_PTT_DISABLED_TONE,  DType.UInt, EType.U8_U8, EvtType.NONE, _pMHPttDisabledTone, 6);
-            V.AddP(PType.MH_SEND_RETRY_LIMIT,   DType.UInt, EType.U8_U8, EvtType.NONE, _pMHSendRetryLimit, 6);
-            V.AddP(PType.TMP_EMG_CHECK_CNT,     DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpEmgCheckCnt, 6);
-            V.AddP(PType.SPRITE_MAX_AGE,        DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pSpriteMaxAge, 6);
+            vi.AddP(PType.EVENT_LOOP_INTERVAL,   DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pEventLoopInterval, 6);
+            vi.AddP(PType.RSSI_VALID_TIME,       DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pRssiValidTime, 6);
+            vi.AddP(PType.TMP_LOOP_INTERVAL,     DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pTmpLoopInterval, 6);
+            vi.AddP(PType.LMP_LOOP_INTERVAL,     DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pLmpLoopInterval, 6);
+            vi.AddP(PType.LMP_MIN_REQUEST_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pLmpMinRequestInterval, 6);
+            vi.AddP(PType.LMP_PERIODIC_ENABLED,  DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pLmpPeriodicenabled, 6);
+            vi.AddP(PType.MH_NOT_BUSY_INTERVAL,  DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHNotBusyInterval, 6);
+            vi.AddP(PType.MH_MIN_STATE_TIMEOUT,  DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHMinStateTimeout, 6);
+            vi.AddP(PType.MH_MIN_SEND_MSG_TIMEOUT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHMinSendMsgTimeout, 6);
+            vi.AddP(PType.MH_INTER_MSG_DELAY,    DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHInterMsgDelay, 6);
+            vi.AddP(PType.MH_MSG_ABORTED_DELAY,  DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pMHMsgAbortedDelay, 6);
+            vi.AddP(PType.MH_PTT_DISABLED_TONE,  DType.UInt, EType.U8_U8, EvtType.NONE, _pMHPttDisabledTone, 6);
+            vi.AddP(PType.MH_SEND_RETRY_LIMIT,   DType.UInt, EType.U8_U8, EvtType.NONE, _pMHSendRetryLimit, 6);
+            vi.AddP(PType.TMP_EMG_CHECK_CNT,     DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpEmgCheckCnt, 6);
+            vi.AddP(PType.SPRITE_MAX_AGE,        DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pSpriteMaxAge, 6);
             // The data request function is a choice list drawn from _bMhDataReqFunction.
-            V.AddP(PType.MH_DATA_REQ_FUNCTION,  DType.ComboBox, EType.U8_U8, EvtType.NONE, _pMhDataReqFunction, 6, 1, _bMhDataReqFunction);
+            vi.AddP(PType.MH_DATA_REQ_FUNCTION,  DType.ComboBox, EType.U8_U8, EvtType.NONE, _pMhDataReqFunction, 6, 1, _bMhDataReqFunction);
 
-            return V;
+            return vi;
         }
     }
 }

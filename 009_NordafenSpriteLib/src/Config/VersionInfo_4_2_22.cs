@@ -14,12 +14,13 @@ namespace Nordafen.SpriteLib.Config
         private static VersionInfo Get4_2_22_NonIp()
         {
             var vInfo = new VersionInfo();
-            // Passed with the four waypoint rows in the position that holds 1 or 0 elsewhere. Keep
-            // it the same on all four so the rows stay lined up as one set.
-            const uint numModesTitle = 20;
-            // Shared by the seven input-bit rows below, which also repeat 4 times. Change it on
-            // all of them together.
-            const uint numIopBitsTitle = 3;
+            // Number of waypoints, passed with the waypoint rows in the multiplicity position that
+            // holds 1 or 0 elsewhere. Keep it the same on all of them so the rows stay lined up as
+            // one set.
+            const uint waypointCount = 20;
+            // Number of IOP entries: the multiplicity of the seven input-bit rows below. Change it
+            // on all of them together.
+            const uint iopCount = 3;
 
             // The first argument is the group id that parameters name as their folder (3, 4, 5, 6,
             // -2, _idPassthru). A parameter whose folder id matches no group added here has no
@@ -68,13 +69,13 @@ namespace Nordafen.SpriteLib.Config
             vInfo.AddP(PType.BASE_PORT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pBasePort, 5);
             // Repeated 16 times, giving one address per slot. Folder 5 is the server group.
             vInfo.AddP(PType.XRT_ADDRESS, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pXrtAddress, 5, 1, null, 16);
-            // The waypoint circle, hysteresis and flags each repeat 4 times. They are read as one
-            // waypoint per index, so keep their counts equal.
-            vInfo.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, numModesTitle, null, 4);
+            // The waypoint circle, hysteresis and flags each repeat waypointCount times. They are
+            // read as one waypoint per index, so keep their counts equal.
+            vInfo.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4);
             // The label is given inline as a '|'-separated string in the same shape as the shared
             // label fields.
-            vInfo.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, numModesTitle, null, 4);
-            vInfo.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, numModesTitle, _bWaypointFlags_2, 4);
+            vInfo.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4);
+            vInfo.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4);
             // EvtType.ALL gives every event its own enabled, report-form and flags setting. Folder
             // 0 with no repeat count is used for rows shown with their event.
             vInfo.AddP(PType.EVENT_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.ALL, _pEventEnabled);
@@ -170,16 +171,16 @@ namespace Nordafen.SpriteLib.Config
             vInfo.AddP(PType.WDT_RADIO_CHECK_PERIOD, DType.UInt, EType.U16_U16, EvtType.NONE, _pWdtRadioCheckPeriod, -2);
             vInfo.AddP(PType.WDT_PASSTHRU_PERIOD, DType.UInt, EType.U16_U16, EvtType.NONE, _pWdtPassthruPeriod, -2);
             vInfo.AddP(PType.WDT_HOST_PERIOD, DType.UInt, EType.U16_U16, EvtType.NONE, _pWdtHostPeriod, -2);
-            // The seven input-bit rows share numIopBitsTitle and a repeat count of 4. Each index
+            // The seven input-bit rows share iopCount and the flags value 4. Each index
             // forms one input's settings, so changing the count on one row alone misaligns the
             // set.
-            vInfo.AddP(PType.TMP_IOP_BIT_NUMBER, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pTmpIopBitNumber, 6, numIopBitsTitle, _bTmpIopBitNumber, 4);
-            vInfo.AddP(PType.TMP_IOP_EDGE_TYPE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pTmpIopEdgeType, 6, numIopBitsTitle, _bTmpIopEdgeType, 4);
-            vInfo.AddP(PType.TMP_IOP_EDGE_COUNT, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pTmpIopEdgeCount, 6, numIopBitsTitle, _bTmpIopEdgeCount, 4);
-            vInfo.AddP(PType.TMP_IOP_DEBOUNCE_MS, DType.UInt, EType.U8_U8, EvtType.NONE, _pTmpIopDebounceMs, 6, numIopBitsTitle, null, 4);
-            vInfo.AddP(PType.TMP_IOP_SEQUENCE_TIME, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpIopSequenceTime, 6, numIopBitsTitle, null, 4);
-            vInfo.AddP(PType.TMP_IOP_GUARD_TIME, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpIopGuardTime, 6, numIopBitsTitle, null, 4);
-            vInfo.AddP(PType.TMP_IOP_OFF_TIME, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpIopOffTime, 6, numIopBitsTitle, null, 4);
+            vInfo.AddP(PType.TMP_IOP_BIT_NUMBER, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pTmpIopBitNumber, 6, iopCount, _bTmpIopBitNumber, 4);
+            vInfo.AddP(PType.TMP_IOP_EDGE_TYPE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pTmpIopEdgeType, 6, iopCount, _bTmpIopEdgeType, 4);
+            vInfo.AddP(PType.TMP_IOP_EDGE_COUNT, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pTmpIopEdgeCount, 6, iopCount, _bTmpIopEdgeCount, 4);
+            vInfo.AddP(PType.TMP_IOP_DEBOUNCE_MS, DType.UInt, EType.U8_U8, EvtType.NONE, _pTmpIopDebounceMs, 6, iopCount, null, 4);
+            vInfo.AddP(PType.TMP_IOP_SEQUENCE_TIME, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpIopSequenceTime, 6, iopCount, null, 4);
+            vInfo.AddP(PType.TMP_IOP_GUARD_TIME, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpIopGuardTime, 6, iopCount, null, 4);
+            vInfo.AddP(PType.TMP_IOP_OFF_TIME, DType.UInt, EType.U16_U16, EvtType.NONE, _pTmpIopOffTime, 6, iopCount, null, 4);
 
             // The caller receives a fully built table. Nothing here validates ids, so any mismatch
             // shows up wherever the table is used.

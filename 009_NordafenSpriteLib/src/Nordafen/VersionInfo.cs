@@ -18,13 +18,13 @@ namespace Nordafen
                 {
                     VersionInfo vi = new VersionInfo();
             
-                    // Passed unchanged to all three waypoint parameters (circle, hysteresis and
-                    // flags), so changing it here changes all three together. The IOP parameters
-                    // take a separate value.
-                    uint waypointCircleArgValue = 20;
-                    // Shared by the seven TMP_IOP parameters in the technical group. Like the
-                    // waypoint entries, each of them also passes a trailing 4.
-                    uint iopIdsValue = 3;
+                    // Number of waypoints: the multiplicity of all three waypoint parameters
+                    // (circle, hysteresis and flags). The IOP parameters take a separate count.
+                    uint waypointCount = 20;
+                    // Number of IOP entries: the multiplicity of the seven TMP_IOP parameters in
+                    // the technical group. Like the waypoint entries, each of them also passes a
+                    // trailing 4.
+                    uint iopCount = 3;
             
                     // Parameter entries below name these group ids by number: 3 bandwidth, 4
                     // waypoints, 5 server, 6 technical, _idPassthru for passthrough and -2 for the
@@ -122,7 +122,7 @@ namespace Nordafen
                             Protocol.EvtType.NONE,
                             _pWaypointCircle,
                             4,
-                            waypointCircleArgValue,
+                            waypointCount,
                             null,
                             4);
                     
@@ -132,7 +132,7 @@ namespace Nordafen
                       Protocol.EvtType.NONE,
                       "t|Hysteresis|meters|",
                       4,
-                      waypointCircleArgValue,
+                      waypointCount,
                       null,
                       4);
 
@@ -140,7 +140,7 @@ namespace Nordafen
                             Protocol.EvtType.NONE,
                             _pWaypointFlags,
                             4,
-                            waypointCircleArgValue,
+                            waypointCount,
                             _bWaypointFlags_2,
                             4);
 
@@ -579,7 +579,7 @@ namespace Nordafen
                             Protocol.EvtType.NONE,
                             _pTmpIopBitNumber,
                             6,
-                            iopIdsValue,
+                            iopCount,
                             _bTmpIopBitNumber,
                             4);
 
@@ -587,7 +587,7 @@ namespace Nordafen
                             Protocol.EvtType.NONE,
                             _pTmpIopEdgeType,
                             6,
-                            iopIdsValue,
+                            iopCount,
                             _bTmpIopEdgeType,
                             4);
 
@@ -595,7 +595,7 @@ namespace Nordafen
                             Protocol.EvtType.NONE,
                             _pTmpIopEdgeCount,
                             6,
-                            iopIdsValue,
+                            iopCount,
                             _bTmpIopEdgeCount,
                             4);
 
@@ -603,7 +603,7 @@ namespace Nordafen
                             Protocol.EvtType.NONE,
                             _pTmpIopDebounceMs,
                             6,
-                            iopIdsValue,
+                            iopCount,
                             null,
                             4);
 
@@ -611,7 +611,7 @@ namespace Nordafen
                             Protocol.EvtType.NONE,
                             _pTmpIopSequenceTime,
                             6,
-                            iopIdsValue,
+                            iopCount,
                             null,
                             4);
 
@@ -619,7 +619,7 @@ namespace Nordafen
                             Protocol.EvtType.NONE,
                             _pTmpIopGuardTime,
                             6,
-                            iopIdsValue,
+                            iopCount,
                             null,
                             4);
 
@@ -627,7 +627,7 @@ namespace Nordafen
                             Protocol.EvtType.NONE,
                             _pTmpIopOffTime,
                             6,
-                            iopIdsValue,
+                            iopCount,
                             null,
                             4);
 
