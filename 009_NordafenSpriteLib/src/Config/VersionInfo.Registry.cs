@@ -447,7 +447,7 @@ namespace Nordafen.SpriteLib.Config
             // passed in.
             if (split[0].Contains('t'))
             {
-                flags |= 1u;
+                flags |= ParameterDefinition.FLG_TECHNICAL;
             }
 
             // The fields are passed in the order 1, 3, 2, not in string order. Field 0 only
@@ -459,19 +459,19 @@ namespace Nordafen.SpriteLib.Config
         {
             // Forms use flag 8, and their multiplicity is the segment count. This overload limits
             // the form to Telematics, while AddForm also allows the Forms features.
-            AddP(parameterType, DType.Form, EType.FORM, EvtType.NONE, CasAlarm.NONE, description, _idForms, segmentCount, null, 8u, SpriteFeatureSet.Telematics);
+            AddP(parameterType, DType.Form, EType.FORM, EvtType.NONE, CasAlarm.NONE, description, _idForms, segmentCount, null, ParameterDefinition.FLG_SEPERATELY, SpriteFeatureSet.Telematics);
         }
 
         private void AddForm(PType parameterType, byte segmentCount, string description)
         {
-            AddP(parameterType, DType.Form, EType.FORM, EvtType.NONE, CasAlarm.NONE, description, _idForms, segmentCount, null, 8u, SpriteFeature.FORMS | SpriteFeature.FORMSLITE | SpriteFeatureSet.Telematics);
+            AddP(parameterType, DType.Form, EType.FORM, EvtType.NONE, CasAlarm.NONE, description, _idForms, segmentCount, null, ParameterDefinition.FLG_SEPERATELY, SpriteFeature.FORMS | SpriteFeature.FORMSLITE | SpriteFeatureSet.Telematics);
         }
 
         private void AddPolygon(PType parameterType, byte segmentCount, string description)
         {
             // Polygons follow the same pattern as forms, with multiplicity equal to the segment
             // count and flag 8, under the polygon group.
-            AddP(parameterType, DType.Polygon, EType.POLYGON, EvtType.NONE, CasAlarm.NONE, description, _idPolygons, segmentCount, null, 8u, SpriteFeatureSet.Telematics);
+            AddP(parameterType, DType.Polygon, EType.POLYGON, EvtType.NONE, CasAlarm.NONE, description, _idPolygons, segmentCount, null, ParameterDefinition.FLG_SEPERATELY, SpriteFeatureSet.Telematics);
         }
 
         private void AddV(SpriteVersion version)
