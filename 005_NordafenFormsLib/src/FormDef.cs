@@ -891,9 +891,7 @@ namespace Nordafen.FormsLib
             // Packs the date as ((year * 16 + month) * 32 + day). For example, 2020-03-15 gives
             // (2020 * 16 + 3) * 32 + 15 = 1034351. Day takes 5 bits and month takes 4 bits above
             // it, and UIntToDate reverses this exactly.
-            UInt32 u = (UInt32)(((dt.Year * 16) + dt.Month) * 32 + dt.Day);
-
-            return u;
+            return (UInt32)(((dt.Year * 16) + dt.Month) * 32 + dt.Day);
         }
 
         static DateTime UIntToDate(UInt32 t)
@@ -905,9 +903,7 @@ namespace Nordafen.FormsLib
             UInt32 month = (t / 32) % (16);
             UInt32 day = t % 32;
 
-            DateTime ret = new DateTime((int)year, (int)month, (int)day);
-
-            return ret;
+            return new DateTime((int)year, (int)month, (int)day);
         }
 
         #endregion date

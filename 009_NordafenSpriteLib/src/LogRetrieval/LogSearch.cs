@@ -48,9 +48,7 @@ namespace Nordafen.SpriteLib.LogRetrieval {
 				DateTime startTime = DateTime.Today;
 				DateTime endTime = DateTime.Today.AddHours(23).AddMinutes(59).AddSeconds(59);
 
-				LogSearch logSearch = new LogSearch(0, startTime, endTime, false);
-
-				return logSearch;
+				return new LogSearch(0, startTime, endTime, false);
 			}
 		}
 
