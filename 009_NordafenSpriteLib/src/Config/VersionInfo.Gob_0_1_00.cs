@@ -76,9 +76,9 @@ namespace Nordafen.SpriteLib.Config {
                 // the flags be passed when there is no value list.
                 v.AddP(PType.RIO_ENABLED, DType.CheckBox, EType.BOOL_BOOL, 
                     Protocol.EvtType.NONE, _pRioEnabled,
-                    _idRio, rioCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE);
+                    _idRio, rioCount, null, ParameterDefinition.FLG_COLLATE);
                 v.AddP(PType.RIO_DESCRIPTION, DType.String, EType.OPAQUE8, 
-                    Protocol.EvtType.NONE, _pRioDescription, _idRio, rioCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE);
+                    Protocol.EvtType.NONE, _pRioDescription, _idRio, rioCount, null, ParameterDefinition.FLG_COLLATE);
                 v.AddP(PType.RIO_BUTTON_ID, DType.ComboBox, EType.U16_U16, 
                     Protocol.EvtType.NONE, _pRioButtonId, _idRio, 
                     rioCount, _bRioButtonId, ParameterDefinition.FLG_COLLATE);
@@ -86,7 +86,7 @@ namespace Nordafen.SpriteLib.Config {
                     Protocol.EvtType.NONE, _pRioButtonState, _idRio, 
                     rioCount, _bRioButtonState, ParameterDefinition.FLG_COLLATE);
                 v.AddP(PType.RIO_TARGET_RADIO_ID, DType.MototrboId, EType.U32_U32, 
-                    Protocol.EvtType.NONE, _pRioTargetRadioId, _idRio, rioCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE);
+                    Protocol.EvtType.NONE, _pRioTargetRadioId, _idRio, rioCount, null, ParameterDefinition.FLG_COLLATE);
                 v.AddP(PType.RIO_TELEMETRY_BITS, DType.ComboBox, EType.U16_U16, 
                     Protocol.EvtType.NONE, _pRioTelemetryBits, _idRio, 
                     rioCount, _bRioTelemetryBits, ParameterDefinition.FLG_COLLATE);
@@ -152,11 +152,11 @@ namespace Nordafen.SpriteLib.Config {
                 // Waypoint settings pass waypointCount (20) in the slot that other entries fill
                 // with 0, 1 or rioCount.
                 v.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, 
-                    Protocol.EvtType.NONE, _pWaypointCircle, GRP_WAYPOINTS, waypointCount, (Dictionary<uint, string>)null);
+                    Protocol.EvtType.NONE, _pWaypointCircle, GRP_WAYPOINTS, waypointCount, null);
                 v.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.NONE, 
                     _pWaypointFlags, GRP_WAYPOINTS, waypointCount, _bWaypointFlags);
                 v.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, 
-                    "t|Hysteresis|meters|", GRP_WAYPOINTS, waypointCount, (Dictionary<uint, string>)null);                
+                    "t|Hysteresis|meters|", GRP_WAYPOINTS, waypointCount, null);                
                 // Settings with GRP_NONE are tied to an event type instead of a group. EvtType.ALL
                 // applies them to every event, while the others name a single event.
                 v.AddP(PType.EVENT_ENABLED, DType.CheckBox, EType.BOOL_BOOL, Protocol.EvtType.ALL, 

@@ -57,11 +57,11 @@ namespace Nordafen.SpriteLib.Config
       // These RIO settings are repeated rioCount (6) times and carry the FLG_COLLATE flag. The
       // null casts select the AddP overload that takes a multiplicity, a value table and flags
       // when the setting has no table.
-      info.AddP(PType.RIO_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pRioEnabled, _idRio, rioCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
-      info.AddP(PType.RIO_DESCRIPTION, DType.String, EType.OPAQUE8, EvtType.NONE, _pRioDescription, _idRio, rioCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
+      info.AddP(PType.RIO_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pRioEnabled, _idRio, rioCount, null, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
+      info.AddP(PType.RIO_DESCRIPTION, DType.String, EType.OPAQUE8, EvtType.NONE, _pRioDescription, _idRio, rioCount, null, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
       info.AddP(PType.RIO_BUTTON_ID, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioButtonId, _idRio, rioCount, _bRioButtonId, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
       info.AddP(PType.RIO_BUTTON_STATE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioButtonState, _idRio, rioCount, _bRioButtonState, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
-      info.AddP(PType.RIO_TARGET_RADIO_ID, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pRioTargetRadioId, _idRio, rioCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
+      info.AddP(PType.RIO_TARGET_RADIO_ID, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pRioTargetRadioId, _idRio, rioCount, null, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
       info.AddP(PType.RIO_TELEMETRY_BITS, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioTelemetryBits, _idRio, rioCount, _bRioTelemetryBits, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
       info.AddP(PType.RIO_TELEMETRY_FUNCTION, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioTelemetryFunction, _idRio, rioCount, _bRioTelemetryFunction, ParameterDefinition.FLG_COLLATE, SpriteFeature.REMOTE_IO);
 
@@ -104,18 +104,18 @@ namespace Nordafen.SpriteLib.Config
       info.AddP(PType.BASE_PORT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pBasePort, _idServer, SpriteFeature.TELEMATICS);
       // The voice and data channels and the position settings belong to the data revert group and
       // are repeated revertChannelCount (8) times.
-      info.AddP(PType.VOICE_CHANNEL, DType.Channel, EType.U32_U32, EvtType.NONE, _pVoiceChannel, _idMototrboDataRevert, revertChannelCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
-      info.AddP(PType.DATA_CHANNEL, DType.Channel, EType.U32_U32, EvtType.NONE, _pDataChannel, _idMototrboDataRevert, revertChannelCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
+      info.AddP(PType.VOICE_CHANNEL, DType.Channel, EType.U32_U32, EvtType.NONE, _pVoiceChannel, _idMototrboDataRevert, revertChannelCount, null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
+      info.AddP(PType.DATA_CHANNEL, DType.Channel, EType.U32_U32, EvtType.NONE, _pDataChannel, _idMototrboDataRevert, revertChannelCount, null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
       // Latitude and longitude use the LAT_DBL and LNG_DBL encodings, not the generic double ones.
-      info.AddP(PType.MH_CHZN_LAT, DType.Double, EType.LAT_DBL, EvtType.NONE, _pMHChznLat, _idMototrboDataRevert, revertChannelCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
-      info.AddP(PType.MH_CHZN_LON, DType.Double, EType.LNG_DBL, EvtType.NONE, _pMHChznLon, _idMototrboDataRevert, revertChannelCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
+      info.AddP(PType.MH_CHZN_LAT, DType.Double, EType.LAT_DBL, EvtType.NONE, _pMHChznLat, _idMototrboDataRevert, revertChannelCount, null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
+      info.AddP(PType.MH_CHZN_LON, DType.Double, EType.LNG_DBL, EvtType.NONE, _pMHChznLon, _idMototrboDataRevert, revertChannelCount, null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
       // Four Capacity Plus base addresses (multiplicity 4), with no table.
-      info.AddP(PType.CP_BASE_ADDRESSES, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pCpBaseAddresses, _idMototrboCapacityPlus, 4, (Dictionary<uint, string>)null, SpriteFeature.TELEMATICS);
+      info.AddP(PType.CP_BASE_ADDRESSES, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pCpBaseAddresses, _idMototrboCapacityPlus, 4, null, SpriteFeature.TELEMATICS);
 
       // The waypoint settings are repeated waypointCount (20) times.
-      info.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, _idWaypoints, waypointCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
+      info.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, _idWaypoints, waypointCount, null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
       // An inline display string is used here instead of a shared _p field.
-      info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", _idWaypoints, waypointCount, (Dictionary<uint, string>)null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
+      info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", _idWaypoints, waypointCount, null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
       info.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, _idWaypoints, waypointCount, _bWaypointFlags, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
 
       // EvtType.ALL gives every registered event its own enabled flag, report form and event

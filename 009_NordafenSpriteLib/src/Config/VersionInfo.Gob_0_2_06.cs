@@ -78,12 +78,12 @@ namespace Nordafen.SpriteLib.Config {
             // Each remote I/O entry here passes 6 and 4u after its group, where the plain remote
             // I/O settings above pass only the group. Keep that pair identical across the whole
             // block.
-            vi.AddP(PType.RIO_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pRioEnabled, _idRio, 6, (Dictionary<uint, string>)null, 4u, SpriteFeature.REMOTE_IO);
-            vi.AddP(PType.RIO_DESCRIPTION, DType.String, EType.OPAQUE8, EvtType.NONE, _pRioDescription, _idRio, 6, (Dictionary<uint, string>)null, 4u, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pRioEnabled, _idRio, 6, null, 4u, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_DESCRIPTION, DType.String, EType.OPAQUE8, EvtType.NONE, _pRioDescription, _idRio, 6, null, 4u, SpriteFeature.REMOTE_IO);
             vi.AddP(PType.RIO_BUTTON_ID, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioButtonId, _idRio, 6, _bRioButtonId, 4u, SpriteFeature.REMOTE_IO);
             vi.AddP(PType.RIO_BUTTON_STATE, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioButtonState, _idRio, 6, _bRioButtonState, 4u, SpriteFeature.REMOTE_IO);
             // Target radio ids are entered as radio ids and travel as 32-bit values.
-            vi.AddP(PType.RIO_TARGET_RADIO_ID, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pRioTargetRadioId, _idRio, 6, (Dictionary<uint, string>)null, 4u, SpriteFeature.REMOTE_IO);
+            vi.AddP(PType.RIO_TARGET_RADIO_ID, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pRioTargetRadioId, _idRio, 6, null, 4u, SpriteFeature.REMOTE_IO);
             vi.AddP(PType.RIO_TELEMETRY_BITS, DType.ComboBox, EType.U16_U16, EvtType.NONE, _pRioTelemetryBits, _idRio, 6, _bRioTelemetryBits, 4u, SpriteFeature.REMOTE_IO);
             vi.AddP(PType.RIO_TELEMETRY_FUNCTION, DType.ComboBox, EType.U8_U8, EvtType.NONE, _pRioTelemetryFunction, _idRio, 6, _bRioTelemetryFunction, 4u, SpriteFeature.REMOTE_IO);
 
@@ -141,8 +141,8 @@ namespace Nordafen.SpriteLib.Config {
             //
             // Waypoint settings.
             //
-            vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, (Dictionary<uint, string>)null, 4, (SpriteFeature)1);
-            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, (Dictionary<uint, string>)null, 4, (SpriteFeature)1);
+            vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4, (SpriteFeature)1);
+            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4, (SpriteFeature)1);
             vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4, (SpriteFeature)1);
 
             // EvtType.ALL registers enabled, report form and flags once for every event type. The
