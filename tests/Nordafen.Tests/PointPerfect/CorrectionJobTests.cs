@@ -50,10 +50,11 @@ namespace Nordafen.Tests.PointPerfect
         });
 
         /// <summary>
-        /// A CA, the broker's certificate and the client's, made now; Mono trusts the CA as the README
-        /// says (cert-sync --user), and what that adds to the user's store is taken out afterwards.
+        /// The PointPerfect broker stand-in on the port, with a CA, the broker's certificate and the client's,
+        /// made now; Mono trusts the CA as the README says (cert-sync --user), and what that adds to the user's
+        /// store is taken out afterwards.
         /// </summary>
-        private void MakeCertificates()
+        private void StartBroker(int port)
         {
             var trustStores = new[] { ".mono/certs/Trust", ".mono/new-certs/Trust" }
                 .Select(d => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), d)).ToList();
@@ -71,20 +72,21 @@ namespace Nordafen.Tests.PointPerfect
             using (var make = Process.Start(new ProcessStartInfo("sh", "make.sh") { UseShellExecute = false, WorkingDirectory = "pki" }))
                 Assert.True(make.WaitForExit(30000) && make.ExitCode == 0, File.ReadAllText("pki/make.out"));
             _trusted.AddRange(trustStores.SelectMany(Directory.GetFiles).Except(before));
+            StandIn("pointperfect_broker.py", $"--port {port} --cert pki/server.crt --key pki/server.key --ca pki/ca.crt", "broker.out");
+        }
+
+        private static void UsePointPerfect(Configuration c, int brokerPort, string correctionsSource)
+        {
+            c.CorrectionSource = CorrectionSource.PointPerfect;
+            c.Region = "eu";
+            c.PointPerfect = new PointPerfectConfiguration { Hostname = "localhost:" + brokerPort, ClientID = "TruPrecisionTest", ClientCert = File.ReadAllText("pki/client.crt"), ClientKey = File.ReadAllText("pki/client.key"), CorrectionsSource = correctionsSource };
         }
 
         [Fact]
         public void PointPerfectKeysAndCorrectionsReachTheReceiverAndLbandKeysAreKept() => OnPool(() =>
         {
-            MakeCertificates();
-
-            StandIn("pointperfect_broker.py", "--port 18883 --cert pki/server.crt --key pki/server.key --ca pki/ca.crt", "broker.out");
-            Start("ublox_f9p.py", 75, AntennaModel.TW5390, "--uptime 60 --d9s", c =>
-            {
-                c.CorrectionSource = CorrectionSource.PointPerfect;
-                c.Region = "eu";
-                c.PointPerfect = new PointPerfectConfiguration { Hostname = "localhost:18883", ClientID = "TruPrecisionTest", ClientCert = File.ReadAllText("pki/client.crt"), ClientKey = File.ReadAllText("pki/client.key"), CorrectionsSource = "lband" };
-            });
+            StartBroker(18883);
+            Start("ublox_f9p.py", 75, AntennaModel.TW5390, "--uptime 60 --d9s", c => UsePointPerfect(c, 18883, "lband"));
             ProcessUntil(() => Descriptions().Contains("Valid GNSS fix, augmentations used.") && File.Exists(AC.OfflineLbandKeysFilename), 40);
             Assert.Contains("PointPerfect connection active.", Descriptions());
             var held = (UbxRxmSpartnKey)UbloxMessage.Parse(CPU.M<DeviceManager>().Messages.Poll(UBClassID.RXM_SPARTNKEY).Result);
@@ -104,13 +106,10 @@ namespace Nordafen.Tests.PointPerfect
         [Fact]
         public void PointPerfectBaseIsFixedWhereItSurveyedWestOfGreenwich() => OnPool(() =>
         {
-            MakeCertificates();
-            StandIn("pointperfect_broker.py", "--port 18884 --cert pki/server.crt --key pki/server.key --ca pki/ca.crt", "broker.out");
+            StartBroker(18884);
             Start("ublox_f9p.py", 78, AntennaModel.TW5386, "--uptime 60 --lon -10.75", c =>
             {
-                c.CorrectionSource = CorrectionSource.PointPerfect;
-                c.Region = "eu";
-                c.PointPerfect = new PointPerfectConfiguration { Hostname = "localhost:18884", ClientID = "TruPrecisionTest", ClientCert = File.ReadAllText("pki/client.crt"), ClientKey = File.ReadAllText("pki/client.key"), CorrectionsSource = "ip" };
+                UsePointPerfect(c, 18884, "ip");
                 c.Rtk = new Configuration.RtkConfiguration { Mode = RtkMode.Base, ChannelName = "Rtk" + Guid.NewGuid().ToString("N"), SurveyInAccLimitMillimeters = 1500 };
             });
             ProcessUntil(() => Descriptions().Any(d => d.StartsWith("Survey-In in progress.")), 40);
