@@ -115,9 +115,7 @@ namespace Nordafen.SpriteLib.Config
             // =================================================================
             // Waypoint Circle
             vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 0x4, SpriteFeature.TELEMATICS);
-            // The label is a literal in the same pipe-separated form as the group labels, instead
-            // of a shared field.
-            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 0x4, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pWaypointHysteresis, 4, waypointCount, null, 0x4, SpriteFeature.TELEMATICS);
             vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 0x4, SpriteFeature.TELEMATICS);
             // EvtType.ALL attaches these three settings to every event registered above, not to
             // one event.

@@ -62,7 +62,7 @@ namespace Nordafen.SpriteLib.Config
             // Hysteresis and signature are single values shared by all polygons, so they are added
             // after the loop rather than once per slot.
             info.AddP(PType.POLY_HYSTERESIS, DType.UInt, EType.U16_U16,
-                           EvtType.NONE, "t|Hysteresis|meters|", VersionInfo._idPolygons, SpriteFeature.TELEMATICS);
+                           EvtType.NONE, VersionInfo._pPolyHysteresis, VersionInfo._idPolygons, SpriteFeature.TELEMATICS);
 
             info.AddP(PType.POLY_SIGNATURE, DType.UInt, EType.U32_U32,
                            EvtType.NONE, VersionInfo._pPolySignature, VersionInfo._idPolygons, SpriteFeature.TELEMATICS);
@@ -177,7 +177,7 @@ namespace Nordafen.SpriteLib.Config
                                     EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4);
 
             info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32,
-                                    EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4);
+                                    EvtType.NONE, _pWaypointHysteresis, 4, waypointCount, null, 4);
 
             info.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8,
                                     EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4);

@@ -104,9 +104,7 @@ namespace Nordafen.SpriteLib.Config {
                 // waypointCount (20) is passed after the group ID. With it, waypoint circle, flags
                 // and hysteresis all get the same count.
                 vi.AddP(PType.WAYPOINT_FLAGS,                DType.Bitmask,    EType.U8_U8,             EvtType.NONE, _pWaypointFlags, 4, waypointCount,                     _bWaypointFlags);
-                // The display text is written inline as a literal here. It uses the same
-                // "|"-separated form as the other group texts.
-                vi.AddP(PType.WAYPOINT_HYSTERESIS,           DType.UInt,       EType.UINTVAR_U32,       EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount);
+                vi.AddP(PType.WAYPOINT_HYSTERESIS,           DType.UInt,       EType.UINTVAR_U32,       EvtType.NONE, _pWaypointHysteresis, 4, waypointCount);
 
                 // Event parameters    
                 vi.AddP(PType.EVENT_ENABLED,                 DType.CheckBox,   EType.BOOL_BOOL,         EvtType.ALL, _pEventEnabled);

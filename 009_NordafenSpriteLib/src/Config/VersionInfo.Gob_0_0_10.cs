@@ -97,9 +97,7 @@ namespace Nordafen.SpriteLib.Config
                 // bitmask table, when no bitmask names apply.
                 vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null);
                 vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags);
-                // The hysteresis description is written inline instead of taken from a shared
-                // field. Changing it affects this version only.
-                vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null);
+                vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pWaypointHysteresis, 4, waypointCount, null);
 
                 // EvtType.ALL with group 0 adds the setting for every event rather than for one
                 // event. These settings belong to no fixed group.

@@ -107,7 +107,7 @@ namespace Nordafen.SpriteLib.Config
 				// Waypoint flags take the waypoint count and the _bWaypointFlags bit names. The
 				// circle and hysteresis entries pass null for their bit names.
 				vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, _idWaypoints, waypointCount, _bWaypointFlags);
-				vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", _idWaypoints, waypointCount, null);
+				vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pWaypointHysteresis, _idWaypoints, waypointCount, null);
 
 				// Event
 				vi.AddP(PType.EVENT_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.ALL, _pEventEnabled, 0);

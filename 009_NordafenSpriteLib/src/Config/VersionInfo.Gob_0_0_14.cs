@@ -105,9 +105,7 @@ namespace Nordafen.SpriteLib.Config
                 const uint waypointCount = 20;
                 vi.AddP(PType.WAYPOINT_CIRCLE               , DType.Circle      , EType.CIRCLE            , EvtType.NONE  , _pWaypointCircle              , 4, waypointCount, null);
                 vi.AddP(PType.WAYPOINT_FLAGS                , DType.Bitmask     , EType.U8_U8             , EvtType.NONE  , _pWaypointFlags               , 4, waypointCount, _bWaypointFlags);
-                // This entry takes an inline pipe-separated text instead of a shared _p field, in
-                // the same layout as the other parameter texts.
-                vi.AddP(PType.WAYPOINT_HYSTERESIS           , DType.UInt        , EType.UINTVAR_U32       , EvtType.NONE  , "t|Hysteresis|meters|"        , 4, waypointCount, null);
+                vi.AddP(PType.WAYPOINT_HYSTERESIS           , DType.UInt        , EType.UINTVAR_U32       , EvtType.NONE  , _pWaypointHysteresis          , 4, waypointCount, null);
 
 
                 // EvtType.ALL marks these three parameters as common to every event added above.

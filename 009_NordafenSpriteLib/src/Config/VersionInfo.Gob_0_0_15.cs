@@ -78,9 +78,7 @@ namespace Nordafen.SpriteLib.Config {
         vinfo.AddP(PType.VOICE_CHANNEL, DType.Channel, EType.U32_U32, Protocol.EvtType.NONE, _pVoiceChannel_OLD, _idServer);
         vinfo.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, Protocol.EvtType.NONE, _pWaypointCircle, _idWaypoints, waypointCount);
         vinfo.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.NONE, _pWaypointFlags, _idWaypoints, waypointCount, _bWaypointFlags);
-        // Unlike its neighbours, this label is written inline; the part between the bars is the
-        // shown name and the unit follows it.
-        vinfo.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, "t|Hysteresis|meters|", _idWaypoints, waypointCount);
+        vinfo.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pWaypointHysteresis, _idWaypoints, waypointCount);
         // Registered with EvtType.ALL, so this setting and the two below appear once for every
         // event type added above.
         vinfo.AddP(PType.EVENT_ENABLED, DType.CheckBox, EType.BOOL_BOOL, Protocol.EvtType.ALL, _pEventEnabled, 0);

@@ -97,10 +97,8 @@ namespace Nordafen.SpriteLib.Config
                 info.AddP(PType.VOICE_CHANNEL, DType.Channel, EType.U32_U32, EvtType.NONE, _pVoiceChannel_OLD, _idServer);
                 info.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, _idWaypoints, waypointCount, null);
                 info.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, _idWaypoints, waypointCount, _bWaypointFlags);
-                // Only this parameter gives its text inline instead of using a shared field. The
-                // '|'-separated fields follow the same layout as the group captions.
                 info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE,
-                    "t|Hysteresis|meters|", _idWaypoints, waypointCount, null);
+                    _pWaypointHysteresis, _idWaypoints, waypointCount, null);
 
                 info.AddP(PType.EVENT_ENABLED, DType.CheckBox, EType.BOOL_BOOL, EvtType.ALL, _pEventEnabled);
                 // Passes 0x00 as the group and 0 as the options, so the bitmask choices come only

@@ -156,7 +156,7 @@ namespace Nordafen.SpriteLib.Config {
                 v.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.NONE, 
                     _pWaypointFlags, GRP_WAYPOINTS, waypointCount, _bWaypointFlags);
                 v.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, 
-                    "t|Hysteresis|meters|", GRP_WAYPOINTS, waypointCount, null);                
+                    _pWaypointHysteresis, GRP_WAYPOINTS, waypointCount, null);                
                 // Settings with GRP_NONE are tied to an event type instead of a group. EvtType.ALL
                 // applies them to every event, while the others name a single event.
                 v.AddP(PType.EVENT_ENABLED, DType.CheckBox, EType.BOOL_BOOL, Protocol.EvtType.ALL, 

@@ -114,8 +114,7 @@ namespace Nordafen.SpriteLib.Config
 
       // The waypoint settings are repeated waypointCount (20) times.
       info.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, _idWaypoints, waypointCount, null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
-      // An inline display string is used here instead of a shared _p field.
-      info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", _idWaypoints, waypointCount, null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
+      info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pWaypointHysteresis, _idWaypoints, waypointCount, null, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
       info.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, _idWaypoints, waypointCount, _bWaypointFlags, ParameterDefinition.FLG_COLLATE, SpriteFeature.TELEMATICS);
 
       // EvtType.ALL gives every registered event its own enabled flag, report form and event

@@ -120,9 +120,7 @@ namespace Nordafen.SpriteLib.Config
             // Waypoint parameters are created waypointCount (20) times, with the FLG_COLLATE flag,
             // giving each waypoint its own circle, hysteresis and flags.
             vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, 0, _pWaypointCircle, 4, waypointCount, null, ParameterDefinition.FLG_COLLATE, (SpriteFeature)featQueuing);
-            // The label is given inline here, in the same pipe-separated form as the shared _p
-            // strings: type, caption, unit.
-            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, 0, "t|Hysteresis|meters|", 4, waypointCount, null, ParameterDefinition.FLG_COLLATE, (SpriteFeature)featQueuing);
+            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, 0, _pWaypointHysteresis, 4, waypointCount, null, ParameterDefinition.FLG_COLLATE, (SpriteFeature)featQueuing);
             vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, 0, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, ParameterDefinition.FLG_COLLATE, (SpriteFeature)featQueuing);
 
             // EvtType.ALL makes these three parameters apply to every event added above, not to

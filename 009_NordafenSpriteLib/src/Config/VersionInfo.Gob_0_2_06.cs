@@ -142,7 +142,7 @@ namespace Nordafen.SpriteLib.Config {
             // Waypoint settings.
             //
             vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4, (SpriteFeature)1);
-            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4, (SpriteFeature)1);
+            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pWaypointHysteresis, 4, waypointCount, null, 4, (SpriteFeature)1);
             vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4, (SpriteFeature)1);
 
             // EvtType.ALL registers enabled, report form and flags once for every event type. The

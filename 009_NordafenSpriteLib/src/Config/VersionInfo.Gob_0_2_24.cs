@@ -109,11 +109,9 @@ namespace Nordafen.SpriteLib.Config {
             // variable-length integer.
             vi.AddP(PType.BASE_ADDRESS, DType.MototrboId, EType.U32_U32, EvtType.NONE, _pBaseAddress_MOTO, 5, fServer);
             vi.AddP(PType.BASE_PORT, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pBasePort, 5, fServer);
-            // Only the waypoint entries pass waypointCount in the extra slot. The hysteresis label
-            // is an inline pipe-separated string in the same format as the group names, not a
-            // shared constant.
+            // Only the waypoint entries pass waypointCount in the extra slot.
             vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4, fTracking);
-            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4, fTracking);
+            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pWaypointHysteresis, 4, waypointCount, null, 4, fTracking);
             vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4, fTracking);
             // EvtType.ALL makes each of the next three settings appear once per event, not as a
             // single global value.

@@ -50,10 +50,9 @@ namespace Nordafen.SpriteLib.Config
                 for (int i = 0; i < polygonCount; i++)
                     info.AddPolygon(PType.POLYGON_0 + i, 1, string.Format("|Polygon #{0}||Polygons are made up of a sequence of latitude/longitude points and a Polygon Waypoint event can be generated when the polygon is entered or exited. Polygons can be imported from a Sprite polygon file (.sprpoly) from the \"Tools\" menu.", i + 1));
 
-                // The polygon hysteresis label is written inline. The same text is used for
-                // waypoint hysteresis below, but this one is encoded as U16 and the waypoint one
-                // as a variable-length integer.
-                info.AddP(PType.POLY_HYSTERESIS, DType.UInt, EType.U16_U16, EvtType.NONE, "t|Hysteresis|meters|", _idPolygons, SpriteFeature.TELEMATICS);
+                // The polygon hysteresis label has the same text as the waypoint hysteresis below,
+                // but this one is encoded as U16 and the waypoint one as a variable-length integer.
+                info.AddP(PType.POLY_HYSTERESIS, DType.UInt, EType.U16_U16, EvtType.NONE, _pPolyHysteresis, _idPolygons, SpriteFeature.TELEMATICS);
                 info.AddP(PType.POLY_SIGNATURE, DType.UInt, EType.U32_U32, EvtType.NONE, _pPolySignature, _idPolygons, SpriteFeature.TELEMATICS);
             }
 
@@ -146,7 +145,7 @@ namespace Nordafen.SpriteLib.Config
             {
                 // Waypoint parameters use group 4 with waypointCount and bit 4.
                 info.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4, SpriteFeature.TELEMATICS);
-                info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4, SpriteFeature.TELEMATICS);
+                info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pWaypointHysteresis, 4, waypointCount, null, 4, SpriteFeature.TELEMATICS);
                 info.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4, SpriteFeature.TELEMATICS);
 
                 // EvtType.ALL attaches these three parameters to every registered event, rather

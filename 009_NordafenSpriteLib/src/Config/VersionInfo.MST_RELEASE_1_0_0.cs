@@ -105,9 +105,7 @@ namespace Nordafen.SpriteLib.Config
             // Waypoint entries belong to group 4 and repeat waypointCount times, one per waypoint
             // slot, with the flags value 4.
             vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4, SpriteFeature.TELEMATICS);
-            // This label is written inline; it uses the same "t|caption|unit|" pipe-delimited
-            // layout as the named label fields.
-            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pWaypointHysteresis, 4, waypointCount, null, 4, SpriteFeature.TELEMATICS);
             vi.AddP(PType.WAYPOINT_FLAGS,    DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4, SpriteFeature.TELEMATICS);
 
             // EvtType.ALL attaches the enabled, report form and flags settings to every event

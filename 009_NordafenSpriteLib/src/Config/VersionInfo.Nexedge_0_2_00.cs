@@ -66,9 +66,7 @@ namespace Nordafen.SpriteLib.Config
             // list (null).
             vi.AddP(PType.WAYPOINT_CIRCLE,	DType.Circle,   EType.CIRCLE,   EvtType.NONE,   _pWaypointCircle,                     4, waypointCount, null);
 	        vi.AddP(PType.WAYPOINT_FLAGS,   DType.Bitmask,  EType.U8_U8,   EvtType.NONE,    _pWaypointFlags, 4, waypointCount, _bWaypointFlags);
-	        // Help text is given inline in the same pipe-separated layout as the shared strings:
-	        // type marker, caption, unit.
-	        vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|",                  4, waypointCount, null);
+	        vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pWaypointHysteresis,                    4, waypointCount, null);
         
         // Manually added event config
 	        vi.AddP(PType.EVENT_ENABLED,	DType.CheckBox, EType.BOOL_BOOL,	EvtType.ALL,	_pEventEnabled, 0);

@@ -59,9 +59,7 @@ namespace Nordafen.SpriteLib.Config
             info.AddP(PType.BASE_ADDRESS, DType.NexedgeId, EType.U32_U32, EvtType.NONE, _pBaseAddress_NX, 5);
             info.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null);
             info.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags);
-            // Help text is given inline here instead of through a shared field, so changing the
-            // shared strings does not touch this label.
-            info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null);
+            info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pWaypointHysteresis, 4, waypointCount, null);
 
             // Parameters tagged EvtType.ALL repeat under every registered event; the ones tagged
             // with a single event type appear only under that event.

@@ -69,10 +69,7 @@ namespace Nordafen.SpriteLib.Config
             // repeated once per waypoint slot.
             info.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, _idWaypoints, waypointCount);
             info.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, _idWaypoints, waypointCount, _bWaypointFlags);
-            // This label is written inline rather than taken from a shared field. The
-            // pipe-separated fields, each ending in a pipe, follow the same layout as the shared
-            // labels.
-            info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", _idWaypoints, waypointCount);
+            info.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pWaypointHysteresis, _idWaypoints, waypointCount);
 
             // EvtType.ALL puts these settings on every event instance. With 0 they appear
             // under the event itself instead of on a group page.

@@ -86,9 +86,7 @@ namespace Nordafen.SpriteLib.Config
             v.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, Protocol.EvtType.NONE, _pWaypointCircle, 4, waypointCount);
             v.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, Protocol.EvtType.NONE, _pWaypointFlags, 4, waypointCount,
                 _bWaypointFlags);
-            // The hysteresis label is written inline here, in the same form as the named label
-            // fields, instead of using a shared field.
-            v.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount);
+            v.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pWaypointHysteresis, 4, waypointCount);
 
             // Settings tied to EvtType.ALL apply to every event, so each event added above gets an
             // enabled flag, report form and flags.

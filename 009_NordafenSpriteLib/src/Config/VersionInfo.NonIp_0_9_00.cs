@@ -92,9 +92,7 @@ namespace Nordafen.SpriteLib.Config
             v.AddP(PType.CP_BASE_ADDRESSES             , DType.MototrboId,EType.U32_U32         , EvtType.NONE           , _pCpBaseAddresses              , 9                , revertChannelCount , null);
 
             v.AddP(PType.WAYPOINT_CIRCLE               , DType.Circle   , EType.CIRCLE          , EvtType.NONE           , _pWaypointCircle               , 4                , waypointCount, null, 4);
-            // The caption is written inline as "t|Hysteresis|meters|"; the pipe-separated form
-            // matches the group captions above.
-            v.AddP(PType.WAYPOINT_HYSTERESIS           , DType.UInt     , EType.UINTVAR_U32     , EvtType.NONE           , "t|Hysteresis|meters|"         , 4                , waypointCount, null, 4);
+            v.AddP(PType.WAYPOINT_HYSTERESIS           , DType.UInt     , EType.UINTVAR_U32     , EvtType.NONE           , _pWaypointHysteresis           , 4                , waypointCount, null, 4);
             v.AddP(PType.WAYPOINT_FLAGS                , DType.Bitmask  , EType.U8_U8           , EvtType.NONE           , _pWaypointFlags                , 4                , waypointCount, _bWaypointFlags, 4);
 
             // EvtType.ALL makes these three parameters appear under every event added above, while

@@ -70,8 +70,7 @@ namespace Nordafen.SpriteLib.Config
             // none) and a trailing 4. All three waypoint rows must keep these extra arguments
             // equal.
             versionInfo.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4);
-            // The only label written inline here; every other entry uses a shared field.
-            versionInfo.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4);
+            versionInfo.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pWaypointHysteresis, 4, waypointCount, null, 4);
             versionInfo.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4);
             // EvtType.ALL attaches these three parameters to every event added above, so adding an
             // event also gives it enabled, report-form and flags settings.

@@ -66,9 +66,7 @@ namespace Nordafen.SpriteLib.Config
             // Every waypoint parameter ends with the same waypoint count and a trailing 4
             // (FLG_COLLATE). Keep these arguments the same across the three lines.
             version.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4);
-            // This line uses an inline label string instead of a shared field, so that text is
-            // defined only in this release.
-            version.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4);
+            version.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pWaypointHysteresis, 4, waypointCount, null, 4);
             version.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4);
             // EvtType.ALL attaches enabled, report form and flags to every event added above. An
             // event added later gets these three without further changes.

@@ -126,11 +126,9 @@ namespace Nordafen
                             null,
                             4);
                     
-                    // The label is written inline here, so edits to the shared _p label fields
-                    // never reach this entry.
                     vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32,
                       Protocol.EvtType.NONE,
-                      "t|Hysteresis|meters|",
+                      _pWaypointHysteresis,
                       4,
                       waypointCount,
                       null,

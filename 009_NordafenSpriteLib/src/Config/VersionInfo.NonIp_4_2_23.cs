@@ -79,9 +79,7 @@ namespace Nordafen.SpriteLib.Config
             // waypoint carries a circle, a hysteresis and a flags byte; a different count on one
             // of them would leave the waypoints mismatched.
             vers.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4u);
-            // The phrase is given inline rather than as a shared field; its fields are separated
-            // by "|" like the shared phrases.
-            vers.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4u);
+            vers.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pWaypointHysteresis, 4, waypointCount, null, 4u);
             vers.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4u);
             // EvtType.ALL makes this parameter, and the two after it, appear once under every
             // event instance registered above.

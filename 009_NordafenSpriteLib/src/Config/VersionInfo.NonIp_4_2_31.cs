@@ -29,9 +29,8 @@ namespace Nordafen.SpriteLib.Config
             vi.AddG(_idSpriteRevert, -1, _gSpriteDataRevert);
             vi.AddG(4, -1, _gWaypoints);
             vi.AddG(_idPassthru, -1, _gPassthru);
-            // Group labels ending in '|' use the same pipe-separated text format as the inline
-            // parameter label further down. Keep the trailing separator when adding or renaming a
-            // group.
+            // Group labels ending in '|' use the same pipe-separated text format as the parameter
+            // labels. Keep the trailing separator when adding or renaming a group.
             vi.AddG(-3, -1, "Events|");
             // The negative ids -3 and -2 are only group keys here. The watchdog parameters below
             // point at -2, so renumbering this group means changing them as well.
@@ -98,9 +97,7 @@ namespace Nordafen.SpriteLib.Config
             // The waypoint circle, hysteresis and flags share waypointCount and 0x0004, so each
             // waypoint slot carries all three values.
             vi.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 0x0004);
-            // This label is an inline string rather than a shared field. Its pipe-separated pieces
-            // follow the same format as the other labels.
-            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 0x0004);
+            vi.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pWaypointHysteresis, 4, waypointCount, null, 0x0004);
             vi.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 0x0004);
             // EvtType.ALL attaches these three parameters to every event registered by AddE above.
             // Parameters with a specific EvtType appear only for that event, and NONE means the

@@ -66,9 +66,7 @@ namespace Nordafen.SpriteLib.Config
             // The null is cast so the call resolves to the overload that takes a Dictionary<uint,
             // string>. A bare null in that position could be ambiguous between overloads.
             v.AddP(PType.WAYPOINT_CIRCLE,               DType.Circle,       EType.CIRCLE,           EvtType.NONE,      _pWaypointCircle,             4, waypointCount, null, 4);
-            // The label is written inline in the same pipe-separated form as the other label
-            // strings. It has no named field, so changing it elsewhere will not affect this line.
-            v.AddP(PType.WAYPOINT_HYSTERESIS,           DType.UInt,         EType.UINTVAR_U32,      EvtType.NONE,      "t|Hysteresis|meters|",       4, waypointCount, null, 4);
+            v.AddP(PType.WAYPOINT_HYSTERESIS,           DType.UInt,         EType.UINTVAR_U32,      EvtType.NONE,      _pWaypointHysteresis,         4, waypointCount, null, 4);
             // Unlike the circle and hysteresis lines, this waypoint parameter supplies a real
             // bitmask table.
             v.AddP(PType.WAYPOINT_FLAGS,                DType.Bitmask,      EType.U8_U8,            EvtType.NONE,      _pWaypointFlags,              4, waypointCount, _bWaypointFlags, 4);

@@ -71,9 +71,7 @@ namespace Nordafen.SpriteLib.Config
             // Bandwidth Efficiency Parameters
 
             vInfo.AddP(PType.WAYPOINT_CIRCLE,            DType.Circle,          EType.CIRCLE,           EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4);
-            // This label is written inline rather than taken from a shared field. Its '|' fields
-            // carry the prefix "t", the caption and the unit "meters".
-            vInfo.AddP(PType.WAYPOINT_HYSTERESIS,        DType.UInt,            EType.UINTVAR_U32,      EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4);
+            vInfo.AddP(PType.WAYPOINT_HYSTERESIS,        DType.UInt,            EType.UINTVAR_U32,      EvtType.NONE, _pWaypointHysteresis, 4, waypointCount, null, 4);
             vInfo.AddP(PType.WAYPOINT_FLAGS,             DType.Bitmask,         EType.U8_U8,            EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4 );
 
             // Event Parameters

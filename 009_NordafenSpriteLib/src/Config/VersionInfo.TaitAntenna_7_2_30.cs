@@ -80,10 +80,8 @@ namespace Nordafen.SpriteLib.Config
             // keep the same pair so they are treated as one unit.
             info.AddP(PType.WAYPOINT_CIRCLE,              DType.Circle,         EType.CIRCLE,         Nordafen.SpriteLib.Protocol.EvtType.NONE,
                                                        _pWaypointCircle, 4, waypointCount, null, 4u);
-            // This caption is an inline string, not a shared constant, so renaming shared captions
-            // does not affect it.
             info.AddP(PType.WAYPOINT_HYSTERESIS,          DType.UInt,           EType.UINTVAR_U32,    Nordafen.SpriteLib.Protocol.EvtType.NONE,
-                                                       "t|Hysteresis|meters|", 4, waypointCount, null, 4u);
+                                                       _pWaypointHysteresis, 4, waypointCount, null, 4u);
             // The option list ends in _2, which marks a variant of the waypoint flag list.
             // Swapping in another list changes which bits the user can set.
             info.AddP(PType.WAYPOINT_FLAGS,               DType.Bitmask,        EType.U8_U8,          Nordafen.SpriteLib.Protocol.EvtType.NONE,

@@ -71,9 +71,7 @@ namespace Nordafen.SpriteLib.Config {
             // FLG_COLLATE, which sets them apart from the other group-4 setting. Keep the four
             // arguments in this order.
             versionInfo.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, ParameterDefinition.FLG_COLLATE);
-            // This is the only parameter here with an inline label. It uses the same '|'-separated
-            // form as the shared label fields.
-            versionInfo.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, ParameterDefinition.FLG_COLLATE);
+            versionInfo.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pWaypointHysteresis, 4, waypointCount, null, ParameterDefinition.FLG_COLLATE);
             versionInfo.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, ParameterDefinition.FLG_COLLATE);
             // EvtType.ALL attaches these three parameters to every registered event instead of to
             // one. Removing an event from the list above therefore also drops its enable,

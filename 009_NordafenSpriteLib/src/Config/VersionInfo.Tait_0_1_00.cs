@@ -75,9 +75,7 @@ namespace Nordafen.SpriteLib.Config
             // waypointCount. They should keep matching values so they stay together.
             ver.AddP(PType.WAYPOINT_CIRCLE,                     DType.Circle,                     EType.CIRCLE, EvtType.NONE, VersionInfo._pWaypointCircle, 4, waypointCount, null);
             ver.AddP(PType.WAYPOINT_FLAGS,                         DType.Bitmask,                     EType.U8_U8, EvtType.NONE, VersionInfo._pWaypointFlags, 4, waypointCount,    _bWaypointFlags);
-            // The description uses a literal instead of a shared VersionInfo constant. Its
-            // pipe-separated fields give a label and a unit, in meters.
-            ver.AddP(PType.WAYPOINT_HYSTERESIS,                 DType.UInt,                     EType.UINTVAR_U32, EvtType.NONE, @"t|Hysteresis|meters|", 4, waypointCount, null);
+            ver.AddP(PType.WAYPOINT_HYSTERESIS,                 DType.UInt,                     EType.UINTVAR_U32, EvtType.NONE, VersionInfo._pWaypointHysteresis, 4, waypointCount, null);
             // The next three rows use EvtType.ALL, so each is added to every programmable event
             // registered above rather than to a single one.
             ver.AddP(PType.EVENT_ENABLED,                         DType.CheckBox,                     EType.BOOL_BOOL, EvtType.ALL, VersionInfo._pEventEnabled, 0);

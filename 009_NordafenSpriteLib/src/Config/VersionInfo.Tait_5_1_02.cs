@@ -64,7 +64,7 @@ namespace Nordafen.SpriteLib.Config
             // The explicit cast chooses the AddP overload whose choices argument is null, which
             // leaves room for the trailing 4 that the shorter calls do not pass.
             rval.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4);
-            rval.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4);
+            rval.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pWaypointHysteresis, 4, waypointCount, null, 4);
             rval.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags, 4);
             // EvtType.ALL makes this and the next two parameters apply to every event listed above
             // rather than to one event.

@@ -72,9 +72,7 @@ namespace Nordafen.SpriteLib.Config
             // The waypoint circle, hysteresis and flags each repeat waypointCount times. They are
             // read as one waypoint per index, so keep their counts equal.
             vInfo.AddP(PType.WAYPOINT_CIRCLE, DType.Circle, EType.CIRCLE, EvtType.NONE, _pWaypointCircle, 4, waypointCount, null, 4);
-            // The label is given inline as a '|'-separated string in the same shape as the shared
-            // label fields.
-            vInfo.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, "t|Hysteresis|meters|", 4, waypointCount, null, 4);
+            vInfo.AddP(PType.WAYPOINT_HYSTERESIS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pWaypointHysteresis, 4, waypointCount, null, 4);
             vInfo.AddP(PType.WAYPOINT_FLAGS, DType.Bitmask, EType.U8_U8, EvtType.NONE, _pWaypointFlags, 4, waypointCount, _bWaypointFlags_2, 4);
             // EvtType.ALL gives every event its own enabled, report-form and flags setting. Folder
             // 0 with no repeat count is used for rows shown with their event.
