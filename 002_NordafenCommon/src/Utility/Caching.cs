@@ -297,13 +297,12 @@ namespace Nordafen.Common.Utility
                         if (time - item.LastAccess < _lifeSpan && extra == 0) break;
                         else if (item.ReferenceCount == 0)
                         {
-                            CacheEntry<K, V> remove = item;
                             // The entry is removed from the lookup before it is disposed, so no
                             // new GetValue can find it.
-                            if (((ICollection<KeyValuePair<K, CacheEntry<K, V>>>)_lookup).Remove(new KeyValuePair<K, CacheEntry<K, V>>(item.Key, remove)))
+                            if (((ICollection<KeyValuePair<K, CacheEntry<K, V>>>)_lookup).Remove(new KeyValuePair<K, CacheEntry<K, V>>(item.Key, item)))
                             {
                                 if (extra > 0) --extra;
-                                try { remove.Dispose(); } catch { }
+                                try { item.Dispose(); } catch { }
                                 // An entry that is still referenced is skipped; it stays in the
                                 // queue, which means the size limit can be exceeded while entries
                                 // are referenced.

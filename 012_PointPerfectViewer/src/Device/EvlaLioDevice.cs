@@ -189,9 +189,7 @@ namespace PointPerfectViewer.Device
                 if (phase == 255)
                     return Tuple.Create(StatusItemState.Good, "Calibration successful.");
                 // The gyro field is a fraction, so it is scaled by 100 to give a percentage.
-                string gyroProgress = decimal.TryParse(nmeaParts[3], NumberStyles.Any, CultureInfo.InvariantCulture, out decimal gyroValue)
-                    ? $"{(int)(gyroValue * 100)}%"
-                    : "unknown";
+                string gyroProgress = GetPercentageString(nmeaParts[3], 100);
                 string accelProgress = GetPercentageString(nmeaParts[4]);
                 string angleProgress = GetPercentageString(nmeaParts[5]);
                 return Tuple.Create(StatusItemState.Info,
@@ -203,10 +201,10 @@ namespace PointPerfectViewer.Device
             }
         }
 
-        private static string GetPercentageString(string value)
+        private static string GetPercentageString(string value, decimal scale = 1)
         {
-            if (double.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out double doubleValue))
-                return $"{(int)doubleValue}%";
+            if (decimal.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out decimal decimalValue))
+                return $"{(int)(decimalValue * scale)}%";
             return "unknown";
         }
 
