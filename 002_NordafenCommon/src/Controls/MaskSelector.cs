@@ -109,7 +109,7 @@ namespace Nordafen.Common.Controls
             }
         }
 
-        public void GetMaskAndValue(UInt32 mask, UInt32 value)
+        public void GetMaskAndValue(out UInt32 mask, out UInt32 value)
         {
             mask = value = 0;
             
