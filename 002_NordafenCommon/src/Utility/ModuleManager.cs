@@ -55,10 +55,10 @@ namespace Nordafen.Common.Utility
         {
             if (!_initialized)
             {
-                // Sets the flag after the calls, so a module fetched inside another's Initialize
-                // is both initialized by Get and missed by this snapshot.
-                GetModulesToIterate().ForEach(x => x.Initialize());
+                // Sets the flag before the calls, so a module fetched inside another's Initialize
+                // is initialized by Get, and this snapshot does not hold it.
                 _initialized = true;
+                GetModulesToIterate().ForEach(x => x.Initialize());
             }
         }
 

@@ -115,6 +115,14 @@ namespace Nordafen.Tests.Common
             public void Shutdown() => Calls.Add(Name + ".Shutdown");
         }
         public class ModB : ModA { }
+        public class ModC : IModule
+        {
+            public static ModuleManager Manager;
+            public string Name => "ModC";
+            public void Initialize() => Manager.Get<ModB>();
+            public void Process() { }
+            public void Shutdown() { }
+        }
 
         [Fact]
         public void ModuleManagerRunsModulesInOrder()
@@ -127,6 +135,12 @@ namespace Nordafen.Tests.Common
             mm.Process();
             mm.Shutdown();
             Assert.Equal(new[] { "ModA.Init", "ModB.Init", "ModA.Process", "ModB.Process", "ModA.Shutdown", "ModB.Shutdown" }, ModA.Calls);
+
+            // A module fetched inside another's Initialize is initialized too.
+            ModA.Calls.Clear();
+            ModC.Manager = new ModuleManager(new[] { typeof(ModC) });
+            ModC.Manager.Initialize();
+            Assert.Equal(new[] { "ModB.Init" }, ModA.Calls);
         }
 
         [Fact]
