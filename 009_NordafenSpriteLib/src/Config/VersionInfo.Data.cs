@@ -124,11 +124,8 @@ namespace Nordafen.SpriteLib.Config
             info.AddP(PType.QUOTA_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32,
                                     EvtType.NONE, _pQuotaTimeInterval, 3);
 
-            // This parameter is keyed as QUOTA_SUSPEND_TIME but is given the _pPttSuspendTime
-            // text. The PTT event setting at PTT_SUSPEND_TIME uses VersionInfo._pPttSuspendTime,
-            // the same member.
             info.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32,
-                                    EvtType.NONE, _pPttSuspendTime, 3);
+                                    EvtType.NONE, _pQuotaSuspendTime, 3);
 
             info.AddP(PType.LF_UN_ACK_COUNT_WINDOW, DType.UInt, EType.UINTVAR_U32,
                                     EvtType.NONE, _pLFUnAckCountWindow, 3);

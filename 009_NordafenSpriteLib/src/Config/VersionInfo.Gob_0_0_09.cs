@@ -88,7 +88,7 @@ namespace Nordafen.SpriteLib.Config {
                 vi.AddP(PType.BUNDLE_TIMER,                  DType.UInt,       EType.UINTVAR_U32,       EvtType.NONE, _pBundleTimer, 3);
                 vi.AddP(PType.QUOTA_MAX_TRANSMISSIONS,        DType.UInt,       EType.UINTVAR_U32,       EvtType.NONE, _pQuotaMaxTransmissions, 3);
                 vi.AddP(PType.QUOTA_TIME_INTERVAL,            DType.UInt,       EType.UINTVAR_U32,       EvtType.NONE, _pQuotaTimeInterval, 3);
-                vi.AddP(PType.QUOTA_SUSPEND_TIME,             DType.UInt,       EType.UINTVAR_U32,       EvtType.NONE, _pPttSuspendTime, 3);
+                vi.AddP(PType.QUOTA_SUSPEND_TIME,             DType.UInt,       EType.UINTVAR_U32,       EvtType.NONE, _pQuotaSuspendTime, 3);
 
                 // Bandwidth parameters
                 vi.AddP(PType.MH_RADIO_CONTROL_MODE,         DType.CheckBox,   EType.BOOL_BOOL,         EvtType.NONE, _pMHRadioControlDisabled, 5);

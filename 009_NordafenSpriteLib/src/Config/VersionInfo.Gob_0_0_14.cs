@@ -86,7 +86,7 @@ namespace Nordafen.SpriteLib.Config
                 vi.AddP(PType.BUNDLE_TIMER                  , DType.UInt        , EType.UINTVAR_U32       , EvtType.NONE  , _pBundleTimer                 , 3);
                 vi.AddP(PType.QUOTA_MAX_TRANSMISSIONS       , DType.UInt        , EType.UINTVAR_U32       , EvtType.NONE  , _pQuotaMaxTransmissions       , 3);
                 vi.AddP(PType.QUOTA_TIME_INTERVAL           , DType.UInt        , EType.UINTVAR_U32       , EvtType.NONE  , _pQuotaTimeInterval           , 3);
-                vi.AddP(PType.QUOTA_SUSPEND_TIME            , DType.UInt        , EType.UINTVAR_U32       , EvtType.NONE  , _pPttSuspendTime              , 3);
+                vi.AddP(PType.QUOTA_SUSPEND_TIME            , DType.UInt        , EType.UINTVAR_U32       , EvtType.NONE  , _pQuotaSuspendTime              , 3);
 
                 // The server group mixes checkbox, MOTOTRBO id, channel and port entries. The id
                 // and channel entries use the fixed U32_U32 encoding, while the ports use

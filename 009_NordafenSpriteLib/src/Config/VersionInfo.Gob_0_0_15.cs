@@ -62,9 +62,7 @@ namespace Nordafen.SpriteLib.Config {
         vinfo.AddP(PType.BUNDLE_TIMER, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pBundleTimer, _idBandwidth);
         vinfo.AddP(PType.QUOTA_MAX_TRANSMISSIONS, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pQuotaMaxTransmissions, _idBandwidth);
         vinfo.AddP(PType.QUOTA_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pQuotaTimeInterval, _idBandwidth);
-        // QUOTA_SUSPEND_TIME uses the same text as PTT_SUSPEND_TIME below, so both settings show
-        // the same label; editing _pPttSuspendTime changes both.
-        vinfo.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pPttSuspendTime, _idBandwidth);
+        vinfo.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pQuotaSuspendTime, _idBandwidth);
         vinfo.AddP(PType.MH_RADIO_CONTROL_MODE, DType.CheckBox, EType.BOOL_BOOL, Protocol.EvtType.NONE, _pMHRadioControlDisabled, _idServer);
         // Server and voice addresses are entered as radio ids but sent as fixed 32-bit values,
         // unlike ports, which use the variable-length encoding.

@@ -83,9 +83,7 @@ namespace Nordafen.SpriteLib.Config
                 info.AddP(PType.BUNDLE_TIMER, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pBundleTimer, _idBandwidth);
                 info.AddP(PType.QUOTA_MAX_TRANSMISSIONS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaMaxTransmissions, _idBandwidth);
                 info.AddP(PType.QUOTA_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaTimeInterval, _idBandwidth);
-                // QUOTA_SUSPEND_TIME reuses the _pPttSuspendTime text, so both parameters show the
-                // same caption and limits.
-                info.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pPttSuspendTime, _idBandwidth);
+                info.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaSuspendTime, _idBandwidth);
                 info.AddP(PType.MH_RADIO_CONTROL_MODE, DType.CheckBox, EType.BOOL_BOOL, EvtType.NONE, _pMHRadioControlDisabled, _idServer);
                 // DType.MototrboId values are carried as U32_U32 here and for the voice and
                 // man-down address entries below.

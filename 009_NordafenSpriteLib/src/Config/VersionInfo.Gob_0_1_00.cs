@@ -134,7 +134,7 @@ namespace Nordafen.SpriteLib.Config {
                 v.AddP(PType.QUOTA_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32,
                     Protocol.EvtType.NONE, _pQuotaTimeInterval, GRP_BANDWIDTH);
                 v.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, 
-                    Protocol.EvtType.NONE, _pPttSuspendTime, GRP_BANDWIDTH);
+                    Protocol.EvtType.NONE, _pQuotaSuspendTime, GRP_BANDWIDTH);
                 v.AddP(PType.MH_RADIO_CONTROL_MODE, DType.CheckBox, EType.BOOL_BOOL, 
                     Protocol.EvtType.NONE, _pMHRadioControlDisabled, GRP_SERVER);
                 v.AddP(PType.BASE_ADDRESS, DType.MototrboId, EType.U32_U32, 

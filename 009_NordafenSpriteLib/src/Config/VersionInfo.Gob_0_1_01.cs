@@ -91,9 +91,7 @@ namespace Nordafen.SpriteLib.Config
 
       info.AddP(PType.QUOTA_MAX_TRANSMISSIONS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaMaxTransmissions, _idBandwidth, SpriteFeature.TELEMATICS);
       info.AddP(PType.QUOTA_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaTimeInterval, _idBandwidth, SpriteFeature.TELEMATICS);
-      // QUOTA_SUSPEND_TIME shares its display text _pPttSuspendTime with PTT_SUSPEND_TIME below,
-      // so both show the same label.
-      info.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pPttSuspendTime, _idBandwidth, SpriteFeature.TELEMATICS);
+      info.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaSuspendTime, _idBandwidth, SpriteFeature.TELEMATICS);
 
       info.AddP(PType.LF_UN_ACK_COUNT_WINDOW, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pLFUnAckCountWindow, _idBandwidth, SpriteFeature.LOGGING);
 

@@ -82,9 +82,7 @@ namespace Nordafen.SpriteLib.Config {
             vi.AddP(PType.BUNDLE_TIMER, DType.UInt, EType.UINTVAR_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pBundleTimer, 3, SpriteFeature.TELEMATICS);
             vi.AddP(PType.QUOTA_MAX_TRANSMISSIONS, DType.UInt, EType.UINTVAR_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pQuotaMaxTransmissions, 3, SpriteFeature.TELEMATICS);
             vi.AddP(PType.QUOTA_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pQuotaTimeInterval, 3, SpriteFeature.TELEMATICS);
-            // This reuses the _pPttSuspendTime label that PTT_SUSPEND_TIME also uses below, so
-            // both settings show the same text.
-            vi.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pPttSuspendTime, 3, SpriteFeature.TELEMATICS);
+            vi.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pQuotaSuspendTime, 3, SpriteFeature.TELEMATICS);
             vi.AddP(PType.LF_UN_ACK_COUNT_WINDOW, DType.UInt, EType.UINTVAR_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pLFUnAckCountWindow, 3, SpriteFeature.LOGGING);
 
             // Group 5 holds the base address and port. The address uses the same display type as

@@ -111,7 +111,7 @@ namespace Nordafen.SpriteLib.Config
             vi.AddP(PType.BUNDLE_TIMER, DType.UInt, EType.UINTVAR_U32, 0, _pBundleTimer, 3, (SpriteFeature)featQueuing);
             vi.AddP(PType.QUOTA_MAX_TRANSMISSIONS, DType.UInt, EType.UINTVAR_U32, 0, _pQuotaMaxTransmissions, 3, (SpriteFeature)featQueuing);
             vi.AddP(PType.QUOTA_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, 0, _pQuotaTimeInterval, 3, (SpriteFeature)featQueuing);
-            vi.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, 0, _pPttSuspendTime, 3, (SpriteFeature)featQueuing);
+            vi.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, 0, _pQuotaSuspendTime, 3, (SpriteFeature)featQueuing);
             vi.AddP(PType.LF_UN_ACK_COUNT_WINDOW, DType.UInt, EType.UINTVAR_U32, 0, _pLFUnAckCountWindow, 3, (SpriteFeature)featLinkManager);
 
             vi.AddP(PType.BASE_ADDRESS, DType.MototrboId, EType.U32_U32, 0, _pBaseAddress_MOTO, 5, (SpriteFeature)featQueuing);

@@ -95,9 +95,7 @@ namespace Nordafen.SpriteLib.Config
             // value is whatever that id maps to.
             vi.AddP(PType.QUOTA_MAX_TRANSMISSIONS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaMaxTransmissions, 3, SpriteFeature.TELEMATICS | SpriteFeature.FORMS | SpriteFeature.FORMSLITE);
             vi.AddP(PType.QUOTA_TIME_INTERVAL,   DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaTimeInterval, 3, SpriteFeature.TELEMATICS | SpriteFeature.FORMS | SpriteFeature.FORMSLITE);
-            // QUOTA_SUSPEND_TIME uses the same label text as PTT_SUSPEND_TIME further down, so
-            // both rows show identical captions.
-            vi.AddP(PType.QUOTA_SUSPEND_TIME,    DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pPttSuspendTime    , 3, SpriteFeature.TELEMATICS | SpriteFeature.FORMS | SpriteFeature.FORMSLITE);
+            vi.AddP(PType.QUOTA_SUSPEND_TIME,    DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaSuspendTime    , 3, SpriteFeature.TELEMATICS | SpriteFeature.FORMS | SpriteFeature.FORMSLITE);
             vi.AddP(PType.LF_UN_ACK_COUNT_WINDOW, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pLFUnAckCountWindow, 3, SpriteFeature.LOGGING);
             vi.AddP(PType.BASE_ADDRESS,          DType.MototrboId, EType.U32_U32, EvtType.NONE, _pBaseAddress_MOTO, 5, SpriteFeature.TELEMATICS | SpriteFeature.FORMS | SpriteFeature.FORMSLITE);
             vi.AddP(PType.BASE_PORT,             DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pBasePort, 5, SpriteFeature.TELEMATICS | SpriteFeature.FORMS | SpriteFeature.FORMSLITE);

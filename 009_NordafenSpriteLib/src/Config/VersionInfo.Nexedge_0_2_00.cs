@@ -55,9 +55,7 @@ namespace Nordafen.SpriteLib.Config
 	        vi.AddP(PType.BUNDLE_TIMER,	    DType.UInt, EType.UINTVAR_U32,	EvtType.NONE,	_pBundleTimer,          3);
             vi.AddP(PType.QUOTA_MAX_TRANSMISSIONS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaMaxTransmissions, 3);
             vi.AddP(PType.QUOTA_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaTimeInterval, 3);
-            // The quota suspend time reuses the help text of the PTT suspend time; both entries
-            // share one caption.
-            vi.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pPttSuspendTime, 3);
+            vi.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaSuspendTime, 3);
 	        // The base address is entered as a Nexedge identifier but stored as a 32-bit unsigned
 	        // value.
 	        vi.AddP(PType.BASE_ADDRESS,		DType.NexedgeId,EType.U32_U32,	EvtType.NONE,	_pBaseAddress_NX,                 5);

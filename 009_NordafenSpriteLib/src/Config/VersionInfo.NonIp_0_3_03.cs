@@ -63,9 +63,7 @@ namespace Nordafen.SpriteLib.Config
             v.AddP(PType.BUNDLE_TIMER, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pBundleTimer, 3);
             v.AddP(PType.QUOTA_MAX_TRANSMISSIONS, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pQuotaMaxTransmissions, 3);
             v.AddP(PType.QUOTA_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pQuotaTimeInterval, 3);
-            // QUOTA_SUSPEND_TIME reuses the _pPttSuspendTime text that PTT_SUSPEND_TIME also uses
-            // below, so both show the same label.
-            v.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pPttSuspendTime, 3);
+            v.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pQuotaSuspendTime, 3);
             v.AddP(PType.LF_UN_ACK_COUNT_WINDOW, DType.UInt, EType.UINTVAR_U32, Protocol.EvtType.NONE, _pLFUnAckCountWindow, 3);
 
             v.AddP(PType.MH_RADIO_CONTROL_MODE, DType.ComboBox, EType.U8_U8, Protocol.EvtType.NONE, _pMhRadioControlMode, 5, 1, _bMhRadioControlMode);

@@ -69,9 +69,7 @@ namespace Nordafen.SpriteLib.Config
             v.AddP(PType.BUNDLE_TIMER                  , DType.UInt     , EType.UINTVAR_U32     , EvtType.NONE           , _pBundleTimer                  , 3);
             v.AddP(PType.QUOTA_MAX_TRANSMISSIONS       , DType.UInt     , EType.UINTVAR_U32     , EvtType.NONE           , _pQuotaMaxTransmissions        , 3);
             v.AddP(PType.QUOTA_TIME_INTERVAL           , DType.UInt     , EType.UINTVAR_U32     , EvtType.NONE           , _pQuotaTimeInterval            , 3);
-            // QUOTA_SUSPEND_TIME reuses the _pPttSuspendTime caption, so both settings show the
-            // same text in the screen.
-            v.AddP(PType.QUOTA_SUSPEND_TIME            , DType.UInt     , EType.UINTVAR_U32     , EvtType.NONE           , _pPttSuspendTime               , 3);
+            v.AddP(PType.QUOTA_SUSPEND_TIME            , DType.UInt     , EType.UINTVAR_U32     , EvtType.NONE           , _pQuotaSuspendTime               , 3);
             v.AddP(PType.LF_UN_ACK_COUNT_WINDOW        , DType.UInt     , EType.UINTVAR_U32     , EvtType.NONE           , _pLFUnAckCountWindow           , 3);
 
             // ComboBox parameters pass 1 before their choice list, as do most Bitmask parameters

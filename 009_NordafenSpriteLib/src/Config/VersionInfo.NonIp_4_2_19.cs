@@ -95,7 +95,7 @@ namespace Nordafen
 
                     vi.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32,
                             Protocol.EvtType.NONE,
-                            _pPttSuspendTime,
+                            _pQuotaSuspendTime,
                             3);
 
                     vi.AddP(PType.LF_UN_ACK_COUNT_WINDOW, DType.UInt, EType.UINTVAR_U32,

@@ -64,9 +64,7 @@ namespace Nordafen.SpriteLib.Config
             vers.AddP(PType.BUNDLE_TIMER, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pBundleTimer, 3);
             vers.AddP(PType.QUOTA_MAX_TRANSMISSIONS, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaMaxTransmissions, 3);
             vers.AddP(PType.QUOTA_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaTimeInterval, 3);
-            // QUOTA_SUSPEND_TIME reuses the PTT suspend-time phrase, so it shows the same label
-            // and text as PTT_SUSPEND_TIME below.
-            vers.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pPttSuspendTime, 3);
+            vers.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pQuotaSuspendTime, 3);
             vers.AddP(PType.LF_UN_ACK_COUNT_WINDOW, DType.UInt, EType.UINTVAR_U32, EvtType.NONE, _pLFUnAckCountWindow, 3);
             // Base and XRT addresses are held as a MOTOTRBO radio id but sent as a fixed 32-bit
             // value rather than the variable-length encoding used for the counters.

@@ -71,9 +71,7 @@ namespace Nordafen.SpriteLib.Config
             vi.AddP(PType.BUNDLE_TIMER, DType.UInt, EType.UINTVAR_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pBundleTimer, 3);
             vi.AddP(PType.QUOTA_MAX_TRANSMISSIONS, DType.UInt, EType.UINTVAR_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pQuotaMaxTransmissions, 3);
             vi.AddP(PType.QUOTA_TIME_INTERVAL, DType.UInt, EType.UINTVAR_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pQuotaTimeInterval, 3);
-            // This entry reuses the _pPttSuspendTime control that PTT_SUSPEND_TIME also uses
-            // further down, so both parameters share one label definition.
-            vi.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pPttSuspendTime, 3);
+            vi.AddP(PType.QUOTA_SUSPEND_TIME, DType.UInt, EType.UINTVAR_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pQuotaSuspendTime, 3);
             vi.AddP(PType.LF_UN_ACK_COUNT_WINDOW, DType.UInt, EType.UINTVAR_U32, Nordafen.SpriteLib.Protocol.EvtType.NONE, _pLFUnAckCountWindow, 3);
             // Addresses use the MototrboId control type with a fixed 32-bit encoding, not the
             // variable-length UINTVAR_U32 used for the port and counters.

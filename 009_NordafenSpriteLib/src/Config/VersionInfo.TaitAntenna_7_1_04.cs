@@ -58,7 +58,7 @@ namespace Nordafen.SpriteLib.Config
             v.AddP(PType.BUNDLE_TIMER,                  DType.UInt,         EType.UINTVAR_U32,      EvtType.NONE,      _pBundleTimer,                3);
             v.AddP(PType.QUOTA_MAX_TRANSMISSIONS,       DType.UInt,         EType.UINTVAR_U32,      EvtType.NONE,      _pQuotaMaxTransmissions,      3);
             v.AddP(PType.QUOTA_TIME_INTERVAL,           DType.UInt,         EType.UINTVAR_U32,      EvtType.NONE,      _pQuotaTimeInterval,          3);
-            v.AddP(PType.QUOTA_SUSPEND_TIME,            DType.UInt,         EType.UINTVAR_U32,      EvtType.NONE,      _pPttSuspendTime,             3);
+            v.AddP(PType.QUOTA_SUSPEND_TIME,            DType.UInt,         EType.UINTVAR_U32,      EvtType.NONE,      _pQuotaSuspendTime,             3);
             v.AddP(PType.LF_UN_ACK_COUNT_WINDOW,        DType.UInt,         EType.UINTVAR_U32,      EvtType.NONE,      _pLFUnAckCountWindow,         3);
             // This is the only parameter in group 5 and the only one using the Mpt1327Address
             // type. It uses the _TAIT label variant.

@@ -59,9 +59,7 @@ namespace Nordafen.SpriteLib.Config
             vInfo.AddP(PType.BUNDLE_TIMER,               DType.UInt,            EType.UINTVAR_U32,      EvtType.NONE, _pBundleTimer, 3);
             vInfo.AddP(PType.QUOTA_MAX_TRANSMISSIONS,    DType.UInt,            EType.UINTVAR_U32,      EvtType.NONE, _pQuotaMaxTransmissions, 3);
             vInfo.AddP(PType.QUOTA_TIME_INTERVAL,        DType.UInt,            EType.UINTVAR_U32,      EvtType.NONE, _pQuotaTimeInterval, 3);
-            // This row takes its label from the same _pPttSuspendTime field as PTT_SUSPEND_TIME
-            // further down, so both settings show the same text.
-            vInfo.AddP(PType.QUOTA_SUSPEND_TIME,         DType.UInt,            EType.UINTVAR_U32,      EvtType.NONE, _pPttSuspendTime, 3);
+            vInfo.AddP(PType.QUOTA_SUSPEND_TIME,         DType.UInt,            EType.UINTVAR_U32,      EvtType.NONE, _pQuotaSuspendTime, 3);
             vInfo.AddP(PType.LF_UN_ACK_COUNT_WINDOW,     DType.UInt,            EType.UINTVAR_U32,      EvtType.NONE, _pLFUnAckCountWindow, 3);
 
             // Tait Antenna Specific

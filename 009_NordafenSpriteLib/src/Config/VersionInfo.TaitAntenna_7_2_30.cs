@@ -68,7 +68,7 @@ namespace Nordafen.SpriteLib.Config
             info.AddP(PType.QUOTA_TIME_INTERVAL,          DType.UInt,           EType.UINTVAR_U32,    Nordafen.SpriteLib.Protocol.EvtType.NONE,
                                                        _pQuotaTimeInterval, 3);
             info.AddP(PType.QUOTA_SUSPEND_TIME,           DType.UInt,           EType.UINTVAR_U32,    Nordafen.SpriteLib.Protocol.EvtType.NONE,
-                                                       _pPttSuspendTime, 3);
+                                                       _pQuotaSuspendTime, 3);
             info.AddP(PType.LF_UN_ACK_COUNT_WINDOW,       DType.UInt,           EType.UINTVAR_U32,    Nordafen.SpriteLib.Protocol.EvtType.NONE,
                                                        _pLFUnAckCountWindow, 3);
             // The address uses its own data type and a fixed 32-bit encoding rather than the

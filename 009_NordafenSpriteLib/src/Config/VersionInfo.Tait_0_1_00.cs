@@ -64,10 +64,7 @@ namespace Nordafen.SpriteLib.Config
             ver.AddP(PType.BUNDLE_TIMER,                          DType.UInt,                     EType.UINTVAR_U32, EvtType.NONE, VersionInfo._pBundleTimer, 3);
             ver.AddP(PType.QUOTA_MAX_TRANSMISSIONS,                 DType.UInt,                     EType.UINTVAR_U32, EvtType.NONE, VersionInfo._pQuotaMaxTransmissions, 3);
             ver.AddP(PType.QUOTA_TIME_INTERVAL,                 DType.UInt,                     EType.UINTVAR_U32, EvtType.NONE, VersionInfo._pQuotaTimeInterval, 3);
-            // This quota row reuses the PTT suspend description string rather than a
-            // quota-specific one, so it shows the same label as the PTT_SUSPEND_TIME row further
-            // down.
-            ver.AddP(PType.QUOTA_SUSPEND_TIME,                     DType.UInt,                     EType.UINTVAR_U32, EvtType.NONE, VersionInfo._pPttSuspendTime, 3);
+            ver.AddP(PType.QUOTA_SUSPEND_TIME,                     DType.UInt,                     EType.UINTVAR_U32, EvtType.NONE, VersionInfo._pQuotaSuspendTime, 3);
             // The base address is edited as an MPT 1327 address but stored as a plain 32-bit
             // value, using the Tait-specific description.
             ver.AddP(PType.BASE_ADDRESS,                          DType.Mpt1327Address,             EType.U32_U32, EvtType.NONE, VersionInfo._pBaseAddress_TAIT, 5);

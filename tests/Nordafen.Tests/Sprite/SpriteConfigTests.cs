@@ -30,6 +30,9 @@ namespace Nordafen.Tests.Sprite
                     Assert.All(vi.ParameterDefinitions.Where(d => d.EvtType == EvtType.NONE && d.BaseAlarm == CasAlarm.NONE),
                         d => Assert.True(d.GroupId == 0 || groups.Contains(d.GroupId), string.Format("{0} {1} {2}", platform, version, d)));
                     Assert.All(vi.ParameterDefinitions, d => Assert.NotEqual((SpriteFeature)0, d.Features));
+                    // The quota suspend time is described as a quota setting, not as the PTT event's.
+                    Assert.All(vi.ParameterDefinitions.Where(d => d.PType == PType.QUOTA_SUSPEND_TIME),
+                        d => Assert.StartsWith("The Sprite must wait", d.Description));
                     if (built.Add(vi))
                         Assert.NotEmpty(ParameterSet.Get(version, platform, SpriteFeatureSet.All).Parameters);
                 }
