@@ -39,10 +39,10 @@ namespace PointPerfectViewer.Addons
 
         public void Reset()
         {
-            _addons.ForEach(addon => addon.Close());
-            // State is saved after the panels are closed and before the list is cleared, since
-            // SaveState reads placement from the current addons.
+            // State is saved before the panels are closed, since SaveState reads placement from the
+            // open windows, so the panels open now reopen after the reset.
             SaveState();
+            _addons.ForEach(addon => addon.Close());
             _addons.Clear();
             SetupAddons();
         }
