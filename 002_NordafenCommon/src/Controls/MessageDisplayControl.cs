@@ -233,13 +233,13 @@ namespace Nordafen.Common.Controls
                     // this once they scroll up.
                     if (UserAutoScroll)
                         _grid.FirstDisplayedScrollingRowIndex = index;
-
-                    if (_grid.Rows.Count > MaxRowCount)
-                        _grid.Rows.RemoveAt(0);
                     }
                 catch {
                     _grid.Visible = true;
                 }
+
+                if (_grid.Rows.Count > MaxRowCount)
+                    _grid.Rows.RemoveAt(0);
             }
         }
 
