@@ -156,7 +156,8 @@ namespace Nordafen.Ublox.Protocol
             AccuracyEast = PayloadReader.ReadU32(buffer, ref ix) * 0.0001;
             AccuracyDown = PayloadReader.ReadU32(buffer, ref ix) * 0.0001;
             AccuracyLength = PayloadReader.ReadU32(buffer, ref ix) * 0.0001;
-            AccuracyHeading = PayloadReader.ReadU32(buffer, ref ix);
+            // Heading accuracy is in 1e-5 degrees, as the heading.
+            AccuracyHeading = PayloadReader.ReadU32(buffer, ref ix) * 1e-5;
 
             PayloadReader.Reserved(buffer, ref ix, 4);
 

@@ -45,5 +45,15 @@ namespace Nordafen.Tests.Ublox
             Assert.Null(pvt.DateTime);
             Assert.Equal((12345, (short)-7), (pvt.HeadVeh, pvt.MagDec));
         }
+
+        [Fact]
+        public void NavRelposnedGivesHeadingAndItsAccuracyInDegrees()
+        {
+            var payload = new byte[64];
+            BitConverter.GetBytes(4930205).CopyTo(payload, 24);
+            BitConverter.GetBytes(250000).CopyTo(payload, 52);
+            var relpos = Assert.IsType<UbxNavRelposned>(UbloxMessage.Parse(UBClassID.NAV_RELPOSNED, payload));
+            Assert.Equal((49.30205, 2.5), (Math.Round(relpos.RelativePositionHeading, 5), Math.Round(relpos.AccuracyHeading, 5)));
+        }
     }
 }
