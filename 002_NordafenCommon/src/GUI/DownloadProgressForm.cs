@@ -149,13 +149,14 @@ namespace Nordafen.Common.GUI
           this.BeginInvoke(new Action(() => lblStatus.Text = "Connecting..."));
 
           String webpage = info.Mirrors[index];
-          var wr = System.Net.WebRequest.Create(webpage);
-          wr.Timeout = 5000;
 
           if (DownloadMirrorStart != null) DownloadMirrorStart(webpage);
 
           try
           {
+            // A malformed address throws here, and is reported as a failed request like any other.
+            var wr = System.Net.WebRequest.Create(webpage);
+            wr.Timeout = 5000;
             var response = wr.GetResponse();
             try
             {
