@@ -60,7 +60,7 @@ namespace Nordafen.RadioLib.Zalnodor
         /// <summary>
         /// Fleet-sync short text uses command "F".
         /// </summary>
-        public FsShortDataMessage(int seq, NexedgeAddress address, string text)
+        public FsShortDataMessage(int seq, FleetSyncAddress address, string text)
             : base("F", seq, address, text)
         {
         }
