@@ -431,9 +431,6 @@ namespace PointPerfectViewer
                 catch (Exception ex)
                 {
                     CPU.DisplayError("Error while deleting profile." + ex.Message);
-                    // The exception is rethrown after the message, so it still propagates out of
-                    // the click handler.
-                    throw;
                 }
             }
         }
