@@ -56,6 +56,7 @@ namespace Nordafen.Common.Controls
 				if (_popState != value)
 				{
 					_popState = value;
+					Label.PopState = value;
 					if (PopStateChanged != null)
 						PopStateChanged(this, EventArgs.Empty);
 				}
