@@ -322,6 +322,10 @@ namespace Nordafen.Common.Nmea
                 }
             }
 
+            // The two hex digits after '*' must match the checksum of the bytes between '$' and '*'.
+            if (end > 0 && (!AsciiHex.ToInt(buffer, end + 1, out int received, 2) || received != csum))
+                throw new NmeaException(NmeaError.Checksum, "Nmea message checksum does not match");
+
             // Assumes the '$' sits at offset, so the text starts after it and ends before '*'.
             var sentence = Conversions.ToString(buffer, offset + 1).Split('*')[0];
 

@@ -7,8 +7,8 @@ namespace Nordafen.Tests.Common
 {
     public class NmeaTests
     {
-        const string Gga = "$GPGGA,112203.04,4257.987798,N,07126.846322,W,2,10,1.45,401.4,M,-35.0,M,0.5,0011*6E";
-        const string Rmc = "$GPRMC,142144.00,A,4257.987798,S,07126.846322,E,0.5,54.7,260216,3.1,W,A*1C";
+        const string Gga = "$GPGGA,112203.04,4257.987798,N,07126.846322,W,2,10,1.45,401.4,M,-35.0,M,0.5,0011*45";
+        const string Rmc = "$GPRMC,142144.00,A,4257.987798,S,07126.846322,E,0.5,54.7,260216,3.1,W,A*03";
 
         [Fact]
         public void NmeaUtilityReadsGgaAndRmc()
@@ -43,6 +43,7 @@ namespace Nordafen.Tests.Common
             Assert.Equal("A", rmc.ModeIndicator);
             Assert.Equal(-3.1, rmc.MagneticVariation);
             Assert.Throws<NmeaException>(() => NmeaMessage.Parse("$GPGSV,1,1,00"));
+            Assert.Equal(NmeaError.Checksum, Assert.Throws<NmeaException>(() => NmeaMessage.Parse(Rmc.Replace("*03", "*04").ToBytes(), 0)).Error);
 
             var when = new DateTime(2021, 3, 4, 5, 6, 7, DateTimeKind.Utc);
             var outGga = new NmeaGPGGA(when, 42.5, -71.25, 401.4, QualityTypes.RTKFixed, 12, 0.9).Format().ToString(0);
